@@ -1,0 +1,20 @@
+namespace LANRONIX.Tools
+{
+    using System;
+    using System.Windows.Data;
+
+    [ValueConversion(typeof(bool), typeof(bool))]
+    class InverseBooleanConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (targetType != typeof(bool)) throw new InvalidOperationException("The target must be a boolean");
+            return !((bool)value);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}
