@@ -1,4 +1,4 @@
-using LANRONIX.ChangeReportData.Annotations;
+using LANRONIX.Annotations;
 
 namespace LANRONIX
 {

@@ -168,6 +168,7 @@ namespace LANRONIX
             {
                 Enabled = true;
                 Close();
+                return;
             }
 
             // During a restore the user must confirm. Answering No keeps both the restore and the

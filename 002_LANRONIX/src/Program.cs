@@ -44,7 +44,9 @@ namespace LANRONIX
 			Application.DoEvents();
 			Application.ApplicationExit += ApplicationApplicationExit;
 
+#if WPF
 			App.EnsureApplicationResources();
+#endif
 
 			Settings settings = Settings.Load();
 			settings.Save();
@@ -618,7 +620,7 @@ namespace LANRONIX
 							}
 					},
 					{
-						GipSelfTestTarget.PreVoltageLnMin, new List<GipSelfTestRawParameter>
+						GipSelfTestTarget.VoltageLn10MinutesMax, new List<GipSelfTestRawParameter>
 							{
 								new GipSelfTestRawParameter {Limit = 253, Time = 0}
 							}
@@ -637,13 +639,13 @@ namespace LANRONIX
 							}
 					},
 					{
-						GipSelfTestTarget.PreFrequencyMax, new List<GipSelfTestRawParameter>()
+						GipSelfTestTarget.VoltageLlMax, new List<GipSelfTestRawParameter>()
 					},
 					{
-						GipSelfTestTarget.PreFrequencyMin, new List<GipSelfTestRawParameter>()
+						GipSelfTestTarget.VoltageLlMin, new List<GipSelfTestRawParameter>()
 					},
 					{
-						GipSelfTestTarget.PreVoltageLnMax, new List<GipSelfTestRawParameter>()
+						GipSelfTestTarget.VoltageLl10MinutesMax, new List<GipSelfTestRawParameter>()
 					}
 				};
 
@@ -653,8 +655,8 @@ namespace LANRONIX
 					// whatever the previous state was.
 					gipSelfTestState = enable ? GipSelfTestState.Ready : GipSelfTestState.Inactive;
 				});
-			// A target missing from the dictionary makes the lookup throw. The Pre* targets with
-			// empty lists report 0 parameters.
+			// A target missing from the dictionary makes the lookup throw. The VoltageLl* targets
+			// with empty lists report 0 parameters.
 			mockGridInterfaceProtectionSelfTestFeature.Setup(e => e.ReadNoOfSelfTestParameters(It.IsAny<GipSelfTestTarget>())).Returns<GipSelfTestTarget>(target => (byte) gipSelfTestParameters[target].Count);
 			mockGridInterfaceProtectionSelfTestFeature.Setup(e => e.ReadSelfTestParameter(It.IsAny<GipSelfTestTarget>(), It.IsAny<byte>())).Returns<GipSelfTestTarget, byte>((target, index) => gipSelfTestParameters[target][index]);
 			mockGridInterfaceProtectionSelfTestFeature.Setup(e => e.ReadSelfTestParameterTripTime(It.IsAny<GipSelfTestTarget>(), It.IsAny<byte>(), It.IsAny<byte>())).Returns<GipSelfTestTarget, byte, byte>((target, index, phase) =>
@@ -669,16 +671,17 @@ namespace LANRONIX
 				{
 					switch (measure)
 					{
-						case GipSelfTestMeasure.VoltageLnMax:
-						case GipSelfTestMeasure.VoltageLnMin:
-						case GipSelfTestMeasure.VoltageLnMax10Minutes:
+						case GipSelfTestMeasure.VoltageL1:
+						case GipSelfTestMeasure.VoltageL2:
+						case GipSelfTestMeasure.VoltageL3:
 							// Voltage measures are simulated as 230 V nominal plus a random
 							// offset. For example, an offset of -1.2 gives 228.8. Frequency
 							// measures use 50 Hz plus a smaller offset, and any other measure
 							// returns NaN.
 							return (float) (mockGridInterfaceProtectionFeature.Object.ReadRanges().VoltageLnNominal + rnd.NextDouble(-3.0, 3.0));
-						case GipSelfTestMeasure.FrequencyMax:
-						case GipSelfTestMeasure.FrequencyMin:
+						case GipSelfTestMeasure.FrequencyL1:
+						case GipSelfTestMeasure.FrequencyL2:
+						case GipSelfTestMeasure.FrequencyL3:
 							return (float) (mockGridInterfaceProtectionFeature.Object.ReadRanges().FrequencyNominal + rnd.NextDouble(-0.05, 0.05));
 					}
 					return float.NaN;

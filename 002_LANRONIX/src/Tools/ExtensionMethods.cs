@@ -39,7 +39,7 @@ namespace LANRONIX.Tools
             }
         }
 
-        internal static void DrawDashedLines(this Graphics g, Pen p, Pen pSimple, float dash, float gap, PointF[] points)
+        internal static void DrawDashedLines(this Graphics g, Pen p, Pen pSimple, float dash, float gap, params PointF[] points)
         {
             for (int i = 1; i < points.Length; i++)
             {

@@ -8,7 +8,7 @@ using LANRONIX.Resources;
 using LANRONIX.Device;
 using LANRONIX.Device.Swr2;
 using LANRONIX.Device.Contracts;
-using LANRONIX.Device.Mmi;
+using static LANRONIX.Device.Mmi;
 
 using LANRONIX.Wizard.Steps;
 using LightCore;
@@ -68,7 +68,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						// Threshold on PowerId: 4200 allows the feature, 4199 does not. After
 						// Reset, PowerId is 0, so this is false.
 						return PowerId >= 4200;
@@ -85,7 +85,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						return PowerId >= 4200;
 				}
 
@@ -102,7 +102,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						// Inherits the PowerId threshold through
 						// AllowReactivePowerQuCharacteristic.
 						return AllowReactivePowerQuCharacteristic;
@@ -119,7 +119,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						// Needs both the PowerId threshold and the device flag.
 						return AllowReactivePowerQuCharacteristic && IsMinCosPhiForQuSupported;
 				}
@@ -135,7 +135,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						return AllowReactivePowerQuCharacteristic;
 				}
 
@@ -150,7 +150,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						// Depends only on the device flag, not on PowerId.
 						return IsDelayReactionTimeForQuSupported;
 				}
@@ -166,7 +166,7 @@ namespace LANRONIX.Wizard
 				var inverter = _container.Resolve<Inverter>();
 				switch (inverter.Generation)
 				{
-					case InverterGeneration.Swr2:
+					case InverterGeneration.StringInverterSecondGeneration:
 						// Reset assigns a new instance, so this is true after Reset unless the
 						// configuration is later set to null.
 						return PowerOverFrequencyConfiguration != null;

@@ -108,8 +108,10 @@ namespace LANRONIX.Device.Contracts
                     {
                         item.PropertyChanged += (sendObj, ee) =>
                         {
+#if WPF
                             UpdateGraph();
                             RaisePropertyChanged(() => Graph); /* this is a hack! */
+#endif
                         };
                     }
                 }
@@ -190,6 +192,7 @@ namespace LANRONIX.Device.Contracts
             }
         }
 
+#if WPF
         /// <summary>
         /// Builds a new chart and host each time. When a main form exists, the build runs through
         /// Invoke on the form's thread; otherwise it runs inline.
@@ -218,6 +221,7 @@ namespace LANRONIX.Device.Contracts
                 return _chartHost;
             }
         }
+#endif
 
         // Implement ICloneable
         public override object Clone()
@@ -297,14 +301,18 @@ namespace LANRONIX.Device.Contracts
                     {
                         item.PropertyChanged += (sendObj, ee) =>
                         {
+#if WPF
                             UpdateGraph();
                             RaisePropertyChanged(() => Graph); /* this is a hack! */
+#endif
                         };
                     }
                 }
                 // always update graph
+#if WPF
                 UpdateGraph();
                 RaisePropertyChanged(() => Graph); /* this is a hack! */
+#endif
             };
 
             // fill
@@ -408,6 +416,7 @@ namespace LANRONIX.Device.Contracts
             }
         }
 
+#if WPF
         private void UpdateGraph()
         {
             Action action = () =>
@@ -430,6 +439,7 @@ namespace LANRONIX.Device.Contracts
                 return _chartHost;
             }
         }
+#endif
 
         // Implement ICloneable
         public override object Clone() => new FixedReactivePowerQpCharacteristic(_maxDeltaCosPhi, Points)

@@ -1,5 +1,3 @@
-using LANRONIX.Device.Serial.Modbus;
-using LANRONIX.ProductionTest;
 using LANRONIX.Tools;
 
 namespace LANRONIX.Device.Swr2

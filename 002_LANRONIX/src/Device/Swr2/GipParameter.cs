@@ -354,4 +354,156 @@ namespace LANRONIX.Device.Swr2
             return result;
         }
     }
+
+    /// <summary>
+    /// A limit without a trip time (10-minute means and the Pre* connection limits). The limit
+    /// lives in Data1; Data2 is kept as read.
+    /// </summary>
+    [DebuggerDisplay("Target:{Target} Limit:{Limit}{Unit,nq}")]
+    internal sealed class GipParameterLimit : GipParameter
+    {
+        float _limitMin;
+        float _limitMax;
+
+        public GipParameterLimit(
+            GipRawParameter raw,
+            string unit,
+            float min,
+            float max,
+            int decimalPlaces,
+            decimal increment)
+            : base(raw)
+        {
+            Unit = unit;
+
+            LimitMin = min;
+            LimitMax = max;
+            LimitDecimalPlaces = decimalPlaces;
+            LimitIncrement = increment;
+
+            // Both bounds are inclusive, as for GipParameterLimitAndTime.
+            Validator.AddRule(new Expression<Func<object>>[] { () => Limit, () => LimitMin, () => LimitMax },
+                              () => MvvmValidation.RuleResult.Assert(LimitMin <= Limit && Limit <= LimitMax,
+                                                                     "limit out of range"));
+        }
+
+        public float Limit
+        {
+            get { return Raw.Data1; }
+            set
+            {
+                Raw = new GipRawParameter { Target = Raw.Target, Data1 = value, Data2 = Raw.Data2 };
+                RaisePropertyChanged(() => Limit);
+                Validator.Validate(() => Limit);
+            }
+        }
+
+        public string Unit { get; set; }
+
+        public float LimitMin
+        {
+            get { return _limitMin; }
+            set
+            {
+                _limitMin = value;
+                RaisePropertyChanged(() => LimitMin);
+                Validator.Validate(() => LimitMin);
+            }
+        }
+
+        public float LimitMax
+        {
+            get { return _limitMax; }
+            set
+            {
+                _limitMax = value;
+                RaisePropertyChanged(() => LimitMax);
+                Validator.Validate(() => LimitMax);
+            }
+        }
+
+        public int LimitDecimalPlaces { get; set; }
+
+        public decimal LimitIncrement { get; set; }
+
+        public override object Clone()
+        {
+            return new GipParameterLimit(Raw, Unit, LimitMin, LimitMax, LimitDecimalPlaces, LimitIncrement);
+        }
+
+        /// <summary>
+        /// Ties on Target are broken by Limit; the other parameter must then be a
+        /// GipParameterLimit too.
+        /// </summary>
+        public override int CompareTo(GipParameter other)
+        {
+            int result = base.CompareTo(other);
+            if (result == 0)
+            {
+                result = Limit.CompareTo(((GipParameterLimit)other).Limit);
+            }
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// A time without a limit (the Pre* wait times), in seconds. The time lives in Data1; Data2 is
+    /// kept as read. Like the trip time, it has only the lower bound TimeMin.
+    /// </summary>
+    [DebuggerDisplay("Target:{Target} Time:{Time}s")]
+    internal sealed class GipParameterTime : GipParameter
+    {
+        float _timeMin;
+
+        public GipParameterTime(GipRawParameter raw, float timeMin)
+            : base(raw)
+        {
+            TimeMin = timeMin;
+
+            Validator.AddRule(new Expression<Func<object>>[] { () => Time, () => TimeMin },
+                              () => MvvmValidation.RuleResult.Assert(TimeMin <= Time,
+                                                                     "time out of range"));
+        }
+
+        public float Time
+        {
+            get { return Raw.Data1; }
+            set
+            {
+                Raw = new GipRawParameter { Target = Raw.Target, Data1 = value, Data2 = Raw.Data2 };
+                RaisePropertyChanged(() => Time);
+                Validator.Validate(() => Time);
+            }
+        }
+
+        public float TimeMin
+        {
+            get { return _timeMin; }
+            set
+            {
+                _timeMin = value;
+                RaisePropertyChanged(() => TimeMin);
+                Validator.Validate(() => TimeMin);
+            }
+        }
+
+        public override object Clone()
+        {
+            return new GipParameterTime(Raw, TimeMin);
+        }
+
+        /// <summary>
+        /// Ties on Target are broken by Time; the other parameter must then be a GipParameterTime
+        /// too.
+        /// </summary>
+        public override int CompareTo(GipParameter other)
+        {
+            int result = base.CompareTo(other);
+            if (result == 0)
+            {
+                result = Time.CompareTo(((GipParameterTime)other).Time);
+            }
+            return result;
+        }
+    }
 }

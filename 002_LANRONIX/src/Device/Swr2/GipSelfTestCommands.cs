@@ -1,7 +1,5 @@
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using LANRONIX.Device.Serial.Modbus;
-using LANRONIX.ProductionTest;
 using LANRONIX.Tools;
 
 namespace LANRONIX.Device.Swr2

@@ -203,6 +203,7 @@ namespace LANRONIX.UI.Controls
 									0,
 									196608}));
         	this.numericUpDownCosPhi.ValueChanged += new System.EventHandler(this.NumericUpDownCosPhiValueChanged);
+        	this.numericUpDownCosPhi.ValidChanged += new System.EventHandler(this.NumericUpDownValidChanged);
         	// 
         	// label1
         	// 

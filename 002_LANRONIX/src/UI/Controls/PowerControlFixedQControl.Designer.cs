@@ -28,7 +28,7 @@ partial class PowerControlFixedQControl
       this.label2 = new System.Windows.Forms.Label();
       this.radioButtonUnderExcited = new System.Windows.Forms.RadioButton();
       this.radioButtonOverExcited = new System.Windows.Forms.RadioButton();
-      this.numericUpDownReactivePower = new LANRONIX.Tools.ImmediateNumericUpDown();
+      this.numericUpDownReactivePower = new LANRONIX.UI.Controls.ImmediateNumericUpDown();
       this.label1 = new System.Windows.Forms.Label();
       this.label3 = new System.Windows.Forms.Label();
       this.groupBoxTitle.SuspendLayout();

@@ -3,7 +3,9 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
+#if WPF
 using System.Windows.Forms.Integration;
+#endif
 using LANRONIX.Device.Contracts;
 using LANRONIX.UI.Controls;
 using LANRONIX.Wizard;
@@ -29,10 +31,12 @@ namespace LANRONIX.UI.Dialogs
         private Button buttonCancel;
         private Button buttonOk;
         private PowerControlFixedQUCharacteristicControl powerControlFixedQUCharacteristicCei021Control;
+#if WPF
         private ElementHost hostPowerControlFixedCosPhiPCharacteristicControl;
         private PowerControlFixedCosPhiPCharacteristicControl powerControlFixedCosPhiPCharacteristicControl;
         private ElementHost hostPowerControlFixedQPCharacteristicControl;
         private PowerControlFixedQPCharacteristicControl powerControlFixedQPCharacteristicControl;
+#endif
         private System.ComponentModel.IContainer components = null;
 
         public PowerControlFixedReferenceValueForm(LightCore.IContainer container)
@@ -43,8 +47,10 @@ namespace LANRONIX.UI.Dialogs
             
             // This runs after InitializeComponent, so the wizard data overrides the designer
             // defaults, such as the Allow* flags that the designer sets to true.
+#if WPF
             powerControlFixedCosPhiPCharacteristicControl.IsSettlingTimeSupported = _wizardLogic.Data.IsSettlingTimeForCosPhiPCharacteristicSupported;
             powerControlFixedCosPhiPCharacteristicControl.IsLockInOutSupported = true;
+#endif
 
             powerControlFixedQUCharacteristicCei021Control.AllowMaxQConfiguration = _wizardLogic.Data.AllowReactivePowerQuCharacteristicMaxQConfiguration;
             powerControlFixedQUCharacteristicCei021Control.AllowMinCosPhiConfiguration = _wizardLogic.Data.AllowReactivePowerQuCharacteristicMinCosPhiConfiguration;
@@ -60,10 +66,14 @@ namespace LANRONIX.UI.Dialogs
             // wizard data allows them, and the type checks elsewhere rely on these exact control
             // instances being the items.
             comboBoxSource.Items.Add(powerControlFixedCosPhiControl);
+#if WPF
             comboBoxSource.Items.Add(powerControlFixedCosPhiPCharacteristicControl);
+#endif
             if (_wizardLogic.Data.AllowReactivePowerQ) comboBoxSource.Items.Add(powerControlFixedQControl);
             if (_wizardLogic.Data.AllowReactivePowerQuCharacteristic) comboBoxSource.Items.Add(powerControlFixedQUCharacteristicCei021Control);
+#if WPF
             if (_wizardLogic.Data.IsReactivePowerQpCharacteristicSupported) comboBoxSource.Items.Add(powerControlFixedQPCharacteristicControl);
+#endif
             // Index 0 is the entry added from resources in InitializeComponent, not a control.
             // Selecting it lands in the else branch of ComboBoxSourceSelectedIndexChanged, so a
             // new form starts with FixedReactivePowerNone and every editor hidden.
@@ -175,12 +185,14 @@ namespace LANRONIX.UI.Dialogs
                     value.DeltaCosPhi = powerControlFixedCosPhiControl.DeltaCosPhi;
                 }
             }
+#if WPF
             else if (comboBoxSource.SelectedItem is PowerControlFixedCosPhiPCharacteristicControl)
             {
                 // The WPF editor has _rpc as its DataContext, so there is nothing to copy here.
                 // The Q(P) editor works the same way, which is why it has no branch.
                 return;
             }
+#endif
             else if (comboBoxSource.SelectedItem is PowerControlFixedQControl)
             {
                 var value = _rpc as FixedReactivePowerQ;
@@ -254,12 +266,14 @@ namespace LANRONIX.UI.Dialogs
                 // infinity or values outside the decimal range, so Q must be a finite number.
                 powerControlFixedQControl.ReactivePower = (decimal)value.Q;
             }
+#if WPF
             else if (_rpc is FixedReactivePowerCosPhiPCharacteristic)
             {
                 var value = _rpc as FixedReactivePowerCosPhiPCharacteristic;
                 comboBoxSource.SelectedItem = comboBoxSource.Items.OfType<PowerControlFixedCosPhiPCharacteristicControl>().Single();
                 powerControlFixedCosPhiPCharacteristicControl.DataContext = value;
             }
+#endif
             else if (_rpc is FixedReactivePowerQuCharacteristic)
             {
                 var value = _rpc as FixedReactivePowerQuCharacteristic;
@@ -285,6 +299,7 @@ namespace LANRONIX.UI.Dialogs
                 powerControlFixedQUCharacteristicCei021Control.ReactivePowerNominalMin = value.QNormal2;
                 powerControlFixedQUCharacteristicCei021Control.HoldReactivePowerOnVoltageReturn = value.HoldOn;
             }
+#if WPF
             else if (_rpc is FixedReactivePowerQpCharacteristic)
             {
                 var value = _rpc as FixedReactivePowerQpCharacteristic;
@@ -294,6 +309,7 @@ namespace LANRONIX.UI.Dialogs
                 comboBoxSource.SelectedItem = comboBoxSource.Items.OfType<PowerControlFixedQPCharacteristicControl>().Single();
                 powerControlFixedQPCharacteristicControl.DataContext = value;
             }
+#endif
             else
             {
                 // With _updatingControls set, this only hides the editors and leaves _rpc
@@ -334,11 +350,13 @@ namespace LANRONIX.UI.Dialogs
                             var value = item as FixedReactivePowerQ;
                             powerControlFixedQControl.ReactivePower = (decimal)value.Q;
                         }
+#if WPF
                         else if (item is FixedReactivePowerCosPhiPCharacteristic)
                         {
                             var value = item as FixedReactivePowerCosPhiPCharacteristic;
                             powerControlFixedCosPhiPCharacteristicControl.DataContext = value;
                         }
+#endif
                         else if (item is FixedReactivePowerQuCharacteristic)
                         {
                             var value = item as FixedReactivePowerQuCharacteristic;
@@ -360,11 +378,13 @@ namespace LANRONIX.UI.Dialogs
                             powerControlFixedQUCharacteristicCei021Control.ReactivePowerNominalMin = value.QNormal2;
                             powerControlFixedQUCharacteristicCei021Control.HoldReactivePowerOnVoltageReturn = value.HoldOn;
                         }
+#if WPF
                         else if (item is FixedReactivePowerQpCharacteristic)
                         {
                             var value = item as FixedReactivePowerQpCharacteristic;
                             powerControlFixedQPCharacteristicControl.DataContext = value;
                         }
+#endif
                     }
                 }
             }
@@ -384,15 +404,20 @@ namespace LANRONIX.UI.Dialogs
             {
                 powerControlFixedCosPhiControl.Visible = true;
                 powerControlFixedQControl.Visible = false;
+#if WPF
                 hostPowerControlFixedCosPhiPCharacteristicControl.Visible = false;
+#endif
                 powerControlFixedQUCharacteristicCei021Control.Visible = false;
+#if WPF
                 hostPowerControlFixedQPCharacteristicControl.Visible = false;
+#endif
                 // A manual switch replaces _rpc with a fresh object, so values edited in the
                 // previous mode are dropped. A switch made by UpdateControls keeps the value it is
                 // showing.
                 if (!_updatingControls)
                     _rpc = new FixedReactivePowerCosPhi();
             }
+#if WPF
             else if (comboBoxSource.SelectedItem is PowerControlFixedCosPhiPCharacteristicControl)
             {
                 powerControlFixedCosPhiControl.Visible = false;
@@ -410,13 +435,18 @@ namespace LANRONIX.UI.Dialogs
                     powerControlFixedCosPhiPCharacteristicControl.DataContext = _rpc;
                 }
             }
+#endif
             else if (comboBoxSource.SelectedItem is PowerControlFixedQControl)
             {
                 powerControlFixedCosPhiControl.Visible = false;
                 powerControlFixedQControl.Visible = true;
+#if WPF
                 hostPowerControlFixedCosPhiPCharacteristicControl.Visible = false;
+#endif
                 powerControlFixedQUCharacteristicCei021Control.Visible = false;
+#if WPF
                 hostPowerControlFixedQPCharacteristicControl.Visible = false;
+#endif
                 if (!_updatingControls)
                     _rpc = new FixedReactivePowerQ();
             }
@@ -424,12 +454,17 @@ namespace LANRONIX.UI.Dialogs
             {
                 powerControlFixedCosPhiControl.Visible = false;
                 powerControlFixedQControl.Visible = false;
+#if WPF
                 hostPowerControlFixedCosPhiPCharacteristicControl.Visible = false;
+#endif
                 powerControlFixedQUCharacteristicCei021Control.Visible = true;
+#if WPF
                 hostPowerControlFixedQPCharacteristicControl.Visible = false;
+#endif
                 if (!_updatingControls)
                     _rpc = new FixedReactivePowerQuCharacteristic();
             }
+#if WPF
             else if (comboBoxSource.SelectedItem is PowerControlFixedQPCharacteristicControl)
             {
                 powerControlFixedCosPhiControl.Visible = false;
@@ -446,13 +481,18 @@ namespace LANRONIX.UI.Dialogs
                     powerControlFixedQPCharacteristicControl.DataContext = _rpc;
                 }
             }
+#endif
             else
             {
                 powerControlFixedCosPhiControl.Visible = false;
                 powerControlFixedQControl.Visible = false;
+#if WPF
                 hostPowerControlFixedCosPhiPCharacteristicControl.Visible = false;
+#endif
                 powerControlFixedQUCharacteristicCei021Control.Visible = false;
+#if WPF
                 hostPowerControlFixedQPCharacteristicControl.Visible = false;
+#endif
                 if (!_updatingControls)
                     _rpc = new FixedReactivePowerNone();
             }
@@ -488,10 +528,12 @@ namespace LANRONIX.UI.Dialogs
             {
                 buttonOk.Enabled = powerControlFixedCosPhiControl.Valid;
             }
+#if WPF
             else if (comboBoxSource.SelectedItem is PowerControlFixedCosPhiPCharacteristicControl)
             {
                 buttonOk.Enabled = string.IsNullOrEmpty(_rpc.Error);
             }
+#endif
             else if (comboBoxSource.SelectedItem is PowerControlFixedQControl)
             {
                 buttonOk.Enabled = powerControlFixedQControl.Valid;
@@ -524,12 +566,16 @@ namespace LANRONIX.UI.Dialogs
             buttonCancel = new Button();
             buttonOk = new Button();
             powerControlFixedQUCharacteristicCei021Control = new PowerControlFixedQUCharacteristicControl();
+#if WPF
             hostPowerControlFixedCosPhiPCharacteristicControl = new ElementHost();
             powerControlFixedCosPhiPCharacteristicControl = new PowerControlFixedCosPhiPCharacteristicControl();
+#endif
             powerControlFixedQControl = new PowerControlFixedQControl();
             powerControlFixedCosPhiControl = new PowerControlFixedCosPhiControl();
+#if WPF
             hostPowerControlFixedQPCharacteristicControl = new ElementHost();
             powerControlFixedQPCharacteristicControl = new PowerControlFixedQPCharacteristicControl();
+#endif
             SuspendLayout();
             // 
             // label1
@@ -596,12 +642,14 @@ namespace LANRONIX.UI.Dialogs
             powerControlFixedQUCharacteristicCei021Control.VoltageNormal1 = 0.95;
             powerControlFixedQUCharacteristicCei021Control.VoltageNormal2 = 1.05;
             powerControlFixedQUCharacteristicCei021Control.ValidChanged += PowerControlValidChanged;
+#if WPF
             // 
             // hostPowerControlFixedCosPhiPCharacteristicControl
             // 
             resources.ApplyResources(hostPowerControlFixedCosPhiPCharacteristicControl, "hostPowerControlFixedCosPhiPCharacteristicControl");
             hostPowerControlFixedCosPhiPCharacteristicControl.Name = "hostPowerControlFixedCosPhiPCharacteristicControl";
             hostPowerControlFixedCosPhiPCharacteristicControl.Child = powerControlFixedCosPhiPCharacteristicControl;
+#endif
             // 
             // powerControlFixedQControl
             // 
@@ -619,12 +667,14 @@ namespace LANRONIX.UI.Dialogs
             powerControlFixedCosPhiControl.MaxDeltaCosPhi = 0.1;
             powerControlFixedCosPhiControl.Name = "powerControlFixedCosPhiControl";
             powerControlFixedCosPhiControl.ValidChanged += PowerControlValidChanged;
+#if WPF
             // 
             // hostPowerControlFixedQPCharacteristicControl
             // 
             resources.ApplyResources(hostPowerControlFixedQPCharacteristicControl, "hostPowerControlFixedQPCharacteristicControl");
             hostPowerControlFixedQPCharacteristicControl.Name = "hostPowerControlFixedQPCharacteristicControl";
             hostPowerControlFixedQPCharacteristicControl.Child = powerControlFixedQPCharacteristicControl;
+#endif
             // 
             // PowerControlFixedReferenceValueForm
             // 
@@ -632,7 +682,9 @@ namespace LANRONIX.UI.Dialogs
             resources.ApplyResources(this, "$this");
             AutoScaleMode = AutoScaleMode.Font;
             CancelButton = buttonCancel;
+#if WPF
             Controls.Add(hostPowerControlFixedQPCharacteristicControl);
+#endif
             Controls.Add(powerControlFixedQUCharacteristicCei021Control);
             Controls.Add(powerControlFixedQControl);
             Controls.Add(powerControlFixedCosPhiControl);
@@ -640,7 +692,9 @@ namespace LANRONIX.UI.Dialogs
             Controls.Add(buttonOk);
             Controls.Add(comboBoxSource);
             Controls.Add(label1);
+#if WPF
             Controls.Add(hostPowerControlFixedCosPhiPCharacteristicControl);
+#endif
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

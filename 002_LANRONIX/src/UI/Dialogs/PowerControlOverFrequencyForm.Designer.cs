@@ -158,6 +158,7 @@ namespace LANRONIX.UI.Dialogs
 			0,
 			0});
 			this.numericUpDownStartFrequency.Name = "numericUpDownStartFrequency";
+			this.numericUpDownStartFrequency.ValidChanged += new System.EventHandler(this.NumericUpDownValidChanged);
 			this.numericUpDownStartFrequency.SoftMaximum = new decimal(new int[] {
 			52,
 			0,
@@ -354,6 +355,7 @@ namespace LANRONIX.UI.Dialogs
 			0,
 			0});
 			this.numericUpDownFrequencyUpper.Name = "numericUpDownFrequencyUpper";
+			this.numericUpDownFrequencyUpper.ValidChanged += new System.EventHandler(this.NumericUpDownValidChanged);
 			this.numericUpDownFrequencyUpper.SoftMaximum = new decimal(new int[] {
 			52,
 			0,
@@ -392,6 +394,7 @@ namespace LANRONIX.UI.Dialogs
 			0,
 			65536});
 			this.numericUpDownFrequencyLower.Name = "numericUpDownFrequencyLower";
+			this.numericUpDownFrequencyLower.ValidChanged += new System.EventHandler(this.NumericUpDownValidChanged);
 			this.numericUpDownFrequencyLower.SoftMaximum = new decimal(new int[] {
 			50,
 			0,
@@ -524,6 +527,7 @@ namespace LANRONIX.UI.Dialogs
 			0,
 			65536});
 			this.numericUpDownIncreaseStartFrequency.Name = "numericUpDownIncreaseStartFrequency";
+			this.numericUpDownIncreaseStartFrequency.ValidChanged += new System.EventHandler(this.NumericUpDownValidChanged);
 			this.numericUpDownIncreaseStartFrequency.SoftMaximum = new decimal(new int[] {
 			50,
 			0,

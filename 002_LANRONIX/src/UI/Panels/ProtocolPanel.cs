@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using LANRONIX.Device.Contracts;
-using LANRONIX.Device.Mmi;
+using static LANRONIX.Device.Mmi;
 using LANRONIX.Tools;
 using LANRONIX.UI.Dialogs;
 using LANRONIX.Wizard;

@@ -222,7 +222,7 @@ namespace LANRONIX.Wizard.Steps
 
                     // The generation is checked only after the power-control reads, so every
                     // generation that reaches this point has already been read that far.
-                    if (inverter.Generation != InverterGeneration.Swr2)
+                    if (inverter.Generation != InverterGeneration.StringInverterSecondGeneration)
                     {
                         MessageBoxEx.Show(Program.MainForm, Localization.ConnectionStepUnsupportedInverterGeneration.FormatWith(System.Windows.Forms.Application.ProductName),
                             Localization.GlobalError,

@@ -11,7 +11,6 @@ using MvvmValidation;
 using LANRONIX.Device.Contracts;
 using LANRONIX.Device.Swr2;
 using LANRONIX.Resources;
-using LANRONIX.Services;
 using LANRONIX.Tools;
 using LANRONIX.UI.Panels;
 using System.ComponentModel;
@@ -28,26 +27,17 @@ namespace LANRONIX.Wizard.Steps
         private readonly ObservableCollection<GipParameter> _parametersWorkingCopy = new ObservableCollection<GipParameter>();
 
         private static readonly long[] Vde4105PresetIds = new[] { 29L, 30L, 31L};
-        private static readonly List<GipTarget> Vde4105LockedTargets = new List<GipTarget> { GipTarget.U_Max_L1_230Volt, GipTarget.U_Min_L1_230Volt, GipTarget.U_Max_L2_230Volt, GipTarget.U_Min_L2_230Volt, GipTarget.U_Max_L3_230Volt, GipTarget.U_Min_L3_230Volt };
+        private static readonly List<GipTarget> Vde4105LockedTargets = new List<GipTarget> { GipTarget.VoltageLnMax, GipTarget.VoltageLnMin };
         /// <summary>
         /// Targets that must always keep at least one parameter in the set.
         /// </summary>
         private static readonly List<GipTarget> MinTargets = new List<GipTarget>
             {
-                GipTarget.U_Max_L1_230Volt,
-                GipTarget.U_Min_L1_230Volt,
-                GipTarget.U_Max_L2_230Volt,
-                GipTarget.U_Min_L2_230Volt,
-                GipTarget.U_Max_L3_230Volt,
-                GipTarget.U_Min_L3_230Volt,
-                GipTarget.f_Max_495Hz,
-                GipTarget.f_Min_495Hz,
-                GipTarget.f_Max_505Hz,
-                GipTarget.f_Min_505Hz,
-                GipTarget.df_df_dt_03Hz,
-                GipTarget.df_df_dt_025Hz,
-                GipTarget.t_df_df_dt_100ms,
-                GipTarget.t_df_df_dt_150ms
+                GipTarget.VoltageLnMax,
+                GipTarget.VoltageLnMin,
+                GipTarget.FrequencyMax,
+                GipTarget.FrequencyMin,
+                GipTarget.Rocof
             };
 
         public GipParameterizationStep(LightCore.IContainer container, WizardLogic logic)
@@ -106,7 +96,7 @@ namespace LANRONIX.Wizard.Steps
                                                                       RaisePropertyChanged(() => SelectedParameter);
                                                                       RaisePropertyChanged(() => AvailableTargets);
                                                                       Validator.ValidateAllAsync();
-                                                                  }, t => t != GipTarget.Unknown);
+                                                                  }, t => t != GipTarget.Empty);
 
             // A parameter can be removed only if it is enabled and its target is not in
             // MinTargets, or another parameter with the same target remains, so each MinTargets

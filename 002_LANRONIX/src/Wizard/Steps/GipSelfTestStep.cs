@@ -5,14 +5,14 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Forms;
+#if WPF
 using System.Windows.Input;
+#endif
 using CAsoft.IO.Spf;
 using GalaSoft.MvvmLight.Command;
 using LightCore;
 using LANRONIX.Device.Contracts;
-using LANRONIX.Device.Spf.BridgeProtocol;
 using LANRONIX.Device.Swr2;
 using LANRONIX.Resources;
 using LANRONIX.Tools;
@@ -212,8 +212,8 @@ namespace LANRONIX.Wizard.Steps
                 () =>
                     TestRunning && _testCancellationTokenSource != null && !_testCancellationTokenSource.IsCancellationRequested);
 
-            // Enabled only when idle and at least one parameter is not Ready.
-            ResetSelfTestCommand = new RelayCommand(() => Parameters.ToList().ForEach(p => p.Reset()), () => !TestRunning && Parameters.Any(p => p.State != GipSelfTestParameterState.Ready));
+            // Enabled only when idle and at least one parameter is not Untested.
+            ResetSelfTestCommand = new RelayCommand(() => Parameters.ToList().ForEach(p => p.Reset()), () => !TestRunning && Parameters.Any(p => p.State != GipSelfTestParameterState.Untested));
 
 		    AllowPrevious = true;
 		    AllowNext = true;
@@ -236,7 +236,9 @@ namespace LANRONIX.Wizard.Steps
 			    this.RaisePropertyChanged(() => TestRunning);
 			    // Makes bound buttons query CanExecute again, since all four commands depend on
 			    // TestRunning.
+#if WPF
 			    CommandManager.InvalidateRequerySuggested();
+#endif
 		    }
 	    }
 

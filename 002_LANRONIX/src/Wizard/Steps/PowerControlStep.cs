@@ -445,16 +445,7 @@ namespace LANRONIX.Wizard.Steps
                 }
             }
 
-            if (MessageBoxEx.Show(Program.MainForm,
-                                  "once again?",
-                                  "again",
-                                  MessageBoxButtons.YesNo,
-                                  MessageBoxIcon.Question) == DialogResult.No)
-            {
-                return false;
-            }
-
-            return false;
+            return true;
         }
  
     }

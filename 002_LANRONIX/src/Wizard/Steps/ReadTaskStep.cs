@@ -81,14 +81,14 @@ namespace LANRONIX.Wizard.Steps
                         WizardLogic.Data.GipSelfTestMeasures.Clear();
                         if (!Is3Phase)
                         {
-                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageRmsValueL1, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
+                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageL1, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
                             WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.FrequencyL1, float.NaN, float.NaN) { Unit = "Hz", ValueMin = 40f, ValueMax = 60f, ValueIncrement = 0.05M, ValueDecimalPlaces = 2 });
                         }
                         else
                         {
-                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageRmsValueL1, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
-                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageRmsValueL2, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
-                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageRmsValueL3, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
+                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageL1, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
+                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageL2, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
+                            WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.VoltageL3, float.NaN, float.NaN) { Unit = "V", ValueMin = 0f, ValueMax = 300f, ValueIncrement = 0.1M, ValueDecimalPlaces = 1 });
                             WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.FrequencyL1, float.NaN, float.NaN) { Unit = "Hz", ValueMin = 40f, ValueMax = 60f, ValueIncrement = 0.05M, ValueDecimalPlaces = 2 });
                             WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.FrequencyL2, float.NaN, float.NaN) { Unit = "Hz", ValueMin = 40f, ValueMax = 60f, ValueIncrement = 0.05M, ValueDecimalPlaces = 2 });
                             WizardLogic.Data.GipSelfTestMeasures.Add(new GipSelfTestMeasureViewModel(GipSelfTestMeasure.FrequencyL3, float.NaN, float.NaN) { Unit = "Hz", ValueMin = 40f, ValueMax = 60f, ValueIncrement = 0.05M, ValueDecimalPlaces = 2 });

@@ -20,7 +20,8 @@ namespace LANRONIX.Wizard.Steps
       #region Fields
 
       /// <summary>
-      /// Power ids for which the self-test is offered. The inverter must also be Gen2.
+      /// Power ids for which the self-test is offered. The inverter must also be of the second
+      /// generation (StringInverterSecondGeneration).
       /// </summary>
       private static readonly List<uint> GipSelfTestPowerIdList;
 
@@ -58,7 +59,7 @@ namespace LANRONIX.Wizard.Steps
          get
          {
             Inverter inverter = _container.Resolve<Inverter>();
-            return inverter.Generation == InverterGeneration.Gen2 && GipSelfTestPowerIdList.Contains(WizardLogic.Data.PowerId);
+            return inverter.Generation == InverterGeneration.StringInverterSecondGeneration && GipSelfTestPowerIdList.Contains(WizardLogic.Data.PowerId);
          }
       }
 
