@@ -27,10 +27,10 @@ namespace LANRONIX.UI.Panels
          // 
          // labelTitle
          // 
-         this.labelTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
+         this.labelTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold);
          this.labelTitle.Location = new System.Drawing.Point(16, 16);
          this.labelTitle.Name = "labelTitle";
-         this.labelTitle.Size = new System.Drawing.Size(584, 24);
+         this.labelTitle.Size = new System.Drawing.Size(584, 20);
          this.labelTitle.Text = LANRONIX.Resources.Localization.DisclaimerStepTitle;
          // 
          // textBoxDisclaimer

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using LANRONIX.Wizard;
+using LightCore;
+using LightCore.Lifecycle;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LANRONIX.Tests
+{
+	/// <summary>
+	/// Joins the program as Main does (demo container, WizardLogic, MainForm) on a UI thread of
+	/// its own, and answers the modal dialogs the code opens, in order.
+	/// </summary>
+	internal static class Demo
+	{
+		/// <summary>Captions of the dialogs answered during the last run.</summary>
+		public static readonly List<string> Answered = new List<string>();
+
+		public static void Run(Action<IContainer, WizardLogic> body, params DialogResult[] answers)
+		{
+			Exception failure = null;
+			var thread = new Thread(() =>
+				{
+					var pending = new Queue<DialogResult>(answers);
+					Answered.Clear();
+					using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+					{
+						timer.Tick += (s, e) =>
+							{
+								foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+								{
+									Answered.Add(form.Text);
+									form.DialogResult = pending.Count > 0 ? pending.Dequeue() : DialogResult.Cancel;
+								}
+							};
+						timer.Start();
+						try
+						{
+							var builder = new ContainerBuilder();
+							builder.DefaultControlledBy<SingletonLifecycle>();
+							builder.Register(new Settings());
+							builder.Register<WizardLogic>();
+							Program.BuildDemoContainer(builder);
+							IContainer container = Program.GetContainer();
+
+							var mainForm = new MainForm(container);
+							IntPtr handle = mainForm.Handle;
+							typeof(Program).GetProperty("MainForm").SetValue(null, mainForm);
+							body(container, container.Resolve<WizardLogic>());
+							mainForm.Dispose();
+						}
+						catch (Exception ex)
+						{
+							failure = ex;
+						}
+						finally
+						{
+							typeof(Program).GetProperty("MainForm").SetValue(null, null);
+						}
+					}
+				});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				ExceptionDispatchInfo.Capture(failure).Throw();
+		}
+
+		/// <summary>Validates the current step and moves on, as MainForm's Next does.</summary>
+		public static void Next(WizardLogic wizard)
+		{
+			if (!wizard.CurrentStep.Validate())
+				throw new InvalidOperationException(wizard.CurrentStep.GetType().Name + " did not validate");
+			wizard.GotoNext();
+			wizard.CurrentStep.OnEnter();
+		}
+
+		/// <summary>
+		/// Walks from the disclaimer to the task step: reads the demo device, fills the three
+		/// companies and, for write mode, starts behind the password with the credentials that
+		/// WizardLogic caches after a successful check.
+		/// </summary>
+		public static void ToTask(WizardLogic wizard, bool readOnly)
+		{
+			((Wizard.Steps.DisclaimerStep) wizard.CurrentStep).Accepted = true;
+			Next(wizard);
+			((Wizard.Steps.ConnectionStep) wizard.CurrentStep).TcpHostName = "localhost";
+			Next(wizard);
+			var data = (Wizard.Steps.DataStep) wizard.CurrentStep;
+			data.AddressUtility = new UtilityAddress { Company = "Utility Ltd", Contact = "", Phone = "", Fax = "", Address = "" };
+			data.AddressFitter = new FitterAddress { Company = "Fitter Ltd", Contact = "", Phone = "", Fax = "", Address = "" };
+			data.AddressStation = new StationAddress { Company = "Station 1", Contact = "", Phone = "", Address = "" };
+			Next(wizard);
+			var readWrite = (Wizard.Steps.ReadWriteStep) wizard.CurrentStep;
+			readWrite.ReadMode = readOnly;
+			if (!readOnly)
+			{
+				wizard.AuthenticatedUser = "01/000001";
+				wizard.AuthenticatedUserPassword = "cached";
+				wizard.AuthenticatedUserLevel = 1;
+			}
+			Next(wizard);
+		}
+	}
+}
