@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -71,13 +72,12 @@ namespace LANRONIX.Tests
 				ExceptionDispatchInfo.Capture(failure).Throw();
 		}
 
-		/// <summary>Validates the current step and moves on, as MainForm's Next does.</summary>
+		/// <summary>Validates the current step and moves MainForm on, as its Next button does.</summary>
 		public static void Next(WizardLogic wizard)
 		{
 			if (!wizard.CurrentStep.Validate())
 				throw new InvalidOperationException(wizard.CurrentStep.GetType().Name + " did not validate");
-			wizard.GotoNext();
-			wizard.CurrentStep.OnEnter();
+			typeof(MainForm).GetMethod("WizardLogicStepValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Program.MainForm, null);
 		}
 
 		/// <summary>

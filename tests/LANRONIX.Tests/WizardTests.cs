@@ -1,5 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using LANRONIX.Device;
 using LANRONIX.Device.Swr2;
+using LANRONIX.Resources;
 using LANRONIX.Wizard;
 using LANRONIX.Wizard.Steps;
 using Xunit;
@@ -8,6 +16,38 @@ namespace LANRONIX.Tests
 {
 	public class WizardTests
 	{
+		private static string[] Walk(WizardLogic wizard)
+		{
+			var steps = new List<string> { wizard.CurrentStep.GetType().Name };
+			while (wizard.GotoNext())
+				steps.Add(wizard.CurrentStep.GetType().Name);
+			return steps.ToArray();
+		}
+
+		[Theory]
+		[InlineData(false, (int) WizardLogic.Modes.Gip, "TaskStep GipParameterizationStep ProtocolStep LastStep")]
+		[InlineData(false, (int) WizardLogic.Modes.PowerControl, "TaskStep PowerControlStep ProtocolStep LastStep")]
+		[InlineData(true, (int) WizardLogic.Modes.Gip, "ReadTaskStep ReadProtocolStep LastStep")]
+		[InlineData(true, (int) WizardLogic.Modes.GipSelfTest, "ReadTaskStep GipSelfTestStep ReadProtocolStep LastStep")]
+		[InlineData(true, (int) WizardLogic.Modes.PowerControl, "ReadTaskStep ReadProtocolStep LastStep")]
+		public void SetModeBuildsTheStepList(bool readOnly, int mode, string expected)
+		{
+			Demo.Run((container, wizard) =>
+				{
+					Assert.Equal("DisclaimerStep ConnectionStep DataStep ReadWriteStep TaskStep LastStep", string.Join(" ", Walk(wizard)));
+
+					wizard.ReadOnlyMode = readOnly;
+					wizard.SetMode(WizardLogic.Modes.Task);
+					Assert.IsType<ReadWriteStep>(wizard.CurrentStep);
+					wizard.SetMode((WizardLogic.Modes) mode);
+					Assert.Equal(expected, string.Join(" ", Walk(wizard)));
+
+					wizard.Restart();
+					Assert.False(wizard.ReadOnlyMode);
+					Assert.Equal("DisclaimerStep ConnectionStep DataStep ReadWriteStep TaskStep LastStep", string.Join(" ", Walk(wizard)));
+				});
+		}
+
 		[Fact]
 		public void ConnectionReadsTheDemoDevice()
 		{
@@ -16,10 +56,128 @@ namespace LANRONIX.Tests
 					Demo.ToTask(wizard, true);
 					Assert.IsType<ReadTaskStep>(wizard.CurrentStep);
 					Assert.Equal(29, wizard.Data.ConfigurationPresetId);
+					Assert.Equal(12000u, wizard.Data.PowerId);
 					Assert.Equal("90342JFE1000B", wizard.Data.SerialNo.ToString());
 					Assert.Equal(16, wizard.Data.GipParameters.Count);
-					Assert.Contains(wizard.Data.GipParameters, p => p.Target == GipTarget.VoltageLnMax);
+					Assert.Equal(new[] { 195f, 184f }, wizard.Data.GipParameters.OfType<GipParameterLimitAndTime>().Where(p => p.Target == GipTarget.VoltageLnMin).Select(p => p.Limit));
+					Assert.True(wizard.Data.MmiEvuConfiguration.IsBlank);
+					Assert.Equal("localhost", container.Resolve<Settings>().TcpHostName);
 				});
+		}
+
+		[Fact]
+		public void NextFollowsHostNameAndCompanies()
+		{
+			Demo.Run((container, wizard) =>
+				{
+					var connection = new ConnectionStep(container, wizard);
+					foreach (var host in new[] { "", "  ", "host:502", "a/b" })
+					{
+						connection.TcpHostName = host;
+						Assert.False(connection.AllowNext, host);
+					}
+					connection.TcpHostName = "inverter";
+					Assert.True(connection.AllowNext);
+					connection.Connection = ConnectionType.Serial;
+					connection.SerialPort = 0;
+					Assert.False(connection.AllowNext);
+					connection.SerialPort = 3;
+					Assert.True(connection.AllowNext);
+
+					var data = new DataStep(container, wizard);
+					data.AddressUtility = new UtilityAddress { Company = "Utility" };
+					data.AddressFitter = new FitterAddress { Company = "Fitter" };
+					Assert.False(data.AllowNext);
+					data.AddressStation = new StationAddress { Company = "Station" };
+					Assert.True(data.AllowNext);
+					Assert.True(data.Validate());
+					Assert.Equal("Station", container.Resolve<Settings>().StationAddress.Company);
+				});
+		}
+
+		[Fact]
+		public void WrongPasswordKeepsTheWizardOnTheStep()
+		{
+			Demo.Run((container, wizard) =>
+				{
+					wizard.SetMode(WizardLogic.Modes.Task);
+					var readWrite = (ReadWriteStep) wizard.CurrentStep;
+					readWrite.ReadMode = false;
+					Assert.False(readWrite.Validate());
+					Assert.Equal(2, Demo.Answered.Count);
+					Assert.Equal(Localization.GlobalError, Demo.Answered[1]);
+					Assert.Empty(wizard.AuthenticatedUser);
+				}, DialogResult.OK, DialogResult.OK);
+		}
+
+		[Fact]
+		public void CancelJumpsToTheLastStepAndRestartStartsOver()
+		{
+			Demo.Run((container, wizard) =>
+				{
+					Demo.ToTask(wizard, true);
+					typeof(MainForm).GetMethod("ButtonCancelClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Program.MainForm, new object[] { null, EventArgs.Empty });
+					var last = Assert.IsType<LastStep>(wizard.CurrentStep);
+					last.Restart = true;
+					Assert.True(last.Validate());
+					Assert.IsType<DisclaimerStep>(wizard.CurrentStep);
+					Assert.Null(wizard.Data.SerialNo);
+				});
+		}
+
+		[Fact]
+		public void SettingsAreSavedAndLoaded()
+		{
+			Settings original = Settings.Load();
+			try
+			{
+				Settings settings = Settings.Load();
+				settings.Language = "de-DE";
+				settings.TcpHostName = "inverter";
+				settings.FitterAddress = new FitterAddress { Company = "Fitter" };
+				settings.Save();
+				Settings loaded = Settings.Load();
+				Assert.Equal("de-DE", loaded.Language);
+				Assert.Equal("inverter", loaded.TcpHostName);
+				Assert.Equal("Fitter", loaded.FitterAddress.Company);
+				Assert.True(Directory.Exists(loaded.ProtocolPath));
+			}
+			finally
+			{
+				original.Save();
+			}
+		}
+
+		[Fact]
+		public void ErrorLogHoldsInnerExceptions()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(folder);
+			Program.WriteErrorLog(new InvalidOperationException("outer", new ArgumentException("inner")), folder);
+			string log = File.ReadAllText(Path.Combine(folder, "LANRONIX.log"));
+			Assert.True(log.IndexOf("inner", StringComparison.Ordinal) < log.IndexOf("outer", StringComparison.Ordinal));
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void EveryResourceBaseNameIsEmbedded()
+		{
+			Assembly assembly = typeof(Program).Assembly;
+			var baseNames = assembly.GetTypes()
+				.Select(t => t.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(p => p != null && p.PropertyType == typeof(ResourceManager))
+				.Select(p => ((ResourceManager) p.GetValue(null)).BaseName)
+				.Concat(new[] { "EnsChangeReportLocalization", "EnsReadReportLocalization" }.Select(n => "LANRONIX.Resources." + n))
+				.Concat(new[]
+					{
+						"MainForm", "Wizard.WorkingForm", "UI.Panels.ProtocolPanel", "UI.Panels.PowerControlPanel", "UI.Panels.ConnectionPanel",
+						"UI.Dialogs.PowerControlFixedReferenceValueForm", "UI.Dialogs.PowerControlOverFrequencyForm",
+						"UI.Controls.PowerControlFixedReferenceValueControlBase", "UI.Controls.PowerControlOnlineReferenceValueEntryControl",
+						"UI.Controls.SettlingTimePt1Control", "UI.Controls.SettlingTimeLinearGradientControl", "UI.Controls.PowerControlFixedQControl",
+						"UI.Controls.PowerControlFixedCosPhiControl", "UI.Controls.PowerControlFixedQUCharacteristicControl"
+					}.Select(n => "LANRONIX." + n))
+				.ToList();
+			Assert.Empty(baseNames.Except(assembly.GetManifestResourceNames().Select(n => n.Replace(".resources", ""))));
 		}
 	}
 }
