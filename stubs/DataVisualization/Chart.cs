@@ -128,11 +128,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
 					var text = v.ToString(axis.LabelStyle.Format, CultureInfo.CurrentCulture);
 					var p = (float)axis.ValueToPixelPosition(v);
 					if (axis.IsY) g.DrawString(text, Font, Brushes.Black, r.Left - 7, p, format);
-					else g.DrawString(text, Font, Brushes.Black, p, r.Bottom + 7, format);
+					else if (axis.LabelStyle.Angle == 0) g.DrawString(text, Font, Brushes.Black, p, r.Bottom + 7, format);
+					else
+					{
+						// A turned label ends at its tick.
+						var turned = g.Save();
+						g.TranslateTransform(p, r.Bottom + 5);
+						g.RotateTransform(axis.LabelStyle.Angle);
+						format.Alignment = StringAlignment.Far;
+						g.DrawString(text, Font, Brushes.Black, 0, 0, format);
+						format.Alignment = StringAlignment.Center;
+						g.Restore(turned);
+					}
 				}
 				format.Alignment = StringAlignment.Center;
 				var state = g.Save();
-				g.TranslateTransform(axis.IsY ? 12 : r.Left + r.Width / 2, axis.IsY ? r.Top + r.Height / 2 : r.Bottom + 30);
+				g.TranslateTransform(axis.IsY ? 12 : r.Left + r.Width / 2, axis.IsY ? r.Top + r.Height / 2 : r.Bottom + (axis.LabelStyle.Angle == 0 ? 30 : 38));
 				if (axis.IsY) g.RotateTransform(-90);
 				g.DrawString(axis.Title, Font, Brushes.Black, 0, 0, format);
 				g.Restore(state);

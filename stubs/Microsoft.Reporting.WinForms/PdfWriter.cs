@@ -41,8 +41,9 @@ namespace Microsoft.Reporting.WinForms
 				g.ScaleTransform(k, k);
 				foreach (var item in Items)
 				{
+					// Arial has Helvetica's widths, so the image shows the lines as laid out for the PDF.
 					if (item.Text != null)
-						using (var font = new Font(FontFamily.GenericSansSerif, item.Size, item.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Pixel))
+						using (var font = new Font("Arial", item.Size, item.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Pixel))
 							g.DrawString(item.Text, font, Brushes.Black, item.X - item.Size * 0.15f, item.Y);
 					else if (item.Image != null)
 						using (var image = Image.FromStream(new MemoryStream(item.Image)))

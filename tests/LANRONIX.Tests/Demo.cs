@@ -36,7 +36,12 @@ namespace LANRONIX.Tests
 								foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
 								{
 									Answered.Add(form.Text);
-									form.DialogResult = pending.Count > 0 ? pending.Dequeue() : DialogResult.Cancel;
+									DialogResult answer = pending.Count > 0 ? pending.Dequeue() : DialogResult.Cancel;
+									// Mono's file dialogs take any close but their own accept button as Cancel.
+									if (answer == DialogResult.OK && form.GetType().DeclaringType == typeof(CommonDialog))
+										form.AcceptButton.PerformClick();
+									else
+										form.DialogResult = answer;
 								}
 							};
 						timer.Start();

@@ -12,8 +12,25 @@ namespace LANRONIX.Device.Contracts
         public double FrequencyUpperLimit { get; set; }
         public double FrequencyRampStart { get; set; }
         public double FrequencyRampEnd { get; set; }
-        public double Statics { get; set; }
-        public double Gradient { get; set; }
+
+        /// <summary>
+        /// Droop as a fraction of the 50 Hz nominal frequency: the reduction ramp from
+        /// FrequencyRampStart to FrequencyRampEnd spans Statics x 50 Hz (50.3 to 51.5 Hz is 0.024).
+        /// </summary>
+        public double Statics
+        {
+            get { return (FrequencyRampEnd - FrequencyRampStart) / 50.0; }
+            set { FrequencyRampEnd = FrequencyRampStart + value * 50.0; }
+        }
+
+        /// <summary>
+        /// Reduction per Hz as a fraction of the power, the reciprocal of the ramp width.
+        /// </summary>
+        public double Gradient
+        {
+            get { return 1.0 / (FrequencyRampEnd - FrequencyRampStart); }
+            set { FrequencyRampEnd = FrequencyRampStart + 1.0 / value; }
+        }
 
         // Seconds
         public ushort PfCheckTime { get; set; }

@@ -4,15 +4,10 @@ namespace LANRONIX.Device.Swr2
 {
     /// <summary>
     /// One self-test run: a target's parameter (index) on one phase. The run passes when the
-    /// device trips within TimeMax, the set time plus TripTimeTolerance.
+    /// device trips within TimeMax, the set time.
     /// </summary>
     internal class GipSelfTestParameterViewModel : ViewModelBase
     {
-        /// <summary>
-        /// Seconds a trip may come later than the set time.
-        /// </summary>
-        const float TripTimeTolerance = 0.05f;
-
         GipSelfTestParameterState _state;
         float _resultTime = float.NaN;
 
@@ -47,12 +42,12 @@ namespace LANRONIX.Device.Swr2
         public float Time { get; private set; }
 
         /// <summary>
-        /// The longest trip time that passes, in seconds; the run waits for the trip about this
-        /// long.
+        /// The longest trip time that passes: the set time, in seconds. The run hands it to the
+        /// trip wait as its timeout.
         /// </summary>
         public float TimeMax
         {
-            get { return Time + TripTimeTolerance; }
+            get { return Time; }
         }
 
         public string Unit

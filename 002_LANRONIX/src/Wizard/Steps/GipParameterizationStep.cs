@@ -5,7 +5,11 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Linq.Expressions;
 using CAsoft.IO.Spf;
+#if WPF
+using GalaSoft.MvvmLight.CommandWpf;
+#else
 using GalaSoft.MvvmLight.Command;
+#endif
 using LightCore;
 using MvvmValidation;
 using LANRONIX.Device.Contracts;

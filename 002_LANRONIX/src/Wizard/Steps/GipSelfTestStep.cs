@@ -8,9 +8,11 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 #if WPF
 using System.Windows.Input;
+using GalaSoft.MvvmLight.CommandWpf;
+#else
+using GalaSoft.MvvmLight.Command;
 #endif
 using CAsoft.IO.Spf;
-using GalaSoft.MvvmLight.Command;
 using LightCore;
 using LANRONIX.Device.Contracts;
 using LANRONIX.Device.Swr2;
