@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using LANRONIX.Device;
 using LANRONIX.Device.Swr2;
 using LANRONIX.Resources;
+using LANRONIX.UI.Dialogs;
 using LANRONIX.Wizard;
 using LANRONIX.Wizard.Steps;
 using Xunit;
@@ -70,6 +71,11 @@ namespace LANRONIX.Tests
 		{
 			Demo.Run((container, wizard) =>
 				{
+					var disclaimer = (DisclaimerStep) wizard.CurrentStep;
+					Assert.False(disclaimer.AllowNext);
+					disclaimer.Accepted = true;
+					Assert.True(disclaimer.AllowNext);
+
 					var connection = new ConnectionStep(container, wizard);
 					foreach (var host in new[] { "", "  ", "host:502", "a/b" })
 					{
@@ -92,6 +98,30 @@ namespace LANRONIX.Tests
 					Assert.True(data.AllowNext);
 					Assert.True(data.Validate());
 					Assert.Equal("Station", container.Resolve<Settings>().StationAddress.Company);
+				});
+		}
+
+		[Fact]
+		public void LanguageChoiceIsAppliedAndStored()
+		{
+			Demo.Run((container, wizard) =>
+				{
+					MethodInfo ok = typeof(LanguageForm).GetMethod("ButtonOkClick", BindingFlags.Instance | BindingFlags.NonPublic);
+					foreach (int index in new[] { 1, 0 })
+					{
+						using (var form = new LanguageForm(container))
+						{
+							((ComboBox) form.Controls.Find("comboBoxLanguage", true).Single()).SelectedIndex = index;
+							ok.Invoke(form, new object[] { null, EventArgs.Empty });
+						}
+						if (index == 1)
+						{
+							Assert.Equal("de-DE", container.Resolve<Settings>().Language);
+							Assert.Equal("de-DE", GipTargetLocalization.Culture.Name);
+							Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+							Assert.Equal(1, ((ComboBox) new LanguageForm(container).Controls.Find("comboBoxLanguage", true).Single()).SelectedIndex);
+						}
+					}
 				});
 		}
 
