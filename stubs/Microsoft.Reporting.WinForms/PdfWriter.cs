@@ -176,14 +176,15 @@ namespace Microsoft.Reporting.WinForms
 			string current = null;
 			foreach (var c in text)
 			{
-				var greek = c >= '\u03b1' && c <= '\u03c9';
+				var capital = c >= '\u0391' && c <= '\u03a9';
+				var greek = capital || c >= '\u03b1' && c <= '\u03c9';
 				var f = greek ? "/F3" : font;
 				if (f != current)
 				{
 					result.Append((current == null ? " " : ") Tj ") + f + " " + Number(size) + " Tf (");
 					current = f;
 				}
-				var ch = greek ? Greek[c - '\u03b1'] : c < 128 || (c >= 160 && c <= 255) ? c : '?';
+				var ch = capital ? char.ToUpperInvariant(Greek[c - '\u0391']) : greek ? Greek[c - '\u03b1'] : c < 128 || (c >= 160 && c <= 255) ? c : '?';
 				if (ch == '(' || ch == ')' || ch == '\\')
 					result.Append('\\');
 				result.Append(ch);

@@ -10,13 +10,7 @@ namespace LANRONIX.Device
         public InverterProperties(string typeLabel, int version)
         {
             _typeLabel = typeLabel;
-            Version = version;
         }
-
-        /// <summary>
-        /// Version of the stored properties record.
-        /// </summary>
-        public int Version { get; private set; }
 
         /// <summary>
         /// The product name shown on the type plate.

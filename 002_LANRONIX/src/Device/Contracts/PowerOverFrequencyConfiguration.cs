@@ -39,7 +39,15 @@ namespace LANRONIX.Device.Contracts
 
         public float IncreaseStatic { get; set; }
         public float IncreaseStartFrequency { get; set; }
-        public float IncreaseGradient { get; set; }
+
+        /// <summary>
+        /// Increase per Hz as a fraction of the power, the reciprocal of the ramp that the droop
+        /// IncreaseStatic spans at 50 Hz.
+        /// </summary>
+        public float IncreaseGradient
+        {
+            get { return 1f / (IncreaseStatic * 50f); }
+        }
         public bool PfIncreaseSupported { get; set; }
         public bool UseBatteryOnFrequencyIncrease { get; set; }
 
