@@ -65,19 +65,7 @@ namespace LANRONIX
 
 			}
 
-			// Threads
-			Thread.CurrentThread.CurrentCulture = cultureInfo;
-			Thread.CurrentThread.CurrentUICulture = cultureInfo;
-
-			// Resources
-			GipParameterizationControlLocalization.Culture = cultureInfo;
-			GipSelfTestControlLocalization.Culture = cultureInfo;
-			GipSelfTestMeasureLocalization.Culture = cultureInfo;
-			GipSelfTestReportLocalization.Culture = cultureInfo;
-			GipTargetLocalization.Culture = cultureInfo;
-			Localization.Culture = cultureInfo;
-			PowerControlChangeReportLocalization.Culture = cultureInfo;
-			PowerControlReadReportLocalization.Culture = cultureInfo;
+			ApplyCulture(cultureInfo);
 
 			ContainerBuilder builder = new ContainerBuilder();
 			// Every registration is a singleton, so the Settings resolved on exit is the same
@@ -105,6 +93,26 @@ namespace LANRONIX
 
 			MainForm = new MainForm(_container);
 			Application.Run(MainForm);
+		}
+
+		/// <summary>
+		/// The UI language: the thread's cultures and those of the resources.
+		/// </summary>
+		internal static void ApplyCulture(CultureInfo cultureInfo)
+		{
+			// Threads
+			Thread.CurrentThread.CurrentCulture = cultureInfo;
+			Thread.CurrentThread.CurrentUICulture = cultureInfo;
+
+			// Resources
+			GipParameterizationControlLocalization.Culture = cultureInfo;
+			GipSelfTestControlLocalization.Culture = cultureInfo;
+			GipSelfTestMeasureLocalization.Culture = cultureInfo;
+			GipSelfTestReportLocalization.Culture = cultureInfo;
+			GipTargetLocalization.Culture = cultureInfo;
+			Localization.Culture = cultureInfo;
+			PowerControlChangeReportLocalization.Culture = cultureInfo;
+			PowerControlReadReportLocalization.Culture = cultureInfo;
 		}
 
 		public static string AppDataPath

@@ -19,7 +19,11 @@ namespace LANRONIX.Tests
 	{
 		private static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-		private static void Ok(Form dialog) => dialog.GetType().GetMethod("ButtonOkClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+		private static void Ok(Form dialog)
+		{
+			Assert.True(F<Button>(dialog, "buttonOk").Enabled);
+			dialog.GetType().GetMethod("ButtonOkClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+		}
 
 		private static PowerControlStep Enter(WizardLogic wizard)
 		{

@@ -1,9 +1,7 @@
 using System;
 using System.Globalization;
-using System.Threading;
 using System.Windows.Forms;
 using LightCore;
-using LANRONIX.Resources;
 
 namespace LANRONIX.UI.Dialogs
 {
@@ -32,21 +30,7 @@ namespace LANRONIX.UI.Dialogs
 		private void ButtonOkClick(object sender, EventArgs e)
 		{
 			string language = Languages[comboBoxLanguage.SelectedIndex];
-			CultureInfo cultureInfo = new CultureInfo(language);
-
-			// The same cultures as in Program.Main.
-			Thread.CurrentThread.CurrentCulture = cultureInfo;
-			Thread.CurrentThread.CurrentUICulture = cultureInfo;
-
-			GipParameterizationControlLocalization.Culture = cultureInfo;
-			GipSelfTestControlLocalization.Culture = cultureInfo;
-			GipSelfTestMeasureLocalization.Culture = cultureInfo;
-			GipSelfTestReportLocalization.Culture = cultureInfo;
-			GipTargetLocalization.Culture = cultureInfo;
-			Localization.Culture = cultureInfo;
-			PowerControlChangeReportLocalization.Culture = cultureInfo;
-			PowerControlReadReportLocalization.Culture = cultureInfo;
-
+			Program.ApplyCulture(new CultureInfo(language));
 			_settings.Language = language;
 		}
 	}

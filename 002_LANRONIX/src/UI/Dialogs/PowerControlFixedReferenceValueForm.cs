@@ -62,8 +62,8 @@ namespace LANRONIX.UI.Dialogs
             powerControlFixedQUCharacteristicCei021Control.MinCosPhi = _wizardLogic.Data.DefaultMinCosPhiForQu;
             powerControlFixedQUCharacteristicCei021Control.AllowDisableLockInOut = true;
 
-            // Cos φ and cos φ(P) are always offered. Q, Q(U) and Q(P) are offered only when the
-            // wizard data allows them, and the type checks elsewhere rely on these exact control
+            // Cos φ and cos φ(P) (a WPF editor, so not in the Mono build) are always offered. Q,
+            // Q(U) and Q(P) are offered only when the wizard data allows them, and the type checks elsewhere rely on these exact control
             // instances being the items.
             comboBoxSource.Items.Add(powerControlFixedCosPhiControl);
 #if WPF

@@ -86,8 +86,6 @@ namespace LANRONIX.UI.Dialogs
 				_config.Pt1LowPriorityTime = settlingTimePt1Control.Pt1LowPriorityTime;
 				_config.Gradient = settlingTimeLinearGradientControl.Gradient;
 				_config.GradientLowPriority = settlingTimeLinearGradientControl.GradientLowPriority;
-				// The step writes this configuration as it stands; zero feed-in is its Time 0.1.
-				if (ZeroFeedInEnabled) _config.Time = 0.1f;
 			}
 			DialogResult = DialogResult.OK;
 		}

@@ -383,6 +383,7 @@ namespace LANRONIX.Wizard.Steps
                         // Time 0.1. With zero feed-in off, nothing is written here.
                         if(WizardLogic.Data.ExternalPowerReductionTime.IsPt1OrGradientSupported)
                         { 
+                            if (ZeroFeedInEnabled) WizardLogic.Data.ExternalPowerReductionTime.Time = 0.1f;
                             powerFeature.WriteExternalPowerReductionTime(WizardLogic.Data.ExternalPowerReductionTime);
                             WizardLogic.Data.ExternalPowerReductionTime = powerFeature.ReadExternalPowerReductionTime();
                         }
