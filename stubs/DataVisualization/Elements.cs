@@ -1,6 +1,6 @@
 // Stands in for the chart elements of the framework's System.Windows.Forms.DataVisualization: chart
 // areas with their axes, series of data points and text annotations, with the members LANRONIX uses.
-// Arrow style, label angle and auto-fit, IsStartedFromZero and the axis names of annotations are kept
+// Arrow style, label auto-fit, IsStartedFromZero and the axis names of annotations are kept
 // but not drawn.
 using System.Collections.ObjectModel;
 using System.Drawing;

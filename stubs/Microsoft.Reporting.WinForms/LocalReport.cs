@@ -1,6 +1,7 @@
 // Stands in for LocalReport of Microsoft ReportViewer (Microsoft.Reporting.WinForms): reads an RDLC
 // definition (RDL 2008/01) and lays its text boxes, tables, images and subreports out top to bottom
-// over the pages, filled from the data sources and parameters. Rendered as PDF or as page images.
+// over the pages, filled from the data sources and parameters. Rendered as PDF, as page images for
+// the viewer or as EMF pages for printing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -68,14 +69,34 @@ namespace Microsoft.Reporting.WinForms
 		}
 
 		/// <summary>
-		/// Hands each page as a PNG image to the callback (libgdiplus cannot write EMF).
+		/// Hands each page as an EMF, recorded through a Metafile over the callback's stream (Mono's
+		/// libgdiplus records nothing, so there the streams stay empty).
 		/// </summary>
 		public void Render(string format, string deviceInfo, CreateStreamCallback createStream, out Warning[] warnings)
 		{
 			warnings = new Warning[0];
-			foreach (var page in Layout(deviceInfo))
-				using (var image = page.Draw(96f))
-					image.Save(createStream("Page", "png", null, "image/png", false), ImageFormat.Png);
+			using (var reference = new Bitmap(1, 1))
+			using (var referenceGraphics = Graphics.FromImage(reference))
+				foreach (var page in Layout(deviceInfo))
+				{
+					var stream = createStream("Page", "emf", null, "image/x-emf", false);
+					var hdc = referenceGraphics.GetHdc();
+					Metafile metafile;
+					try
+					{
+						metafile = new Metafile(stream, hdc, new RectangleF(0, 0, page.Width, page.Height), MetafileFrameUnit.Point, EmfType.EmfPlusDual);
+					}
+					finally
+					{
+						referenceGraphics.ReleaseHdc(hdc);
+					}
+					using (metafile)
+					using (var g = Graphics.FromImage(metafile))
+					{
+						g.PageUnit = GraphicsUnit.Point;
+						page.Draw(g);
+					}
+				}
 		}
 
 		public byte[] Render(string format, string deviceInfo, out string mimeType, out string encoding, out string fileNameExtension, out string[] streams, out Warning[] warnings)
@@ -94,7 +115,18 @@ namespace Microsoft.Reporting.WinForms
 
 		internal List<Bitmap> RenderPages(float dpi)
 		{
-			return Layout(null).Select(p => p.Draw(dpi)).ToList();
+			var k = dpi / 72f;
+			return Layout(null).Select(p =>
+			{
+				var bitmap = new Bitmap((int)(p.Width * k), (int)(p.Height * k));
+				using (var g = Graphics.FromImage(bitmap))
+				{
+					g.Clear(Color.White);
+					g.ScaleTransform(k, k);
+					p.Draw(g);
+				}
+				return bitmap;
+			}).ToList();
 		}
 
 		private List<Page> Layout(string deviceInfo)

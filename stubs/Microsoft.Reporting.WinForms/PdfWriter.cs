@@ -1,5 +1,5 @@
 // Part of the stand-in for Microsoft ReportViewer (Microsoft.Reporting.WinForms): the laid-out pages,
-// drawn as images or written as PDF 1.4 with the standard Helvetica fonts (WinAnsi, Greek letters
+// drawn on a Graphics or written as PDF 1.4 with the standard Helvetica fonts (WinAnsi, Greek letters
 // through Symbol), uncompressed content streams and images embedded as JPEG (/DCTDecode).
 using System;
 using System.Collections.Generic;
@@ -29,21 +29,19 @@ namespace Microsoft.Reporting.WinForms
 		public float Width, Height;
 		public readonly List<Item> Items = new List<Item>();
 
-		public Bitmap Draw(float dpi)
+		/// <summary>
+		/// Draws the items in world units taken as points; the caller scales the Graphics to its device.
+		/// </summary>
+		public void Draw(Graphics g)
 		{
-			var k = dpi / 72f;
-			var bitmap = new Bitmap((int)(Width * k), (int)(Height * k));
-			using (var g = Graphics.FromImage(bitmap))
 			using (var pen = new Pen(Color.Black, 0.5f))
 			{
-				g.Clear(Color.White);
 				g.SmoothingMode = SmoothingMode.AntiAlias;
-				g.ScaleTransform(k, k);
 				foreach (var item in Items)
 				{
 					// Arial has Helvetica's widths, so the image shows the lines as laid out for the PDF.
 					if (item.Text != null)
-						using (var font = new Font("Arial", item.Size, item.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Pixel))
+						using (var font = new Font("Arial", item.Size, item.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.World))
 							g.DrawString(item.Text, font, Brushes.Black, item.X - item.Size * 0.15f, item.Y);
 					else if (item.Image != null)
 						using (var image = Image.FromStream(new MemoryStream(item.Image)))
@@ -52,7 +50,6 @@ namespace Microsoft.Reporting.WinForms
 						g.DrawRectangle(pen, item.X, item.Y, item.W, item.H);
 				}
 			}
-			return bitmap;
 		}
 	}
 

@@ -134,7 +134,7 @@ namespace LANRONIX.UI.Dialogs
 			_config.PfDelayTime = (Double)(numericUpDownDelayTime.Value / 1000);
 			_config.FrequencyRampStart = (Double)numericUpDownStartFrequency.Value;
 
-			// Only the selected mode's field is written. The other one keeps its previous value.
+			// Only the selected mode's field is written. Both set the same ramp end, so the other follows it.
 			if (radioButtonStatics.Checked)
 			{
 				_config.Statics = (Double)numericUpDownStatics.Value / 100;
