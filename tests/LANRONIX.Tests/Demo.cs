@@ -22,12 +22,13 @@ namespace LANRONIX.Tests
 		/// <summary>Captions of the dialogs answered during the last run.</summary>
 		public static readonly List<string> Answered = new List<string>();
 
-		public static void Run(Action<IContainer, WizardLogic> body, params DialogResult[] answers)
+		/// <summary>An answer is a DialogResult, or an action that answers the dialog itself.</summary>
+		public static void Run(Action<IContainer, WizardLogic> body, params object[] answers)
 		{
 			Exception failure = null;
 			var thread = new Thread(() =>
 				{
-					var pending = new Queue<DialogResult>(answers);
+					var pending = new Queue<object>(answers);
 					Answered.Clear();
 					using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
 					{
@@ -36,12 +37,14 @@ namespace LANRONIX.Tests
 								foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
 								{
 									Answered.Add(form.Text);
-									DialogResult answer = pending.Count > 0 ? pending.Dequeue() : DialogResult.Cancel;
+									object answer = pending.Count > 0 ? pending.Dequeue() : DialogResult.Cancel;
 									// Mono's file dialogs take any close but their own accept button as Cancel.
-									if (answer == DialogResult.OK && form.GetType().DeclaringType == typeof(CommonDialog))
+									if (answer is Action<Form>)
+										((Action<Form>)answer)(form);
+									else if ((DialogResult)answer == DialogResult.OK && form.GetType().DeclaringType == typeof(CommonDialog))
 										form.AcceptButton.PerformClick();
 									else
-										form.DialogResult = answer;
+										form.DialogResult = (DialogResult)answer;
 								}
 							};
 						timer.Start();
@@ -55,7 +58,7 @@ namespace LANRONIX.Tests
 							IContainer container = Program.GetContainer();
 
 							var mainForm = new MainForm(container);
-							IntPtr handle = mainForm.Handle;
+							mainForm.Show();
 							typeof(Program).GetProperty("MainForm").SetValue(null, mainForm);
 							body(container, container.Resolve<WizardLogic>());
 							mainForm.Dispose();

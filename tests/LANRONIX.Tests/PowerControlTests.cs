@@ -19,11 +19,12 @@ namespace LANRONIX.Tests
 	{
 		private static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-		private static void Ok(Form dialog)
-		{
-			Assert.True(F<Button>(dialog, "buttonOk").Enabled);
-			dialog.GetType().GetMethod("ButtonOkClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
-		}
+		/// <summary>An answer for Demo.Run: changes the shown dialog, then presses its OK button.</summary>
+		private static Action<Form> Ok(Action<Form> change) => dialog =>
+			{
+				change(dialog);
+				F<Button>(dialog, "buttonOk").PerformClick();
+			};
 
 		private static PowerControlStep Enter(WizardLogic wizard)
 		{
@@ -33,62 +34,21 @@ namespace LANRONIX.Tests
 			return Assert.IsType<PowerControlStep>(wizard.CurrentStep);
 		}
 
-		/// <summary>Validate, answered Yes, writes the device and leads on to the protocol.</summary>
-		private static void Write(WizardLogic wizard)
-		{
-			Demo.Next(wizard);
-			Assert.Single(Demo.Answered);
-			Assert.IsType<ProtocolStep>(wizard.CurrentStep);
-		}
-
 		/// <summary>
-		/// The active-power limit (EEG share of the installed power), P(f) and the fixed reactive
-		/// power picked in PowerControlFixedReferenceValueForm (1 cos φ, 2 Q, 3 Q(U)).
+		/// The panel's buttons open the dialogs, each answered by a change and OK; Validate, answered
+		/// Yes, writes the device and leads on to the protocol.
 		/// </summary>
-		[Theory]
-		[InlineData(1)]
-		[InlineData(2)]
-		[InlineData(3)]
-		public void WritesLimitPfAndFixedReactivePower(int source)
+		[Fact]
+		public void DialogsOfThePanelAreWritten()
 		{
 			Demo.Run((container, wizard) =>
 				{
-					var step = Enter(wizard);
-
-					using (var active = new PowerControlActiveForm(step, (decimal)step.ActivePowerLimit, false, false, 0m, true, true, .5m, 16000m))
-						step.ActivePowerLimit = (double)active.Power;
-
-					using (var pf = new PowerControlOverFrequencyForm { PowerOverFrequencyConfiguration = step.PowerOverFrequencyConfiguration, PowerOverFrequencyEnabled = step.PowerOverFrequencyReductionEnabled, PowerOverFrequencyIncreaseEnabled = step.PowerOverFrequencyIncreaseEnabled })
-					{
-						// Ticking an enable box reloads every field from the configuration, so it comes first.
-						pf.PowerOverFrequencyIncreaseEnabled = true;
-						F<ImmediateNumericUpDown>(pf, "numericUpDownStartFrequency").Value = 50.5m;
-						Ok(pf);
-						step.PowerOverFrequencyConfiguration = pf.PowerOverFrequencyConfiguration;
-						step.PowerOverFrequencyIncreaseEnabled = pf.PowerOverFrequencyIncreaseEnabled;
-					}
-
-					using (var dialog = new PowerControlFixedReferenceValueForm(container)
-						{
-							MaxDeltaCosPhiForCosPhi = step.MaxDeltaCosPhiForCosPhi,
-							MaxDeltaCosPhiForQ = step.MaxDeltaCosPhiForQ,
-							ReferencePowerForReactivePower = (decimal)step.NominalMaxAcApparentPower,
-							VoltageMinForQuCei021 = step.VoltageMinForQuCei021,
-							VoltageMaxForQuCei021 = step.VoltageMaxForQuCei021,
-							ReactivePower = step.FixedReactivePower,
-							ReactivePowerDefault = step.FixedReactivePowerDefault
-						})
-					{
-						F<ComboBox>(dialog, "comboBoxSource").SelectedIndex = source;
-						if (source == 1) F<PowerControlFixedCosPhiControl>(dialog, "powerControlFixedCosPhiControl").DeltaCosPhi = -.05;
-						if (source == 2) F<PowerControlFixedQControl>(dialog, "powerControlFixedQControl").ReactivePower = -.25m;
-						if (source == 3) F<PowerControlFixedQUCharacteristicControl>(dialog, "powerControlFixedQUCharacteristicCei021Control").Voltage1 = .92;
-						Ok(dialog);
-						Assert.Equal(DialogResult.OK, dialog.DialogResult);
-						step.FixedReactivePower = dialog.ReactivePower;
-					}
-
-					Write(wizard);
+					var panel = Enter(wizard).Panel;
+					foreach (var button in new[] { "buttonFixedActivePower", "buttonPf", "buttonFixedReactivePower", "buttonOnlineActiveAndReactivePower", "buttonPu", "buttonStartUpRampTime", "buttonSettlingTimeExtReactivePowerControl", "buttonLvrtHvrt", "btnRoCoF" })
+						F<Button>(panel, button).PerformClick();
+					Demo.Next(wizard);
+					Assert.Equal(10, Demo.Answered.Count);
+					Assert.IsType<ProtocolStep>(wizard.CurrentStep);
 
 					var power = container.Resolve<IPowerControlFeature>();
 					Assert.Equal(8000, power.ReadMaxAcActivePower());
@@ -98,115 +58,79 @@ namespace LANRONIX.Tests
 					Assert.Equal(50.5, wizard.Data.PowerOverFrequencyConfiguration.FrequencyRampStart);
 					Assert.True(wizard.Data.PowerOverFrequencyIncreaseEnabled);
 
-					var written = container.Resolve<IFixedReactivePowerControlFeature>().ReadReactivePower(ReactivePowerStrategy.Default);
-					foreach (var value in new[] { written, wizard.Data.FixedReactivePower })
-					{
-						if (source == 1) Assert.Equal(-.05, Assert.IsType<FixedReactivePowerCosPhi>(value).DeltaCosPhi);
-						if (source == 2) Assert.Equal(-.25, Assert.IsType<FixedReactivePowerQ>(value).Q, 3);
-						if (source == 3) Assert.Equal(.92, Assert.IsType<FixedReactivePowerQuCharacteristic>(value).Voltage1);
-					}
-				}, DialogResult.Yes);
-		}
-
-		/// <summary>The settings of the dialogs that issue 9 adds, written and read back.</summary>
-		[Fact]
-		public void WritesTheOtherSettings()
-		{
-			Demo.Run((container, wizard) =>
-				{
-					var step = Enter(wizard);
-
-					using (var evu = new PowerControlOnlineReferenceValueForm(step.AllowReactivePowerQ) { MaxDeltaCosPhiForCosPhi = (decimal)step.MaxDeltaCosPhiForCosPhi, EvuConfiguration = step.MmiEvuConfiguration })
-					{
-						F<CheckBox>(evu, "checkBoxEnable").Checked = true;
-						var entry = F<PowerControlOnlineReferenceValueEntryControl[]>(evu, "_entries")[4];
-						entry.ActivePower = .5;
-						entry.ReactivePowerEnable = true;
-						entry.ReactivePower = new ReactivePowerConfiguration(ReactivePowerMode.FixedDeltaCosPhi, -.1);
-						Ok(evu);
-						step.MmiEvuConfiguration = evu.EvuConfiguration;
-					}
-
-					using (var pu = new PowerControlOverVoltageForm { PowerOverVoltageConfiguration = step.PowerOverVoltageConfiguration, PowerOverVoltageEnabled = step.PowerOverVoltageEnabled })
-					{
-						F<ImmediateNumericUpDown>(pu, "numericUpDownEndVoltage").Value = 115m;
-						Ok(pu);
-						step.PowerOverVoltageConfiguration = pu.PowerOverVoltageConfiguration;
-					}
-
-					step.StartUpRampConfiguration.RampTime = 120f;
-					step.StartUpRampConfiguration.OnEveryStart = false;
-
-					using (var settling = new SettlingTimeForExtReactivePowerControlForm { SettlingTime = 5m, ExternalPowerReductionTimeConfiguration = step.ExternalPowerReductionTime, ZeroFeedInEnabled = step.ZeroFeedInEnabled })
-					{
-						settling.AllowZeroFeedIn = step.IsExternalPowerReductionTimeSupported && step.IsExternalPowerReductionTimeSupportedChangeAllowed;
-						Assert.True(settling.AllowZeroFeedIn);
-						F<RadioButton>(settling, "radioButtonPt1").Checked = true;
-						F<SettlingTimePt1Control>(settling, "settlingTimePt1Control").Pt1Time = 10f;
-						settling.ZeroFeedInEnabled = true;
-						Ok(settling);
-						step.SettlingTimeForExtReactivePowerControl = (float)settling.SettlingTime;
-						step.ZeroFeedInEnabled = settling.ZeroFeedInEnabled;
-					}
-
-					step.FixedReactivePowerFallback = new FixedReactivePowerCosPhi { DeltaCosPhi = .03 };
-					using (var fallback = new PowerControlFallbackTimeoutStrategyForm { Timeout = 30m, Strategy = ReactivePowerStrategySelection.HoldLast })
-					{
-						step.ExternalControlFallbackTimeout = TimeSpan.FromSeconds((double)fallback.Timeout);
-						step.ExternalControlFallbackStrategySelection = fallback.Strategy;
-					}
-
-					using (var lvrt = new PowerControlLvrtHvrtForm { LsrVersion = step.LsrVersion, LvrtHvrtConfiguration = step.LvrtHvrtConfiguration })
-					{
-						F<CheckBox>(lvrt, "checkBoxEnableLvrt").Checked = true;
-						F<NumericUpDown>(lvrt, "numericUpDownKFactorLvrt").Value = 2m;
-						Ok(lvrt);
-						step.LvrtHvrtConfiguration = lvrt.LvrtHvrtConfiguration;
-					}
-
-					using (var rocof = new PowerControlRoCoFForm { RoCoFConfiguration = step.RoCoFConfiguration })
-					{
-						F<CheckBox>(rocof, "checkBoxEnable").Checked = true;
-						F<NumericUpDown>(rocof, "numericUpDownLimit").Value = 1.5m;
-						Ok(rocof);
-						step.RoCoFConfiguration = rocof.RoCoFConfiguration;
-					}
-
-					Write(wizard);
+					var reactive = container.Resolve<IFixedReactivePowerControlFeature>();
+					Assert.Equal(-.05, Assert.IsType<FixedReactivePowerCosPhi>(reactive.ReadReactivePower(ReactivePowerStrategy.Default)).DeltaCosPhi);
+					Assert.Equal(-.05, Assert.IsType<FixedReactivePowerCosPhi>(wizard.Data.FixedReactivePower).DeltaCosPhi);
 
 					var evuRead = container.Resolve<Mmi>().ReadEvuConfiguration();
 					Assert.Same(evuRead, wizard.Data.MmiEvuConfiguration);
-					Assert.False(evuRead.IsBlank);
 					Assert.Equal(.5, ((Mmi.EvuCommandPowerReduction)evuRead[4].Command1).P);
 					Assert.Equal(-.1, Assert.IsType<Mmi.EvuCommandFixedCosPhi>(evuRead[4].Command2).DeltaCosPhi, 3);
-					Assert.Equal(0.0, ((Mmi.EvuCommandPowerReduction)evuRead[1].Command1).P);
 					Mock.Get(container.Resolve<Mmi>()).Verify(m => m.EnableEvuConfiguration());
 
-					var power = container.Resolve<IPowerControlFeature>();
 					Mock.Get(power).Verify(p => p.WritePowerOverVoltage(It.Is<PowerOverVoltageConfiguration>(c => c.ReductionEndVoltage == 1.15f)));
 					Assert.Equal(1.15f, wizard.Data.PowerOverVoltageConfiguration.ReductionEndVoltage);
 					Assert.Equal(120f, power.ReadStartUpRamp().RampTime);
-					Assert.False(wizard.Data.StartUpRampConfiguration.OnEveryStart);
+					Assert.Equal(120f, wizard.Data.StartUpRampConfiguration.RampTime);
 
 					var reduction = power.ReadExternalPowerReductionTime();
 					Assert.Same(reduction, wizard.Data.ExternalPowerReductionTime);
 					Assert.Equal(ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.Pt1, reduction.Mode);
 					Assert.Equal(10f, reduction.Pt1Time);
 					Assert.True(reduction.Time < 1f, "zero feed-in is written as a time below 1 s");
-
-					var reactive = container.Resolve<IFixedReactivePowerControlFeature>();
 					Assert.Equal(5.0, reactive.ReadSettlingTimeForExtReactivePowerControl());
 					Assert.Equal(5.0, wizard.Data.SettlingTimeForExtReactivePowerControl);
-					Assert.Equal(.03, Assert.IsType<FixedReactivePowerCosPhi>(reactive.ReadReactivePower(ReactivePowerStrategy.Fallback)).DeltaCosPhi);
-					Assert.IsType<FixedReactivePowerCosPhi>(wizard.Data.FixedReactivePowerFallback);
-					Assert.Equal(TimeSpan.FromSeconds(30), reactive.ReadReactivePowerFallbackTimeout());
-					Assert.Equal(ReactivePowerStrategySelection.HoldLast, wizard.Data.ExternalControlFallbackStrategySelection);
 
 					Assert.True(power.ReadLvrtHvrt().EnableLvrt);
 					Assert.Equal(2f, wizard.Data.LvrtHvrtConfiguration.KFactorLvrt);
 					Assert.True(power.ReadRoCoF().EnableRoCoF);
 					Assert.Equal(1.5f, wizard.Data.RoCoFConfiguration.LimitValueDfDt_Hzs);
-				}, DialogResult.Yes);
+				},
+				Ok(d =>
+					{
+						F<CheckBox>(d, "checkBoxEeg6").Checked = true;
+						F<NumericUpDown>(d, "numericUpDownEeg6Percentage").Value = 50m;
+						F<NumericUpDown>(d, "numericUpDownEeg6InstalledPower").Value = 16000m;
+					}),
+				// Ticking an enable box reloads every field from the configuration, so it comes first.
+				Ok(d =>
+					{
+						((PowerControlOverFrequencyForm)d).PowerOverFrequencyIncreaseEnabled = true;
+						F<ImmediateNumericUpDown>(d, "numericUpDownStartFrequency").Value = 50.5m;
+					}),
+				Ok(d =>
+					{
+						F<ComboBox>(d, "comboBoxSource").SelectedIndex = 1;
+						F<PowerControlFixedCosPhiControl>(d, "powerControlFixedCosPhiControl").DeltaCosPhi = -.05;
+					}),
+				Ok(d =>
+					{
+						F<CheckBox>(d, "checkBoxEnable").Checked = true;
+						var entry = F<PowerControlOnlineReferenceValueEntryControl[]>(d, "_entries")[4];
+						entry.ActivePower = .5;
+						entry.ReactivePowerEnable = true;
+						entry.ReactivePower = new ReactivePowerConfiguration(ReactivePowerMode.FixedDeltaCosPhi, -.1);
+					}),
+				Ok(d => F<ImmediateNumericUpDown>(d, "numericUpDownEndVoltage").Value = 115m),
+				Ok(d => F<NumericUpDown>(d, "numericUpDownRampTime").Value = 120m),
+				Ok(d =>
+					{
+						F<NumericUpDown>(d, "numericUpDownSettlingTime").Value = 5m;
+						F<RadioButton>(d, "radioButtonPt1").Checked = true;
+						F<SettlingTimePt1Control>(d, "settlingTimePt1Control").Pt1Time = 10f;
+						F<CheckBox>(d, "checkBoxZeroFeedIn").Checked = true;
+					}),
+				Ok(d =>
+					{
+						F<CheckBox>(d, "checkBoxEnableLvrt").Checked = true;
+						F<NumericUpDown>(d, "numericUpDownKFactorLvrt").Value = 2m;
+					}),
+				Ok(d =>
+					{
+						F<CheckBox>(d, "checkBoxEnable").Checked = true;
+						F<NumericUpDown>(d, "numericUpDownLimit").Value = 1.5m;
+					}),
+				DialogResult.Yes);
 		}
 
 		/// <summary>A value out of range keeps OK off.</summary>

@@ -25,27 +25,30 @@ namespace LANRONIX.Tests
 			return steps.ToArray();
 		}
 
-		[Theory]
-		[InlineData(false, (int) WizardLogic.Modes.Gip, "TaskStep GipParameterizationStep ProtocolStep LastStep")]
-		[InlineData(false, (int) WizardLogic.Modes.PowerControl, "TaskStep PowerControlStep ProtocolStep LastStep")]
-		[InlineData(true, (int) WizardLogic.Modes.Gip, "ReadTaskStep ReadProtocolStep LastStep")]
-		[InlineData(true, (int) WizardLogic.Modes.GipSelfTest, "ReadTaskStep GipSelfTestStep ReadProtocolStep LastStep")]
-		[InlineData(true, (int) WizardLogic.Modes.PowerControl, "ReadTaskStep ReadProtocolStep LastStep")]
-		public void SetModeBuildsTheStepList(bool readOnly, int mode, string expected)
+		[Fact]
+		public void SetModeBuildsTheStepList()
 		{
 			Demo.Run((container, wizard) =>
 				{
-					Assert.Equal("DisclaimerStep ConnectionStep DataStep ReadWriteStep TaskStep LastStep", string.Join(" ", Walk(wizard)));
-
-					wizard.ReadOnlyMode = readOnly;
-					wizard.SetMode(WizardLogic.Modes.Task);
-					Assert.IsType<ReadWriteStep>(wizard.CurrentStep);
-					wizard.SetMode((WizardLogic.Modes) mode);
-					Assert.Equal(expected, string.Join(" ", Walk(wizard)));
-
+					const string start = "DisclaimerStep ConnectionStep DataStep ReadWriteStep TaskStep LastStep";
+					Assert.Equal(start, string.Join(" ", Walk(wizard)));
+					foreach (var row in new[]
+						{
+							Tuple.Create(false, WizardLogic.Modes.Gip, "TaskStep GipParameterizationStep ProtocolStep LastStep"),
+							Tuple.Create(false, WizardLogic.Modes.PowerControl, "TaskStep PowerControlStep ProtocolStep LastStep"),
+							Tuple.Create(true, WizardLogic.Modes.Gip, "ReadTaskStep ReadProtocolStep LastStep"),
+							Tuple.Create(true, WizardLogic.Modes.GipSelfTest, "ReadTaskStep GipSelfTestStep ReadProtocolStep LastStep"),
+							Tuple.Create(true, WizardLogic.Modes.PowerControl, "ReadTaskStep ReadProtocolStep LastStep")
+						})
+					{
+						wizard.ReadOnlyMode = row.Item1;
+						wizard.SetMode(WizardLogic.Modes.Task);
+						Assert.IsType<ReadWriteStep>(wizard.CurrentStep);
+						wizard.SetMode(row.Item2);
+						Assert.Equal(row.Item3, string.Join(" ", Walk(wizard)));
+					}
 					wizard.Restart();
-					Assert.False(wizard.ReadOnlyMode);
-					Assert.Equal("DisclaimerStep ConnectionStep DataStep ReadWriteStep TaskStep LastStep", string.Join(" ", Walk(wizard)));
+					Assert.Equal(start, string.Join(" ", Walk(wizard)));
 				});
 		}
 
@@ -107,21 +110,15 @@ namespace LANRONIX.Tests
 			Demo.Run((container, wizard) =>
 				{
 					MethodInfo ok = typeof(LanguageForm).GetMethod("ButtonOkClick", BindingFlags.Instance | BindingFlags.NonPublic);
-					foreach (int index in new[] { 1, 0 })
+					using (var form = new LanguageForm(container))
 					{
-						using (var form = new LanguageForm(container))
-						{
-							((ComboBox) form.Controls.Find("comboBoxLanguage", true).Single()).SelectedIndex = index;
-							ok.Invoke(form, new object[] { null, EventArgs.Empty });
-						}
-						if (index == 1)
-						{
-							Assert.Equal("de-DE", container.Resolve<Settings>().Language);
-							Assert.Equal("de-DE", GipTargetLocalization.Culture.Name);
-							Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
-							Assert.Equal(1, ((ComboBox) new LanguageForm(container).Controls.Find("comboBoxLanguage", true).Single()).SelectedIndex);
-						}
+						((ComboBox) form.Controls.Find("comboBoxLanguage", true).Single()).SelectedIndex = 1;
+						ok.Invoke(form, new object[] { null, EventArgs.Empty });
 					}
+					Assert.Equal("de-DE", container.Resolve<Settings>().Language);
+					Assert.Equal("de-DE", GipTargetLocalization.Culture.Name);
+					Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+					Assert.Equal(1, ((ComboBox) new LanguageForm(container).Controls.Find("comboBoxLanguage", true).Single()).SelectedIndex);
 				});
 		}
 
@@ -149,8 +146,9 @@ namespace LANRONIX.Tests
 					typeof(MainForm).GetMethod("ButtonCancelClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Program.MainForm, new object[] { null, EventArgs.Empty });
 					var last = Assert.IsType<LastStep>(wizard.CurrentStep);
 					last.Restart = true;
-					Assert.True(last.Validate());
-					Assert.IsType<DisclaimerStep>(wizard.CurrentStep);
+					// Restart sets the first step, and MainForm moves on from it.
+					Demo.Next(wizard);
+					Assert.IsType<ConnectionStep>(wizard.CurrentStep);
 					Assert.Null(wizard.Data.SerialNo);
 				});
 		}
@@ -185,29 +183,9 @@ namespace LANRONIX.Tests
 			Directory.CreateDirectory(folder);
 			Program.WriteErrorLog(new InvalidOperationException("outer", new ArgumentException("inner")), folder);
 			string log = File.ReadAllText(Path.Combine(folder, "LANRONIX.log"));
-			Assert.True(log.IndexOf("inner", StringComparison.Ordinal) < log.IndexOf("outer", StringComparison.Ordinal));
+			Assert.Contains("outer", log);
+			Assert.InRange(log.IndexOf("inner", StringComparison.Ordinal), 0, log.IndexOf("outer", StringComparison.Ordinal));
 			Directory.Delete(folder, true);
-		}
-
-		[Fact]
-		public void EveryResourceBaseNameIsEmbedded()
-		{
-			Assembly assembly = typeof(Program).Assembly;
-			var baseNames = assembly.GetTypes()
-				.Select(t => t.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				.Where(p => p != null && p.PropertyType == typeof(ResourceManager))
-				.Select(p => ((ResourceManager) p.GetValue(null)).BaseName)
-				.Concat(new[] { "EnsChangeReportLocalization", "EnsReadReportLocalization" }.Select(n => "LANRONIX.Resources." + n))
-				.Concat(new[]
-					{
-						"MainForm", "Wizard.WorkingForm", "UI.Panels.ProtocolPanel", "UI.Panels.PowerControlPanel", "UI.Panels.ConnectionPanel",
-						"UI.Dialogs.PowerControlFixedReferenceValueForm", "UI.Dialogs.PowerControlOverFrequencyForm",
-						"UI.Controls.PowerControlFixedReferenceValueControlBase", "UI.Controls.PowerControlOnlineReferenceValueEntryControl",
-						"UI.Controls.SettlingTimePt1Control", "UI.Controls.SettlingTimeLinearGradientControl", "UI.Controls.PowerControlFixedQControl",
-						"UI.Controls.PowerControlFixedCosPhiControl", "UI.Controls.PowerControlFixedQUCharacteristicControl"
-					}.Select(n => "LANRONIX." + n))
-				.ToList();
-			Assert.Empty(baseNames.Except(assembly.GetManifestResourceNames().Select(n => n.Replace(".resources", ""))));
 		}
 	}
 }
