@@ -81,15 +81,8 @@ namespace Microsoft.Reporting.WinForms
 				{
 					var stream = createStream("Page", "emf", null, "image/x-emf", false);
 					var hdc = referenceGraphics.GetHdc();
-					Metafile metafile;
-					try
-					{
-						metafile = new Metafile(stream, hdc, new RectangleF(0, 0, page.Width, page.Height), MetafileFrameUnit.Point, EmfType.EmfPlusDual);
-					}
-					finally
-					{
-						referenceGraphics.ReleaseHdc(hdc);
-					}
+					var metafile = new Metafile(stream, hdc, new RectangleF(0, 0, page.Width, page.Height), MetafileFrameUnit.Point, EmfType.EmfPlusDual);
+					referenceGraphics.ReleaseHdc(hdc);
 					using (metafile)
 					using (var g = Graphics.FromImage(metafile))
 					{
