@@ -125,16 +125,25 @@ namespace LANRONIX.Tests
 		[Fact]
 		public void WrongPasswordKeepsTheWizardOnTheStep()
 		{
+			bool shortPasswordTakesOk = true;
 			Demo.Run((container, wizard) =>
 				{
 					wizard.SetMode(WizardLogic.Modes.Task);
 					var readWrite = (ReadWriteStep) wizard.CurrentStep;
 					readWrite.ReadMode = false;
 					Assert.False(readWrite.Validate());
+					Assert.False(shortPasswordTakesOk);
 					Assert.Equal(2, Demo.Answered.Count);
 					Assert.Equal(Localization.GlobalError, Demo.Answered[1]);
 					Assert.Empty(wizard.AuthenticatedUser);
-				}, DialogResult.OK, DialogResult.OK);
+				}, (Action<Form>) (form =>
+				{
+					Control password = form.Controls.Find("textBoxPassword", true).Single();
+					password.Text = "ABC12";
+					shortPasswordTakesOk = ((Button) form.AcceptButton).Enabled;
+					password.Text = "ABCDEFGH";
+					form.AcceptButton.PerformClick();
+				}), DialogResult.OK);
 		}
 
 		[Fact]

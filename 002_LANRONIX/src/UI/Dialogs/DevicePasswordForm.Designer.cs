@@ -37,10 +37,12 @@ namespace LANRONIX.UI.Dialogs
 			this.textBoxPassword.Size = new System.Drawing.Size(256, 20);
 			this.textBoxPassword.TabIndex = 0;
 			this.textBoxPassword.UseSystemPasswordChar = true;
+			this.textBoxPassword.TextChanged += new System.EventHandler(this.TextBoxPasswordTextChanged);
 			// 
 			// buttonOk
 			// 
 			this.buttonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.buttonOk.Enabled = false;
 			this.buttonOk.Location = new System.Drawing.Point(112, 72);
 			this.buttonOk.Name = "buttonOk";
 			this.buttonOk.Size = new System.Drawing.Size(75, 24);

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace LANRONIX.UI.Dialogs
@@ -16,6 +17,12 @@ namespace LANRONIX.UI.Dialogs
 		{
 			get { return textBoxPassword.Text; }
 			set { textBoxPassword.Text = value; }
+		}
+
+		/// <summary>UserPasswordProtection reads the first eight characters of a password.</summary>
+		private void TextBoxPasswordTextChanged(object sender, EventArgs e)
+		{
+			buttonOk.Enabled = textBoxPassword.TextLength >= 8;
 		}
 	}
 }
