@@ -319,6 +319,9 @@ namespace LANRONIX
                         return false;
                     }
 
+                    // Declining a retry leaves the loop for the finish block, which connects the
+                    // grid again, and the method then returns false.
+                    var restored = true;
                     while (true)
                     {
                         try
@@ -340,7 +343,8 @@ namespace LANRONIX
                             {
                                 if (MessageBoxEx.Show(Program.MainForm, DoWorkLocalization.DoWorkRestoreResetFailed, Localization.GlobalError, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                                     continue;
-                                return false;
+                                restored = false;
+                                break;
                             }
                             workHelper.SetWorkingProgress(10.0f);
                             #endregion
@@ -371,7 +375,8 @@ namespace LANRONIX
                             {
                                 if (MessageBoxEx.Show(Program.MainForm, DoWorkLocalization.DoWorkRestoreParamsetNotAccepted, Localization.GlobalError, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                                     continue;
-                                return false;
+                                restored = false;
+                                break;
                             }
                             workHelper.SetWorkingProgress(66.0f);
                             ((AvrEeprom3)logic.Data.AvrEepromOld).WriteEepromAfterReset(_container);
@@ -387,7 +392,8 @@ namespace LANRONIX
                             Program.WriteErrorLog(ex);
                             if (MessageBoxEx.Show(Program.MainForm, DoWorkLocalization.DoWorkCommErrorWhileRestore, Localization.GlobalError, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                                 continue;
-                            return false;
+                            restored = false;
+                            break;
                         }
                     }
                     try
@@ -423,10 +429,10 @@ namespace LANRONIX
                     {
                         Program.WriteErrorLog(ex);
                         MessageBoxEx.Show(Program.MainForm, DoWorkLocalization.DoWorkCommErrorAfterValidTransfer, Localization.GlobalError, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        return true;
+                        return restored;
                     }
 
-                    return true;
+                    return restored;
                 }
             }
         }

@@ -554,7 +554,8 @@ namespace LANRONIX.Device.Swr1
             var bytes = this.ToByteArray();
             for (var i = 0; i < 21; i++)
             {
-                for (var j = 0; j < 8; j++)
+                int j;
+                for (j = 0; j < 8; j++)
                 {
                     try
                     {
@@ -660,7 +661,8 @@ namespace LANRONIX.Device.Swr1
 
                                 break;
                             // These two cases retry at once, with no pause and no j == 4 limit.
-                            // Only the eight passes of the inner loop bound them.
+                            // Only the eight passes of the inner loop bound them, and running out
+                            // of passes throws.
                             case SpfResultCode.ComPortNotOnline:
                                 input.Select(SpfController.Ens);
                                 break;
@@ -682,6 +684,9 @@ namespace LANRONIX.Device.Swr1
                     // this one is confirmed.
                     break;
                 }
+                // Eight attempts without a matching readback leave the region unwritten.
+                if (j == 8)
+                    throw new SpfCommunicationException("unable to rewrite eeprom after reset");
             }
         }
 
@@ -696,7 +701,8 @@ namespace LANRONIX.Device.Swr1
             // 160 and 192, which cover the checksum and parameters 96–223.
             for (var i = 0; i < 5; i++)
             {
-                for (var j = 0; j < 8; j++)
+                int j;
+                for (j = 0; j < 8; j++)
                 {
                     try
                     {
@@ -769,6 +775,9 @@ namespace LANRONIX.Device.Swr1
 
                     break;
                 }
+                // Eight attempts without a verified write leave the block unwritten.
+                if (j == 8)
+                    throw new SpfCommunicationException("unable to write parameters to eeprom");
             }
         }
 

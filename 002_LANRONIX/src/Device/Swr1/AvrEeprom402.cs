@@ -461,7 +461,8 @@ namespace LANRONIX.Device.Swr1
 
 			for (int i = 0; i < 3; i++)
 			{
-				for (int j = 0; j < 8; j++)
+				int j;
+				for (j = 0; j < 8; j++)
 				{
 					try
 					{
@@ -536,6 +537,9 @@ namespace LANRONIX.Device.Swr1
 						}
 					}
 				}
+				// Eight attempts without a verified write leave the block unwritten.
+				if (j == 8)
+					throw new SpfCommunicationException("unable to write parameters to eeprom");
 			}
 		}
 

@@ -516,7 +516,7 @@ namespace LANRONIX.Device.Swr1
             }
             set
             {
-                this.eeprom.ParamPeriodicTimeMaxStage2Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamPeriodicTimeMaxStage2Time = (ushort)((uint)value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -631,7 +631,8 @@ namespace LANRONIX.Device.Swr1
             byte[] numArray = this.ToByteArray();
             for (int index1 = 0; index1 < 3; ++index1)
             {
-                for (int index2 = 0; index2 < 8; ++index2)
+                int index2;
+                for (index2 = 0; index2 < 8; ++index2)
                 {
                     try
                     {
@@ -685,6 +686,9 @@ namespace LANRONIX.Device.Swr1
                     }
                     break;
                 }
+                // Eight attempts without a verified write leave the block unwritten.
+                if (index2 == 8)
+                    throw new SpfCommunicationException("unable to write parameters to eeprom");
             }
         }
 

@@ -274,7 +274,7 @@ namespace LANRONIX.Device.Swr1
             get { return (ushort)(eeprom.ParamPeriodicTimeMaxStage2Time * 10); }
             set
             {
-                eeprom.ParamPeriodicTimeMaxStage2Time = (byte)(value / 10);
+                eeprom.ParamPeriodicTimeMaxStage2Time = (ushort)(value / 10);
                 UpdateChecksum();
             }
         }
@@ -474,7 +474,8 @@ namespace LANRONIX.Device.Swr1
                 // Page 0 is the two-byte SysReloadEnable at 0x42. Pages 1 and 2 are the 32-byte
                 // halves of the parameter block at 0x60 and 0x80, and the checksum travels in page
                 // 1. Every write is read back and compared before the next page is started.
-                for (int loop = 0; loop < maxRetries * 2; loop++)
+                int loop;
+                for (loop = 0; loop < maxRetries * 2; loop++)
                 {
                     try
                     {
@@ -538,6 +539,9 @@ namespace LANRONIX.Device.Swr1
                         }
                     }
                 }
+                // Eight attempts without a verified write leave the block unwritten.
+                if (loop == maxRetries * 2)
+                    throw new SpfCommunicationException("unable to write parameters to eeprom");
             }
         }
 

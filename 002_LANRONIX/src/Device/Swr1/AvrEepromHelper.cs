@@ -64,6 +64,9 @@ namespace LANRONIX.Device.Swr1
                             default:
                                 throw new SpfCommunicationException(ex);
                         }
+                        // A reselect or login on the last attempt leaves the block unread.
+                        if (x == 4)
+                            throw new SpfCommunicationException(ex);
                         continue;
                     }
                     break;
@@ -103,6 +106,9 @@ namespace LANRONIX.Device.Swr1
                             default:
                                 throw new SpfCommunicationException(ex);
                         }
+                        // A reselect or login on the last attempt leaves the block unread.
+                        if (x == 4)
+                            throw new SpfCommunicationException(ex);
                         continue;
                     }
                     break;
@@ -152,6 +158,9 @@ namespace LANRONIX.Device.Swr1
                             default:
                                 throw new SpfCommunicationException(ex);
                         }
+                        // A reselect or login on the last attempt leaves the block unread.
+                        if (x == 4)
+                            throw new SpfCommunicationException(ex);
                         continue;
                     }
                     break;
@@ -193,6 +202,9 @@ namespace LANRONIX.Device.Swr1
                             default:
                                 throw new SpfCommunicationException(ex);
                         }
+                        // A reselect or login on the last attempt leaves the block unread.
+                        if (x == 4)
+                            throw new SpfCommunicationException(ex);
                         continue;
                     }
                     break;
@@ -232,6 +244,9 @@ namespace LANRONIX.Device.Swr1
                             default:
                                 throw new SpfCommunicationException(ex);
                         }
+                        // A reselect or login on the last attempt leaves the block unread.
+                        if (x == 4)
+                            throw new SpfCommunicationException(ex);
                         continue;
                     }
                     break;
