@@ -94,21 +94,21 @@ namespace LANRONIX
 		{
 			var builder = new StringBuilder();
 			builder.Append(Company + "\n");
-			// Contact, Address, Phone and Fax must not be null. A default-constructed struct has
-			// them null, and Length would throw.
-			if (Contact.Length > 0) builder.Append(Contact + "\n");
-			if (Address.Length > 0) builder.Append(Address + "\n");
+			// A default-constructed struct, or one loaded without these elements, has the strings
+			// null; null counts as empty.
+			if (!string.IsNullOrEmpty(Contact)) builder.Append(Contact + "\n");
+			if (!string.IsNullOrEmpty(Address)) builder.Append(Address + "\n");
 			builder.Append("\n\n");
 
 			// At most one of these three branches applies. Phone "123" with an empty Fax gives the
 			// phone label followed by " 123". With both empty, no phone line is written.
-			if (Phone.Length > 0 && Fax.Length > 0)
+			if (!string.IsNullOrEmpty(Phone) && !string.IsNullOrEmpty(Fax))
 				builder.AppendFormat(CultureInfo.CurrentCulture, "{2} {0}, {3} {1}", Phone, Fax, Localization.StructsAddressPhone, Localization.StructsAddressFax);
 
-			if (Phone.Length > 0 && Fax.Length == 0)
+			if (!string.IsNullOrEmpty(Phone) && string.IsNullOrEmpty(Fax))
 				builder.AppendFormat(CultureInfo.CurrentCulture, "{1} {0}", Phone, Localization.StructsAddressPhone);
 
-			if (Phone.Length == 0 && Fax.Length > 0)
+			if (string.IsNullOrEmpty(Phone) && !string.IsNullOrEmpty(Fax))
 				builder.AppendFormat(CultureInfo.CurrentCulture, "{1} {0}", Fax, Localization.StructsAddressFax);
 
 			return builder.ToString();
@@ -130,18 +130,18 @@ namespace LANRONIX
 		{
 			var builder = new StringBuilder();
 			builder.Append(Company + "\n");
-			if (Contact.Length > 0) builder.Append(Contact + "\n");
-			if (Address.Length > 0) builder.Append(Address + "\n");
+			if (!string.IsNullOrEmpty(Contact)) builder.Append(Contact + "\n");
+			if (!string.IsNullOrEmpty(Address)) builder.Append(Address + "\n");
 			// One blank line here, where UtilityAddress writes two.
 			builder.Append("\n");
 
-			if (Phone.Length > 0 && Fax.Length > 0)
+			if (!string.IsNullOrEmpty(Phone) && !string.IsNullOrEmpty(Fax))
 				builder.AppendFormat(CultureInfo.CurrentCulture, "{2} {0}, {3} {1}", Phone, Fax, Localization.StructsAddressPhone, Localization.StructsAddressFax);
 
-			if (Phone.Length > 0 && Fax.Length == 0)
+			if (!string.IsNullOrEmpty(Phone) && string.IsNullOrEmpty(Fax))
 				builder.AppendFormat(CultureInfo.CurrentCulture, "{1} {0}", Phone, Localization.StructsAddressPhone);
 
-			if (Phone.Length == 0 && Fax.Length > 0)
+			if (string.IsNullOrEmpty(Phone) && !string.IsNullOrEmpty(Fax))
 				builder.AppendFormat(CultureInfo.CurrentCulture, "{1} {0}", Fax, Localization.StructsAddressFax);
 
 			return builder.ToString();
@@ -161,12 +161,12 @@ namespace LANRONIX
 		{
 			var builder = new StringBuilder();
 			builder.Append(Company + "\n");
-			if (Contact.Length > 0) builder.Append(Contact + "\n");
-			if (Address.Length > 0) builder.Append(Address + "\n");
+			if (!string.IsNullOrEmpty(Contact)) builder.Append(Contact + "\n");
+			if (!string.IsNullOrEmpty(Address)) builder.Append(Address + "\n");
 			builder.Append("\n");
 
 			// ReSharper disable LocalizableElement
-			if (Phone.Length > 0)
+			if (!string.IsNullOrEmpty(Phone))
 				builder.AppendFormat("{1} {0}", Phone, Localization.StructsAddressPhone);
 			// ReSharper restore LocalizableElement
 

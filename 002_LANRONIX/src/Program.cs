@@ -168,7 +168,7 @@ namespace LANRONIX
 				// The file is opened in append mode, so entries accumulate across runs.
 				using (StreamWriter stream = new StreamWriter(logFile, true, Encoding.UTF8))
 				{
-					stream.WriteLine(String.Format(CultureInfo.InvariantCulture, "[{0:yyyy-MM-dd HH:mm:ss.fff}] {1}", DateTime.Now, ex.Message), "ERROR");
+					stream.WriteLine(String.Format(CultureInfo.InvariantCulture, "[{0:yyyy-MM-dd HH:mm:ss.fff}] {1}", DateTime.Now, ex.Message));
 					stream.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0}", info));
 					stream.WriteLine("");
 					stream.Flush();
@@ -361,10 +361,12 @@ namespace LANRONIX
 						ReferencePower = 1
 					};
 
+			bool puEnabled = true;
+
 			mockPowerControlFeature.Setup(e => e.ReadPowerOverVoltage()).Returns(() => povConfig);
-			mockPowerControlFeature.Setup(e => e.WritePowerOverVoltage(It.IsAny<PowerOverVoltageConfiguration>()));
-			mockPowerControlFeature.Setup(e => e.IsPowerOverVoltageEnabled()).Returns(true);
-			mockPowerControlFeature.Setup(e => e.EnablePowerOverVoltage(It.IsAny<bool>()));
+			mockPowerControlFeature.Setup(e => e.WritePowerOverVoltage(It.IsAny<PowerOverVoltageConfiguration>())).Callback<PowerOverVoltageConfiguration>(pu => povConfig = pu);
+			mockPowerControlFeature.Setup(e => e.IsPowerOverVoltageEnabled()).Returns(() => puEnabled);
+			mockPowerControlFeature.Setup(e => e.EnablePowerOverVoltage(It.IsAny<bool>())).Callback<bool>(enable => puEnabled = enable);
 
 			// PowerControl - StartUpRamp
 			StartUpRampConfiguration surConfig = new StartUpRampConfiguration

@@ -100,9 +100,10 @@ namespace LANRONIX.Tests
 			((Wizard.Steps.ConnectionStep) wizard.CurrentStep).TcpHostName = "localhost";
 			Next(wizard);
 			var data = (Wizard.Steps.DataStep) wizard.CurrentStep;
-			data.AddressUtility = new UtilityAddress { Company = "Utility Ltd", Contact = "", Phone = "", Fax = "", Address = "" };
-			data.AddressFitter = new FitterAddress { Company = "Fitter Ltd", Contact = "", Phone = "", Fax = "", Address = "" };
-			data.AddressStation = new StationAddress { Company = "Station 1", Contact = "", Phone = "", Address = "" };
+			// Only the companies: the other fields stay null, as in settings saved without them.
+			data.AddressUtility = new UtilityAddress { Company = "Utility Ltd" };
+			data.AddressFitter = new FitterAddress { Company = "Fitter Ltd" };
+			data.AddressStation = new StationAddress { Company = "Station 1" };
 			Next(wizard);
 			var readWrite = (Wizard.Steps.ReadWriteStep) wizard.CurrentStep;
 			readWrite.ReadMode = readOnly;

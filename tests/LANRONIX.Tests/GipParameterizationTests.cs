@@ -4,7 +4,9 @@ using LANRONIX.Device.Contracts;
 using LANRONIX.Device.Swr2;
 using LANRONIX.Wizard;
 using LANRONIX.Wizard.Steps;
+using CAsoft.IO.Spf;
 using LightCore;
+using Moq;
 using Xunit;
 
 namespace LANRONIX.Tests
@@ -72,6 +74,9 @@ namespace LANRONIX.Tests
 					Assert.True(step.RemoveParameterCommand.CanExecute(step.Parameters.First(p => p.Target == GipTarget.PreWaitTime)));
 					step.AddParameterCommand.Execute(GipTarget.FrequencyMax);
 					Assert.True(step.RemoveParameterCommand.CanExecute(fMax));
+					// The LL pre-voltage Alt targets are limits like their twins.
+					step.AddParameterCommand.Execute(GipTarget.PreVoltageLlMaxAlt);
+					Assert.IsType<GipParameterLimit>(step.SelectedParameter);
 
 					step.ResetCommand.Execute(null);
 					Assert.True(step.AllowNext);
@@ -80,6 +85,30 @@ namespace LANRONIX.Tests
 					Assert.Equal(0.2f, Single(step, GipTarget.FrequencyMax).Time);
 					Assert.Empty(Demo.Answered);
 				});
+		}
+
+		/// <summary>
+		/// A failed write switches the configuration off again; an exception of another kind ends
+		/// on the validate thread with false.
+		/// </summary>
+		[Fact]
+		public void WriteErrorsSwitchConfigurationOffAndKeepTheStep()
+		{
+			Demo.Run((container, wizard) =>
+				{
+					var step = ToGip(wizard);
+					var feature = container.Resolve<IGridInterfaceProtectionFeature>();
+					Mock.Get(feature).Setup(f => f.SaveParameters()).Throws(new SpfCommunicationException("no answer"));
+					Assert.False(step.Validate());
+					Assert.False(feature.IsConfigurationEnabled());
+
+					Mock.Get(feature).Setup(f => f.SaveParameters()).Throws(new System.InvalidOperationException());
+					bool? validated = null;
+					new WizardLogicStepValidateThread(step, result => validated = result).ThreadProc();
+					Assert.False(validated);
+					Assert.False(feature.IsConfigurationEnabled());
+					Assert.IsType<GipParameterizationStep>(wizard.CurrentStep);
+				}, DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
 		}
 
 		[Theory]

@@ -8,7 +8,9 @@ using LANRONIX.Device.Swr2;
 using LANRONIX.Tools;
 using LANRONIX.Wizard;
 using LANRONIX.Wizard.Steps;
+using CAsoft.IO.Spf;
 using LightCore;
+using Moq;
 using Xunit;
 
 namespace LANRONIX.Tests
@@ -147,7 +149,29 @@ namespace LANRONIX.Tests
 					Demo.Next(wizard);
 					var report = ((ReadProtocolStep) wizard.CurrentStep).GetGipSelfTestReportData();
 					Assert.Equal(voltage.Tolerance.ToString("P2"), report.Measures[0].Tolerance);
+
+					// A read failing with any exception still ends the run.
+					var feature = container.Resolve<IGridInterfaceProtectionSelfTestFeature>();
+					Mock.Get(feature).Setup(f => f.ReadSelfTestValue(It.IsAny<GipSelfTestMeasure>())).Throws(new TimeoutException());
+					Assert.ThrowsAny<Exception>(() => step.SetExternalValueCommand.Execute(voltage));
+					Assert.False(step.TestRunning);
+					Assert.Equal(GipSelfTestState.Inactive, feature.ReadSelfTestState());
 				});
+		}
+
+		[Fact]
+		public void ReadTaskSwitchesSelfTestOffAfterAReadError()
+		{
+			Demo.Run((container, wizard) =>
+				{
+					Demo.ToTask(wizard, true);
+					var feature = container.Resolve<IGridInterfaceProtectionSelfTestFeature>();
+					Mock.Get(feature).Setup(f => f.ReadSelfTestParameter(It.IsAny<GipSelfTestTarget>(), It.IsAny<byte>())).Throws(new SpfCommunicationException("no answer"));
+					var task = (ReadTaskStep) wizard.CurrentStep;
+					task.Mode = WizardLogic.Modes.GipSelfTest;
+					Assert.False(task.Validate());
+					Assert.Equal(GipSelfTestState.Inactive, feature.ReadSelfTestState());
+				}, DialogResult.OK);
 		}
 	}
 }

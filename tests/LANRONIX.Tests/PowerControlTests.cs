@@ -43,7 +43,10 @@ namespace LANRONIX.Tests
 		{
 			Demo.Run((container, wizard) =>
 				{
-					var panel = Enter(wizard).Panel;
+					var step = Enter(wizard);
+					// A dynamic limit (NaN) opens the active-power dialog all the same.
+					step.ActivePowerLimit = double.NaN;
+					var panel = step.Panel;
 					foreach (var button in new[] { "buttonFixedActivePower", "buttonPf", "buttonFixedReactivePower", "buttonOnlineActiveAndReactivePower", "buttonPu", "buttonStartUpRampTime", "buttonSettlingTimeExtReactivePowerControl", "buttonLvrtHvrt", "btnRoCoF" })
 						F<Button>(panel, button).PerformClick();
 					Demo.Next(wizard);
@@ -92,11 +95,11 @@ namespace LANRONIX.Tests
 						F<NumericUpDown>(d, "numericUpDownEeg6Percentage").Value = 50m;
 						F<NumericUpDown>(d, "numericUpDownEeg6InstalledPower").Value = 16000m;
 					}),
-				// Ticking an enable box reloads every field from the configuration, so it comes first.
+				// The start frequency entered stays when an enable box is ticked afterwards.
 				Ok(d =>
 					{
-						((PowerControlOverFrequencyForm)d).PowerOverFrequencyIncreaseEnabled = true;
 						F<ImmediateNumericUpDown>(d, "numericUpDownStartFrequency").Value = 50.5m;
+						F<CheckBox>(d, "checkBoxIncreaseEnable").Checked = true;
 					}),
 				Ok(d =>
 					{
@@ -165,6 +168,9 @@ namespace LANRONIX.Tests
 						// cos φ 0.7 lies below 1 - 0.2.
 						F<ImmediateNumericUpDown>(F<PowerControlFixedCosPhiControl>(fixedValue, "powerControlFixedCosPhiControl"), "numericUpDownCosPhi").Value = .7m;
 						Assert.False(F<Button>(fixedValue, "buttonOk").Enabled);
+						// Another mode takes the validity of its own editor.
+						F<ComboBox>(fixedValue, "comboBoxSource").SelectedIndex = 0;
+						Assert.True(F<Button>(fixedValue, "buttonOk").Enabled);
 					}
 				});
 		}
@@ -204,6 +210,10 @@ namespace LANRONIX.Tests
 			Assert.Equal(new[] { .2, .05 }, new[] { qp.LockInPower, qp.LockOutPower });
 			qp.IsLockInOutPowerEnabled = false;
 			Assert.True(double.IsNaN(qp.LockInPower));
+			// Points crowding 1.0 are lowered down to the first one.
+			var crowded = new FixedReactivePowerQpCharacteristic(.2, new[] { .99m, 1m }.Select(p => new PowerQPoint { Power = p }));
+			crowded.AddPointCommand.Execute(null);
+			Assert.Equal(new[] { .98m, .99m, 1m }, crowded.Points.Select(p => p.Power));
 		}
 
 		[Fact]
@@ -235,6 +245,12 @@ namespace LANRONIX.Tests
 				Assert.Equal(.1, control.LockInPower);
 				Assert.Equal(.05, control.LockOutPower);
 				Assert.True(control.Valid);
+			}
+			using (var q = new PowerControlFixedQControl { NominalApparentPower = 10000m, MaxDeltaCosPhi = .1 })
+			{
+				// Q is capped at floor(10000 VA x 0.4359) = 4358 VA, whatever its sign.
+				q.ReactivePower = -.9m;
+				Assert.Equal(-.4358m, q.ReactivePower);
 			}
 		}
 	}

@@ -89,7 +89,12 @@ namespace LANRONIX.Tests
 					// The demo's fallback (the _Fallback datasets): cos phi(P) from 1.000 at 50 % to 0.950 at 100 %, with its graph.
 					AssertShows(pdf, "Fallback values", "50 %", "1.000", "0.950");
 					Assert.Contains("/Subtype /Image", pdf);
-				}, DialogResult.Yes, DialogResult.OK);
+
+					// P(f) with only its increase on still has its part: the increase start frequency.
+					wizard.Data.PowerOverFrequencyReductionEnabled = false;
+					wizard.Data.PowerOverFrequencyIncreaseEnabled = true;
+					AssertShows(Save(container, wizard, out name), "49.50 Hz");
+				}, DialogResult.Yes, DialogResult.OK, DialogResult.OK);
 		}
 
 		[Fact]

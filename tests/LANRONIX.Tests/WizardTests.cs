@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using LANRONIX.Device;
 using LANRONIX.Device.Swr2;
 using LANRONIX.Resources;
+using LANRONIX.Tools;
 using LANRONIX.UI.Dialogs;
 using LANRONIX.Wizard;
 using LANRONIX.Wizard.Steps;
@@ -136,6 +137,8 @@ namespace LANRONIX.Tests
 					Assert.Equal(2, Demo.Answered.Count);
 					Assert.Equal(Localization.GlobalError, Demo.Answered[1]);
 					Assert.Empty(wizard.AuthenticatedUser);
+					using (var protection = new UserPasswordProtection(""))
+						Assert.False(protection.VerifyPassword("ABC12", out _, out _));
 				}, (Action<Form>) (form =>
 				{
 					Control password = form.Controls.Find("textBoxPassword", true).Single();
@@ -159,6 +162,13 @@ namespace LANRONIX.Tests
 					Demo.Next(wizard);
 					Assert.IsType<ConnectionStep>(wizard.CurrentStep);
 					Assert.Null(wizard.Data.SerialNo);
+				});
+			// Cancel on the disclaimer closes the program there.
+			Demo.Run((container, wizard) =>
+				{
+					typeof(MainForm).GetMethod("ButtonCancelClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Program.MainForm, new object[] { null, EventArgs.Empty });
+					Assert.True(Program.MainForm.IsDisposed);
+					Assert.IsType<DisclaimerStep>(wizard.CurrentStep);
 				});
 		}
 

@@ -78,7 +78,7 @@ namespace LANRONIX.Tools
                 var attributes = (LocalizableDescriptionAttribute[])fi.GetCustomAttributes(typeof(LocalizableDescriptionAttribute), false);
                 return (attributes.Length > 0 && !string.IsNullOrEmpty(attributes[0].Description)) ? attributes[0].Description : source.ToString();
             }
-            return string.Empty;
+            return source.ToString();
         }
 
         #region RandomDouble

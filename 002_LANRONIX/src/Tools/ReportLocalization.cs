@@ -36,6 +36,10 @@ namespace LANRONIX.Tools
             {
                 return null;
             }
+            finally
+            {
+                rdlc?.Dispose();
+            }
 
             var nsmgr = new XmlNamespaceManager(doc.NameTable);
             nsmgr.AddNamespace("nm", "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition");

@@ -45,6 +45,14 @@ namespace LANRONIX.Tools
 
         public bool VerifyPassword(string password, out uint userId, out byte level)
         {
+            // A password shorter than its eight characters is wrong.
+            if (password.Length < 0x8)
+            {
+                userId = 0;
+                level = 0;
+                return false;
+            }
+
             ulong info = 0;
             for (int i = 0; i < 0x8; i++)
             {

@@ -544,7 +544,7 @@ namespace LANRONIX.Wizard
 
 	/// <summary>
 	/// Runs Validate on a worker thread. The callback is always invoked on that thread, with false
-	/// if Validate throws.
+	/// if Validate throws; the exception is logged and ends there, not the program.
 	/// </summary>
 	class WizardLogicStepValidateThread
 	{
@@ -563,6 +563,10 @@ namespace LANRONIX.Wizard
 			try
 			{
 				validated = _step.Validate();
+			}
+			catch (Exception ex)
+			{
+				Program.WriteErrorLog(ex);
 			}
 			finally
 			{

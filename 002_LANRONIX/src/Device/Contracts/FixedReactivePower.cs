@@ -340,7 +340,8 @@ namespace LANRONIX.Device.Contracts
             // The previous point is lowered before this one. The Power setter clamps against the
             // previous point plus 0.01, so lowering this one first would clamp it back up.
             // Example: powers 0.98, 1.0 become 0.98, 0.99; powers 0.99, 1.0 become 0.98, 0.99.
-            if (node.Value.Power > targetValue)
+            // The first point has no previous one, so the lowering ends there.
+            if (node != null && node.Value.Power > targetValue)
             {
                 lw(node.Previous, targetValue - 0.01m);
                 node.Value.Power = targetValue;

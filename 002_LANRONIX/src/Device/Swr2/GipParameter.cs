@@ -69,8 +69,10 @@ namespace LANRONIX.Device.Swr2
                 case GipTarget.PreVoltageLnMinAlt:
                     return new GipParameterLimit(raw, "V", ranges.VoltageLnRangeMin, ranges.VoltageLnNominal - 0.1f, 1, 0.5m);
                 case GipTarget.PreVoltageLlMax:
+                case GipTarget.PreVoltageLlMaxAlt:
                     return new GipParameterLimit(raw, "V", ranges.VoltageLlNominal + 0.1f, ranges.VoltageLlRangeMax, 1, 0.5m);
                 case GipTarget.PreVoltageLlMin:
+                case GipTarget.PreVoltageLlMinAlt:
                     return new GipParameterLimit(raw, "V", ranges.VoltageLlRangeMin, ranges.VoltageLlNominal - 0.1f, 1, 0.5m);
                 case GipTarget.PreFrequencyMax:
                 case GipTarget.PreFrequencyMaxAlt:

@@ -22,7 +22,7 @@ namespace LANRONIX.UI.Controls
         private decimal _softMin;
         private bool _allowNullValue;
         private decimal? _value;
-        private bool _useOutOfRangeColor;
+        private bool _useOutOfRangeColor = true;
 
         public event EventHandler ValidChanged;
         private decimal _softMax = 100.0M;
@@ -77,8 +77,9 @@ namespace LANRONIX.UI.Controls
             {
                 _softMin = value;
 
-                // A null Value fails both lifted comparisons, so the control turns red.
-                if (Value >= SoftMinimum && Value <= SoftMaximum)
+                // A null Value fails both lifted comparisons, so it turns the control red unless
+                // null is allowed.
+                if ((_allowNullValue && Value == null) || (Value >= SoftMinimum && Value <= SoftMaximum))
                 {
                     base.BackColor = _backColor;
                     Valid = true;
@@ -86,7 +87,7 @@ namespace LANRONIX.UI.Controls
                 }
                 else
                 {
-                    base.BackColor = Color.IndianRed;
+                    base.BackColor = UseOutOfRangeColor ? Color.IndianRed : _backColor;
                     Valid = false;
                     OnValidChanged();
                 }
@@ -101,7 +102,7 @@ namespace LANRONIX.UI.Controls
             {
                 _softMax = value;
                 
-                if (Value >= SoftMinimum && Value <= SoftMaximum)
+                if ((_allowNullValue && Value == null) || (Value >= SoftMinimum && Value <= SoftMaximum))
                 {
                     base.BackColor = _backColor;
                     Valid = true;
@@ -109,7 +110,7 @@ namespace LANRONIX.UI.Controls
                 }
                 else
                 {
-                    base.BackColor = Color.IndianRed;
+                    base.BackColor = UseOutOfRangeColor ? Color.IndianRed : _backColor;
                     Valid = false;
                     OnValidChanged();
                 }
@@ -161,7 +162,7 @@ namespace LANRONIX.UI.Controls
                 else
                 {
                     _typing = true;
-                    base.BackColor = Color.IndianRed;
+                    base.BackColor = UseOutOfRangeColor ? Color.IndianRed : _backColor;
                     Valid = false;
                     OnValidChanged();
                     _typing = false;
@@ -197,7 +198,7 @@ namespace LANRONIX.UI.Controls
             }
             else
             {
-                base.BackColor = Color.IndianRed;
+                base.BackColor = UseOutOfRangeColor ? Color.IndianRed : _backColor;
                 Valid = false;
                 OnValidChanged();
             }

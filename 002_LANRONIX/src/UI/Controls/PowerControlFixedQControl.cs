@@ -94,7 +94,8 @@ public partial class PowerControlFixedQControl : LANRONIX.UI.Controls.PowerContr
 
     private void UpdateControls()
     {
-      if (System.Math.Abs(ReactivePower) > MaxReactivePower) ReactivePower = System.Math.Sign(ReactivePower) * MaxReactivePower;
+      // The entry and MaxReactivePower are both absolute amounts.
+      if (numericUpDownReactivePower.Value > MaxReactivePower) numericUpDownReactivePower.Value = MaxReactivePower;
 
       // A zero setpoint has no direction, so neither button can be chosen.
       if (ReactivePower.Equals(0.0m))

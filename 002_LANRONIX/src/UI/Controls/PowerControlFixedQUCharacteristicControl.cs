@@ -871,8 +871,8 @@ namespace LANRONIX.UI.Controls
             if (numericUpDownV2i.Value >= numericUpDownV1i.Value)
                 numericUpDownV2i.Value = numericUpDownV1i.Value - 1;
 
-            if (numericUpDownV1i.Value <= (decimal)VoltageMin * 100)
-                numericUpDownV1i.Value = (decimal)VoltageMin * 100 + 1;
+            if (numericUpDownV2i.Value <= (decimal)VoltageMin * 100)
+                numericUpDownV2i.Value = (decimal)VoltageMin * 100 + 1;
             OnVoltage1Changed();
             UpdateControls();
         }
@@ -896,8 +896,8 @@ namespace LANRONIX.UI.Controls
             if (numericUpDownV2s.Value <= numericUpDownV1s.Value)
                 numericUpDownV2s.Value = numericUpDownV1s.Value + 1;
 
-            if (numericUpDownV1i.Value >= (decimal)VoltageMax * 100)
-                numericUpDownV1i.Value = (decimal)VoltageMax * 100 - 1;
+            if (numericUpDownV2s.Value >= (decimal)VoltageMax * 100)
+                numericUpDownV2s.Value = (decimal)VoltageMax * 100 - 1;
             OnVoltage2Changed();
             UpdateControls();
         }
@@ -1063,6 +1063,7 @@ namespace LANRONIX.UI.Controls
                                              new PointF((float)ax.ValueToPixelPosition(VoltageNormal2 - NegativeDeadband),(float)ay.ValueToPixelPosition(ReactivePowerNominalMin)),
                                              new PointF((float)ax.ValueToPixelPosition(VoltageNormal1 - NegativeDeadband),(float)ay.ValueToPixelPosition(ReactivePowerNominalMax)),
                                              new PointF((float)ax.ValueToPixelPosition(Voltage1 - NegativeDeadband),(float)ay.ValueToPixelPosition(ReactivePowerMax)));
+                    penShadow.Dispose();
                 }
             }
 
@@ -1106,6 +1107,7 @@ namespace LANRONIX.UI.Controls
                                              new PointF((float)ax.ValueToPixelPosition(VoltageNormal1 + PositiveDeadband), (float)ay.ValueToPixelPosition(ReactivePowerNominalMax)),
                                              new PointF((float)ax.ValueToPixelPosition(VoltageNormal2 + PositiveDeadband), (float)ay.ValueToPixelPosition(ReactivePowerNominalMin)),
                                              new PointF((float)ax.ValueToPixelPosition(Voltage2 + PositiveDeadband), (float)ay.ValueToPixelPosition(ReactivePowerMin)));
+                    penShadow.Dispose();
                     
                 }
             }
@@ -1755,6 +1757,7 @@ namespace LANRONIX.UI.Controls
             numericUpDownPositiveDeadband.SoftMinimum = 0m;
             numericUpDownPositiveDeadband.Value = 0m;
             numericUpDownPositiveDeadband.ValueChanged += numericUpDownPositiveDeadband_ValueChanged;
+            numericUpDownPositiveDeadband.ValidChanged += NumericUpDownValidChanged;
             // 
             // numericUpDownNegativeDeadband
             // 
@@ -1765,6 +1768,7 @@ namespace LANRONIX.UI.Controls
             numericUpDownNegativeDeadband.SoftMinimum = 0m;
             numericUpDownNegativeDeadband.Value = 0m;
             numericUpDownNegativeDeadband.ValueChanged += numericUpDownNegativeDeadband_ValueChanged;
+            numericUpDownNegativeDeadband.ValidChanged += NumericUpDownValidChanged;
             // 
             // label24
             // 
@@ -1830,6 +1834,7 @@ namespace LANRONIX.UI.Controls
             numericUpDownReactivePowerNominalMax.SoftMinimum = -100m;
             numericUpDownReactivePowerNominalMax.Value = 0.00m;
             numericUpDownReactivePowerNominalMax.ValueChanged += numericUpDownReactivePowerNominalMax_ValueChanged;
+            numericUpDownReactivePowerNominalMax.ValidChanged += NumericUpDownValidChanged;
             // 
             // label31
             // 
@@ -1867,6 +1872,7 @@ namespace LANRONIX.UI.Controls
             numericUpDownReactivePowerNominalMin.SoftMinimum = -100m;
             numericUpDownReactivePowerNominalMin.Value = 0.00m;
             numericUpDownReactivePowerNominalMin.ValueChanged += numericUpDownReactivePowerNominalMin_ValueChanged;
+            numericUpDownReactivePowerNominalMin.ValidChanged += NumericUpDownValidChanged;
             // 
             // PowerControlFixedQUCharacteristicControl
             // 

@@ -272,6 +272,7 @@ namespace LANRONIX.UI.Dialogs
                 var value = _rpc as FixedReactivePowerCosPhiPCharacteristic;
                 comboBoxSource.SelectedItem = comboBoxSource.Items.OfType<PowerControlFixedCosPhiPCharacteristicControl>().Single();
                 powerControlFixedCosPhiPCharacteristicControl.DataContext = value;
+                value.PropertyChanged += PowerControlValidChanged;
             }
 #endif
             else if (_rpc is FixedReactivePowerQuCharacteristic)
@@ -433,6 +434,7 @@ namespace LANRONIX.UI.Dialogs
                         ? FixedReactivePowerCosPhiPCharacteristic.CreateFourPoints(MaxDeltaCosPhiForCosPhi)
                         : FixedReactivePowerCosPhiPCharacteristic.CreateTwoPoints(MaxDeltaCosPhiForCosPhi);
                     powerControlFixedCosPhiPCharacteristicControl.DataContext = _rpc;
+                    _rpc.PropertyChanged += PowerControlValidChanged;
                 }
             }
 #endif
@@ -502,6 +504,9 @@ namespace LANRONIX.UI.Dialogs
             // editor displays, including the defaults loaded for that mode.
             if (!_updatingControls)
                 PowerControlChanged(sender, e);
+
+            // OK follows the validity of the editor now shown.
+            PowerControlValidChanged(sender, e);
         }
 
         /// <summary>
@@ -519,8 +524,8 @@ namespace LANRONIX.UI.Dialogs
         }
 
         /// <summary>
-        /// Raised only by the cos φ, Q and Q(U) controls. The cos φ(P) branch uses the Error text
-        /// of _rpc instead of a Valid flag.
+        /// Raised by the cos φ, Q and Q(U) controls, by a change of the cos φ(P) curve and on each
+        /// change of mode. The cos φ(P) branch uses the Error text of _rpc instead of a Valid flag.
         /// </summary>
         private void PowerControlValidChanged(object sender, EventArgs e)
         {

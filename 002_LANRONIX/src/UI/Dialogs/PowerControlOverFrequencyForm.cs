@@ -172,7 +172,10 @@ namespace LANRONIX.UI.Dialogs
 
 		private void CheckBoxEnableCheckedChanged(object sender, EventArgs e)
 		{
-			UpdateControls();
+			// Only the groups follow the tick boxes; the fields keep what has been entered.
+			groupBoxReduction.Enabled = checkBoxEnable.Checked;
+			groupBoxIncrease.Enabled = checkBoxIncreaseEnable.Checked;
+			groupBoxRestart.Enabled = checkBoxEnable.Checked || checkBoxIncreaseEnable.Checked;
 		}
 
 		private void numericUpDownStatics_ValueChanged(object sender, EventArgs e)

@@ -122,8 +122,10 @@ namespace LANRONIX.UI.Panels
       private void ComboBoxSerialPortSelectedIndexChanged(object sender, EventArgs e)
       {
          string selectedValue = comboBoxSerialPort.SelectedItem.ToString();
-         // "COM7" yields 7. A port name without the COM prefix is stored as 0.
-         _step.SerialPort = selectedValue.StartsWith("COM", StringComparison.OrdinalIgnoreCase) ? byte.Parse(selectedValue.Substring(3), CultureInfo.InvariantCulture) : (byte)0;
+         // "COM7" yields 7. A port name without the COM prefix, or whose number is not a byte,
+         // is stored as 0.
+         byte port;
+         _step.SerialPort = selectedValue.StartsWith("COM", StringComparison.OrdinalIgnoreCase) && byte.TryParse(selectedValue.Substring(3), NumberStyles.Integer, CultureInfo.InvariantCulture, out port) ? port : (byte)0;
       }
 
       private void ComboBoxSerialBusAddressSelectedIndexChanged(object sender, EventArgs e)

@@ -115,8 +115,9 @@ namespace LANRONIX.UI.Panels
         private void ButtonFixedActiveOrApparentPowerClick(object sender, EventArgs e)
         {
             // The values last confirmed in this panel are passed in, so the dialog reopens with
-            // them.
-            using (var dialog = new PowerControlActiveForm(_step, (decimal)_step.ActivePowerLimit, false, false, 0m, true, _eeg6Limitation, _eeg6LimitationPercentage, _eeg6InstalledPower))
+            // them. A dynamic limit (NaN) opens with the top of the range.
+            double power = double.IsNaN(_step.ActivePowerLimit) ? _step.ActivePowerLimitRangeMax : _step.ActivePowerLimit;
+            using (var dialog = new PowerControlActiveForm(_step, (decimal)power, false, false, 0m, true, _eeg6Limitation, _eeg6LimitationPercentage, _eeg6InstalledPower))
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {

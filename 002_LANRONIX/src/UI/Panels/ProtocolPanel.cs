@@ -49,12 +49,13 @@ namespace LANRONIX.UI.Panels
         private void ButtonProtocolShowClick(object sender, EventArgs e)
         {
             // The data is bound to the dialog's own LocalReport before it is shown. The dialog is
-            // modal, so the operator returns here after closing it.
-            var form = new ReportForm();
+            // modal, so the operator returns here after closing it, and it is disposed then.
+            using (var form = new ReportForm())
+            {
+                GenerateReport(form.LocalReport);
 
-            GenerateReport(form.LocalReport);
-
-            form.ShowDialog();
+                form.ShowDialog();
+            }
         }
 
         private void ButtonProtocolPrintClick(object sender, EventArgs e)
@@ -811,9 +812,10 @@ namespace LANRONIX.UI.Panels
                             showSubReport6 = true;
 
                             // The over-frequency and over-voltage subreports need both device
-                            // support and the function enabled. Their data sources are still built
-                            // in every SubreportProcessing call.
-                            if (_step.IsPfConfigurationSupported && wizardLogic.Data.PowerOverFrequencyReductionEnabled)
+                            // support and the function enabled (for P(f), its reduction or its
+                            // increase). Their data sources are still built in every
+                            // SubreportProcessing call.
+                            if (_step.IsPfConfigurationSupported && (wizardLogic.Data.PowerOverFrequencyReductionEnabled || wizardLogic.Data.PowerOverFrequencyIncreaseEnabled))
                             {
                                 tr = Tools.ReportLocalization.GetLocalizedReport("LANRONIX.Reports.PowerOverFrequencyChangeReport.rdlc", reportLocalization, reportLocalizationFallback);
                                 localReport.LoadSubreportDefinition("SubReport7", tr);
@@ -950,6 +952,7 @@ namespace LANRONIX.UI.Panels
                                                        ev.PageBounds.Width, ev.PageBounds.Height);
                         ev.Graphics.FillRectangle(Brushes.White, pageBounds);
                         ev.Graphics.DrawImage(pageImage, pageBounds);
+                        pageImage.Dispose();
                         // One stream is printed per page in render order. HasMorePages is false
                         // after the last one.
                         currentPageIndex++;

@@ -223,28 +223,34 @@ namespace LANRONIX.Wizard.Steps
                     workingHelper.SetWorkingProgress(0);
 
                     // Clearing, adding and saving happen only while configuration is enabled.
-                    // Configuration is switched off again before the readback.
+                    // Configuration is switched off again before the readback, and also when one
+                    // of them fails.
                     feature.EnableConfigurationAndWaitForSuccess(true);
                     workingHelper.SetWorkingProgress(5);
 
-                    // The device's parameter set is replaced entirely, not merged.
-                    feature.ClearParameters();
-                    workingHelper.SetWorkingProgress(10);
-
-                    for (int i = 0; i < _parametersWorkingCopy.Count; ++i)
+                    try
                     {
-                        feature.AddParameter((GipRawParameter)_parametersWorkingCopy[i]);
-                        // Adding spans 10 to 45 percent. With 7 parameters, i = 3 gives 10 + 3 *
-                        // 35 / 7 = 25. An empty working copy skips the loop, so there is no
-                        // division by zero.
-                        workingHelper.SetWorkingProgress(10.0f + i*35.0f/_parametersWorkingCopy.Count);
+                        // The device's parameter set is replaced entirely, not merged.
+                        feature.ClearParameters();
+                        workingHelper.SetWorkingProgress(10);
+
+                        for (int i = 0; i < _parametersWorkingCopy.Count; ++i)
+                        {
+                            feature.AddParameter((GipRawParameter)_parametersWorkingCopy[i]);
+                            // Adding spans 10 to 45 percent. With 7 parameters, i = 3 gives 10 + 3 *
+                            // 35 / 7 = 25. An empty working copy skips the loop, so there is no
+                            // division by zero.
+                            workingHelper.SetWorkingProgress(10.0f + i*35.0f/_parametersWorkingCopy.Count);
+                        }
+
+                        workingHelper.SetWorkingProgress(45);
+                        feature.SaveParameters();
+                        workingHelper.SetWorkingProgress(50);
                     }
-
-                    workingHelper.SetWorkingProgress(45);
-                    feature.SaveParameters();
-                    workingHelper.SetWorkingProgress(50);
-
-                    feature.EnableConfigurationAndWaitForSuccess(false);
+                    finally
+                    {
+                        feature.EnableConfigurationAndWaitForSuccess(false);
+                    }
                     workingHelper.SetWorkingProgress(55);
 
                     byte count = (byte) feature.ReadNoOfParameters();

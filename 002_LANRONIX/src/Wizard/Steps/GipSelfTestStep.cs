@@ -36,8 +36,9 @@ namespace LANRONIX.Wizard.Steps
 			Panel = new GipSelfTestPanel(this);
 
 		    // Runs on the caller's thread. Self-test mode is enabled only for this single read and
-		    // is switched off in finally. Errors while switching it off are ignored so they cannot
-		    // replace the outcome of the read.
+		    // is switched off in finally, where TestRunning is cleared whatever the read threw.
+		    // Errors while switching it off are ignored so they cannot replace the outcome of the
+		    // read.
 		    SetExternalValueCommand = new RelayCommand<GipSelfTestMeasureViewModel>(v => {
 	            TestRunning = true;
 	            IGridInterfaceProtectionSelfTestFeature device = _container.Resolve<IGridInterfaceProtectionSelfTestFeature>();
@@ -65,9 +66,9 @@ namespace LANRONIX.Wizard.Steps
 	                        device.EnableSelfTest(false);
 	                    }
 	                    catch (Exception) {}
+	                    TestRunning = false;
 	                }
                 }
-	            TestRunning = false;
 	        }, _ => !TestRunning);
 
 		    StartSelfTestCommand = new RelayCommand(() =>

@@ -95,27 +95,32 @@ namespace LANRONIX.Wizard.Steps
                         }
 
                         // Self-test is enabled around reading the parameters and disabled after
-                        // them.
+                        // them, also when a read fails.
                         gipst.EnableSelfTest(true);
 
-                        WizardLogic.Data.GipSelfTestParameters.Clear();
-                        // Each raw parameter becomes one view model per phase. A three-phase
-                        // target with 2 parameters yields 6 entries, with index 0,0,0,1,1,1 and l
-                        // 0,1,2,0,1,2.
-                        foreach (var target in ((GipSelfTestTarget[])Enum.GetValues(typeof(GipSelfTestTarget))).Cast<GipSelfTestTarget>())
+                        try
                         {
-                            var count = gipst.ReadNoOfSelfTestParameters(target);
-                            for (byte index = 0; index < count; index++)
+                            WizardLogic.Data.GipSelfTestParameters.Clear();
+                            // Each raw parameter becomes one view model per phase. A three-phase
+                            // target with 2 parameters yields 6 entries, with index 0,0,0,1,1,1 and l
+                            // 0,1,2,0,1,2.
+                            foreach (var target in ((GipSelfTestTarget[])Enum.GetValues(typeof(GipSelfTestTarget))).Cast<GipSelfTestTarget>())
                             {
-                                var rawParameter = gipst.ReadSelfTestParameter(target, index);
-                                for (byte l = 0; l < (Is3Phase ? 3 : 1); l++)
+                                var count = gipst.ReadNoOfSelfTestParameters(target);
+                                for (byte index = 0; index < count; index++)
                                 {
-                                    WizardLogic.Data.GipSelfTestParameters.Add(GipSelfTestParameterViewModel.FromRaw(target, index, l, rawParameter));
+                                    var rawParameter = gipst.ReadSelfTestParameter(target, index);
+                                    for (byte l = 0; l < (Is3Phase ? 3 : 1); l++)
+                                    {
+                                        WizardLogic.Data.GipSelfTestParameters.Add(GipSelfTestParameterViewModel.FromRaw(target, index, l, rawParameter));
+                                    }
                                 }
                             }
                         }
-
-                        gipst.EnableSelfTest(false);
+                        finally
+                        {
+                            gipst.EnableSelfTest(false);
+                        }
 
                         hlp.SetWorkingProgress(100);
                     }
