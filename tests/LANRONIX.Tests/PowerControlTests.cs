@@ -248,9 +248,10 @@ namespace LANRONIX.Tests
 			}
 			using (var q = new PowerControlFixedQControl { NominalApparentPower = 10000m, MaxDeltaCosPhi = .1 })
 			{
-				// Q is capped at floor(10000 VA x 0.4359) = 4358 VA, whatever its sign.
+				// Q is capped at floor(10000 VA x 0.4359) = 4358 VA, whatever its sign, and shown so.
 				q.ReactivePower = -.9m;
 				Assert.Equal(-.4358m, q.ReactivePower);
+				Assert.Equal("4358", F<ImmediateNumericUpDown>(q, "numericUpDownReactivePower").Text);
 			}
 		}
 	}

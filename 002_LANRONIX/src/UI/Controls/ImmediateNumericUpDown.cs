@@ -53,14 +53,15 @@ namespace LANRONIX.UI.Controls
             set
             {
                 // Null clears only _value, and base.Value keeps its last number. A number outside
-                // Minimum..Maximum makes the base setter throw.
+                // Minimum..Maximum makes the base setter throw. The text shows base.Value, which a
+                // ValueChanged handler may already have clamped.
                 _value = value;
                 if (value.HasValue)
                 {
                     base.Value = value.Value;
 
                     if (!_typing)
-                        Text = value.Value.ToString("F" + DecimalPlaces);
+                        Text = base.Value.ToString("F" + DecimalPlaces);
                 }
                 else
                 {
