@@ -1142,7 +1142,7 @@ namespace LANRONIX.UI.Controls
         }
         #endregion
         
-        private void immediateNumericUpDown1_ValueChanged(object sender, EventArgs e)
+        private void NumericUpDownKFactorValueChanged(object sender, EventArgs e)
         {
             OnKFactorChanged();
             UpdateControls();
@@ -1801,7 +1801,7 @@ namespace LANRONIX.UI.Controls
             numericUpDownKFactor.SoftMaximum = 100m;
             numericUpDownKFactor.SoftMinimum = -100m;
             numericUpDownKFactor.Value = 0m;
-            numericUpDownKFactor.ValueChanged += immediateNumericUpDown1_ValueChanged;
+            numericUpDownKFactor.ValueChanged += NumericUpDownKFactorValueChanged;
             // 
             // label29
             // 

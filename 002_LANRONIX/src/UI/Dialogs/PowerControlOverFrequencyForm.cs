@@ -114,16 +114,16 @@ namespace LANRONIX.UI.Dialogs
 
 			// Stored reference power 1..2 maps to combo index 0..1. Out-of-range values are
 			// clamped first, so 0 selects index 0 and 5 selects index 1.
-			byte u = _config.ReferencePowerUpper;
-			byte l = _config.ReferencePowerLower;
-			if (u < 1) u = 1;
-			if (u > 2) u = 2;
-			u--;
-			if (l < 1) l = 1;
-			if (l > 2) l = 2;
-			l--;
-			cbPfReferencePowerO.SelectedIndex = u;
-			cbPfReferencePowerU.SelectedIndex = l;
+			byte upperIndex = _config.ReferencePowerUpper;
+			byte lowerIndex = _config.ReferencePowerLower;
+			if (upperIndex < 1) upperIndex = 1;
+			if (upperIndex > 2) upperIndex = 2;
+			upperIndex--;
+			if (lowerIndex < 1) lowerIndex = 1;
+			if (lowerIndex > 2) lowerIndex = 2;
+			lowerIndex--;
+			cbPfReferencePowerO.SelectedIndex = upperIndex;
+			cbPfReferencePowerU.SelectedIndex = lowerIndex;
 		}
 
 		private void ButtonOkClick(object sender, EventArgs e)
@@ -151,17 +151,17 @@ namespace LANRONIX.UI.Dialogs
 
 			// Combo index 0..1 maps back to 1..2. No selection (-1) becomes 255 after the cast and
 			// is stored as 2.
-			byte u = (byte)cbPfReferencePowerO.SelectedIndex;
-			byte l = (byte)cbPfReferencePowerU.SelectedIndex;
-			if (u < 0) u = 0;
-			if (u > 1) u = 1;
-			u++;
-			if (l < 0) l = 0;
-			if (l > 1) l = 1;
-			l++;
+			byte upper = (byte)cbPfReferencePowerO.SelectedIndex;
+			byte lower = (byte)cbPfReferencePowerU.SelectedIndex;
+			if (upper < 0) upper = 0;
+			if (upper > 1) upper = 1;
+			upper++;
+			if (lower < 0) lower = 0;
+			if (lower > 1) lower = 1;
+			lower++;
 
-			_config.ReferencePowerUpper = u;
-			_config.ReferencePowerLower = l;
+			_config.ReferencePowerUpper = upper;
+			_config.ReferencePowerLower = lower;
 			DialogResult = DialogResult.OK;
 		}
 
@@ -183,19 +183,19 @@ namespace LANRONIX.UI.Dialogs
 			// Gradient and droop are reciprocal: gradient = 200 / droop, rounded to one decimal.
 			// For example, droop 2.4 % gives 100 / (0.024 × 50) = 83.3. The inequality check stops
 			// the two handlers from firing each other endlessly.
-			decimal l = Math.Round(100.0m / (numericUpDownStatics.Value / 100.0m * 50.0m), 1);
-			if (numericUpDownGradient.Value != l)
+			decimal gradient = Math.Round(100.0m / (numericUpDownStatics.Value / 100.0m * 50.0m), 1);
+			if (numericUpDownGradient.Value != gradient)
 			{
-				numericUpDownGradient.Value = l;
+				numericUpDownGradient.Value = gradient;
 			}
 		}
 
 		private void numericUpDownGradient_ValueChanged(object sender, EventArgs e)
 		{
-			decimal l = Math.Round(100.0m / (numericUpDownGradient.Value / 100.0m * 50.0m), 1);
-			if (numericUpDownStatics.Value != l)
+			decimal droop = Math.Round(100.0m / (numericUpDownGradient.Value / 100.0m * 50.0m), 1);
+			if (numericUpDownStatics.Value != droop)
 			{
-				numericUpDownStatics.Value = l;
+				numericUpDownStatics.Value = droop;
 			}
 		}
 
@@ -213,19 +213,19 @@ namespace LANRONIX.UI.Dialogs
 
 		private void numericUpDownIncreaseStatics_ValueChanged(object sender, EventArgs e)
 		{
-			decimal l = Math.Round(100.0m / (numericUpDownIncreaseStatics.Value / 100.0m * 50.0m), 1);
-			if (numericUpDownIncreaseGradient.Value != l)
+			decimal gradient = Math.Round(100.0m / (numericUpDownIncreaseStatics.Value / 100.0m * 50.0m), 1);
+			if (numericUpDownIncreaseGradient.Value != gradient)
 			{
-				numericUpDownIncreaseGradient.Value = l;
+				numericUpDownIncreaseGradient.Value = gradient;
 			}
 		}
 
 		private void numericUpDownIncreaseGradient_ValueChanged(object sender, EventArgs e)
 		{
-			decimal l = Math.Round(100.0m / (numericUpDownIncreaseGradient.Value / 100.0m * 50.0m), 1);
-			if (numericUpDownIncreaseStatics.Value != l)
+			decimal droop = Math.Round(100.0m / (numericUpDownIncreaseGradient.Value / 100.0m * 50.0m), 1);
+			if (numericUpDownIncreaseStatics.Value != droop)
 			{
-				numericUpDownIncreaseStatics.Value = l;
+				numericUpDownIncreaseStatics.Value = droop;
 			}
 		}
 

@@ -69,10 +69,10 @@ namespace LANRONIX.UI.Controls
             }
             set
             {
-                decimal d = (decimal) Math.Round((1.0 - Math.Abs(value)), 3);
-                if (d < 1.0M - (decimal)MaxDeltaCosPhi) d = 1.0M - (decimal)MaxDeltaCosPhi;
-                if(d > 1.0M) d = 1.0M;
-                numericUpDownCosPhi.Value = d;
+                decimal cosPhi = (decimal) Math.Round((1.0 - Math.Abs(value)), 3);
+                if (cosPhi < 1.0M - (decimal)MaxDeltaCosPhi) cosPhi = 1.0M - (decimal)MaxDeltaCosPhi;
+                if(cosPhi > 1.0M) cosPhi = 1.0M;
+                numericUpDownCosPhi.Value = cosPhi;
 
                 if (value.CompareTo(0.0) < 0)
                 {
@@ -197,11 +197,11 @@ namespace LANRONIX.UI.Controls
 									0,
 									0,
 									0});
-        	this.numericUpDownCosPhi.Value = new decimal?(new decimal(new int[] {
+        	this.numericUpDownCosPhi.Value = new decimal(new int[] {
 									1000,
 									0,
 									0,
-									196608}));
+									196608});
         	this.numericUpDownCosPhi.ValueChanged += new System.EventHandler(this.NumericUpDownCosPhiValueChanged);
         	this.numericUpDownCosPhi.ValidChanged += new System.EventHandler(this.NumericUpDownValidChanged);
         	// 
