@@ -316,7 +316,7 @@ namespace LANRONIX.Wizard
 	}
 
 	/// <summary>
-	/// Owns the ordered step list. _nextStep is 1-based, and CurrentStep is _steps[_nextStep - 1].
+	/// Owns the ordered step list. _currentStepNumber is 1-based, and CurrentStep is _steps[_currentStepNumber - 1].
 	/// </summary>
 	class WizardLogic
 	{
@@ -365,26 +365,26 @@ namespace LANRONIX.Wizard
 		public string AuthenticatedUserPassword { get; set; }
 		public byte AuthenticatedUserLevel { get; set; }
 
-		public WizardLogicStep CurrentStep { get { return _steps[_nextStep - 1]; } }
+		public WizardLogicStep CurrentStep { get { return _steps[_currentStepNumber - 1]; } }
 
 		public enum Tasks { Gip, GipSelfTest, PowerControl }
 
 		private readonly WizardData _data;
 		private List<WizardLogicStep> _steps;
-		private int _nextStep = 1;
+		private int _currentStepNumber = 1;
 
 		public void GotoPrevious()
 		{
 			// No lower bound. Calling this on the first step makes CurrentStep throw.
-			_nextStep--;
+			_currentStepNumber--;
 		}
 
 		public bool GotoNext()
 		{
 			// Returns false on the last step without moving.
-			if (_nextStep < _steps.Count)
+			if (_currentStepNumber < _steps.Count)
 			{
-				_nextStep++;
+				_currentStepNumber++;
 				return true;
 			}
 
@@ -395,12 +395,12 @@ namespace LANRONIX.Wizard
 		{
 			// Step 5 is the slot right after the four fixed steps, which SetMode keeps in every
 			// mode other than Task.
-			_nextStep = 5;
+			_currentStepNumber = 5;
 		}
 
 		public void GotoLast()
 		{
-			_nextStep = _steps.Count;
+			_currentStepNumber = _steps.Count;
 		}
 
 		public void Restart()
@@ -424,7 +424,7 @@ namespace LANRONIX.Wizard
 				Task = Tasks.Gip;
 				// Set after SetMode, which moves the position to 4. This overrides it back to the
 				// first step.
-				_nextStep = 1;
+				_currentStepNumber = 1;
 				Recovery = false;
 
 				// delete all data
@@ -461,11 +461,11 @@ namespace LANRONIX.Wizard
 					}
 
 					// add task step and last/finish step
-					_steps.Add(!ReadOnlyMode ? (WizardLogicStep)new TaskStep(_container, this) : new ReadTaskStep(_container, this));
+					_steps.Add(!ReadOnlyMode ? new TaskStep(_container, this) : new ReadTaskStep(_container, this));
 					_steps.Add(new LastStep(_container, this));
 					Task = Tasks.Gip;
 					// Positions on the ReadWriteStep, the fourth step.
-					_nextStep = 4;
+					_currentStepNumber = 4;
 
 					return;
 				}
@@ -481,7 +481,7 @@ namespace LANRONIX.Wizard
 				if (!ReadOnlyMode)
 				{
 					// GipSelfTest matches no case here. Only the last step is appended, and Task
-					// and _nextStep stay as they were.
+					// and _currentStepNumber stay as they were.
 					switch (mode)
 					{
 						// Cases: Modes.None, Modes.Task are handled above
@@ -491,14 +491,14 @@ namespace LANRONIX.Wizard
 							_steps.Add(new ProtocolStep(_container, this));
 							// Position 5 makes the task step current. The mode-specific step
 							// follows it.
-							_nextStep = 5;
+							_currentStepNumber = 5;
 							break;
 
 						case Modes.PowerControl:
 							Task = Tasks.PowerControl;
 							_steps.Add(new PowerControlStep(_container, this));
 							_steps.Add(new ProtocolStep(_container, this));
-							_nextStep = 5;
+							_currentStepNumber = 5;
 							break;
 					}
 				}
@@ -509,20 +509,20 @@ namespace LANRONIX.Wizard
 						case Modes.Gip:
 							Task = Tasks.Gip;
 							_steps.Add(new ReadProtocolStep(_container, this));
-							_nextStep = 5;
+							_currentStepNumber = 5;
 							break;
 
 						case Modes.GipSelfTest:
 							Task = Tasks.GipSelfTest;
 							_steps.Add(new GipSelfTestStep(_container, this));
 							_steps.Add(new ReadProtocolStep(_container, this));
-							_nextStep = 5;
+							_currentStepNumber = 5;
 							break;
 
 						case Modes.PowerControl:
 							Task = Tasks.PowerControl;
 							_steps.Add(new ReadProtocolStep(_container, this));
-							_nextStep = 5;
+							_currentStepNumber = 5;
 							break;
 					}
 				}
@@ -691,11 +691,11 @@ namespace LANRONIX.Wizard
 
 		public void ValidateAsync(Action<bool> callback)
 		{
-			var step = new WizardLogicStepValidateThread(this, callback);
+			var validateThread = new WizardLogicStepValidateThread(this, callback);
 			// A background thread does not keep the process alive. The cultures are copied because
 			// a new thread on .NET 4.0 does not inherit the caller's culture, so localized text
 			// and number formats match the UI.
-			var thread = new Thread(step.ThreadProc)
+			var thread = new Thread(validateThread.ThreadProc)
 			{
 				Name = "Validate-Thread [" + GetType().Name + "]",
 				IsBackground = true,

@@ -88,15 +88,15 @@ namespace LANRONIX.UI.Panels
             // "Set_PV-1_123.pdf" becomes "Set_PV-1_123_1.pdf", then "_2", and so on.
             if (File.Exists(Path.Combine(_step.ProtocolPath, filename)))
             {
-                var fi = 1;
+                var fileNumber = 1;
                 while (true)
                 {
-                    filename = string.Format(System.Globalization.CultureInfo.InvariantCulture, "Set_{0}_{1}_{2}.pdf", safeInverterName, _step.SerialNo, fi);
+                    filename = string.Format(System.Globalization.CultureInfo.InvariantCulture, "Set_{0}_{1}_{2}.pdf", safeInverterName, _step.SerialNo, fileNumber);
                     if (!File.Exists(Path.Combine(_step.ProtocolPath, filename)))
                     {
                         break;
                     }
-                    fi++;
+                    fileNumber++;
                 }
             }
 
@@ -129,7 +129,7 @@ namespace LANRONIX.UI.Panels
             // and only the first match is used. Every name gets the "_Fallback" postfix when
             // isFallback is true, and it has to equal the name GetRpcReport writes into the loaded
             // definition. FixedReactivePowerNone and unmatched types add no data source.
-            void fRpc(FixedReactivePower fixedReactivePower, bool isFallback) {
+            void AddReactivePowerDataSources(FixedReactivePower fixedReactivePower, bool isFallback) {
 
                 string fallbackPostfix = isFallback ? "_Fallback" : "" ;
 
@@ -185,8 +185,8 @@ namespace LANRONIX.UI.Panels
                     var p = fixedReactivePower as FixedReactivePowerCosPhiPCharacteristic;
                     // NaN lock-in or lock-out voltages, and an unsupported settling time, show
                     // "-*-". The chart is drawn from the same points as the table and passed as
-                    // bytes so the report can embed it. Each point keeps its order in r.Params.
-                    var r = new PowerControlFixedCosPhiPCharacteristicChangeReportData
+                    // bytes so the report can embed it. Each point keeps its order in reportData.Params.
+                    var reportData = new PowerControlFixedCosPhiPCharacteristicChangeReportData
                     {
                         LockInVoltage = double.IsNaN(p.LockInVoltage) ? "-*-" : "{0:P0}".FormatWith(p.LockInVoltage),
                         LockOutVoltage = double.IsNaN(p.LockOutVoltage) ? "-*-" : "{0:P0}".FormatWith(p.LockOutVoltage),
@@ -196,7 +196,7 @@ namespace LANRONIX.UI.Panels
 
                     foreach (var point in p.Points)
                     {
-                        r.Params.Add(new PowerCosPhiPointReportData
+                        reportData.Params.Add(new PowerCosPhiPointReportData
                         {
                             CosPhi = "{0:F3}".FormatWith(1.0 - Math.Abs(point.DeltaCosPhi)),
                             Power = "{0:P0}".FormatWith(point.Power),
@@ -207,8 +207,8 @@ namespace LANRONIX.UI.Panels
                         });
                     }
 
-                    bindingSource1.DataSource = r;
-                    bindingSource2.DataSource = r.Params;
+                    bindingSource1.DataSource = reportData;
+                    bindingSource2.DataSource = reportData.Params;
 
                     reportDataSourceList.Add(new ReportDataSource("LANRONIX_PowerControlFixedCosPhiPCharacteristicChangeReportData" + fallbackPostfix, bindingSource1));
                     // The "_Params" table name is built as prefix plus "_Params", so the renaming
@@ -266,7 +266,7 @@ namespace LANRONIX.UI.Panels
                     var bindingSource1 = new BindingSource();
                     var bindingSource2 = new BindingSource();
                     var p = fixedReactivePower as FixedReactivePowerQpCharacteristic;
-                    var r = new PowerControlFixedQPCharacteristicChangeReportData
+                    var reportData = new PowerControlFixedQPCharacteristicChangeReportData
                     {
                         LockInPower = double.IsNaN(p.LockInPower) ? "---" : "{0:P0}".FormatWith(p.LockInPower),
                         LockOutPower = double.IsNaN(p.LockOutPower) ? "---" : "{0:P0}".FormatWith(p.LockOutPower),
@@ -278,7 +278,7 @@ namespace LANRONIX.UI.Panels
                         // DeltaQ is a decimal, so it is compared with 0.0M and cast to float for
                         // Math.Asin. For example, DeltaQ -0.436 shows as about 43.60 percent,
                         // underexcited, with cos φ about 0.900.
-                        r.Params.Add(new PowerControlFixedQPCharacteristicChangeReportData.PowerQReportData
+                        reportData.Params.Add(new PowerControlFixedQPCharacteristicChangeReportData.PowerQReportData
                         {
                             Power = "{0:P0}".FormatWith(point.Power),
                             Q = "{0:P2}".FormatWith(Math.Abs(Math.Abs(point.DeltaQ))),
@@ -287,8 +287,8 @@ namespace LANRONIX.UI.Panels
                         });
                     }
 
-                    bindingSource1.DataSource = r;
-                    bindingSource2.DataSource = r.Params;
+                    bindingSource1.DataSource = reportData;
+                    bindingSource2.DataSource = reportData.Params;
 
                     reportDataSourceList.Add(new ReportDataSource("LANRONIX_PowerControlFixedQPCharacteristicChangeReportData" + fallbackPostfix, bindingSource1));
                     reportDataSourceList.Add(new ReportDataSource("LANRONIX_PowerControlFixedQPCharacteristicChangeReportData" + fallbackPostfix + "_Params", bindingSource2));
@@ -296,7 +296,7 @@ namespace LANRONIX.UI.Panels
             };
 
 
-            fRpc(_step.FixedReactivePower, false);
+            AddReactivePowerDataSources(_step.FixedReactivePower, false);
             // Fallback data is added only when the device supports a fallback strategy. The
             // strategy text stays at the default for any selection other than UseFallback or
             // HoldLast.
@@ -333,7 +333,7 @@ namespace LANRONIX.UI.Panels
                 if (wizardLogic.Data.ExternalControlFallbackStrategySelection == ReactivePowerStrategySelection.UseFallback)
                 {
 
-                    fRpc(wizardLogic.Data.FixedReactivePowerFallback, true);
+                    AddReactivePowerDataSources(wizardLogic.Data.FixedReactivePowerFallback, true);
                 }
 
             }
@@ -512,7 +512,7 @@ namespace LANRONIX.UI.Panels
             // UseDefault, UsePt1 and UseGradient is true. Pt1 and gradient values are filled only
             // when the device supports them and their mode is selected. Any other mode keeps
             // "Default" and "-*-".
-            var settlingTimeStatisticGradientDataSource = new SettlingTimeExtReactivePowerControlChangeReportData
+            var reportData = new SettlingTimeExtReactivePowerControlChangeReportData
             {
                 SettlingTime = "-*-",
                 Mode = Resources.Localization.Default,
@@ -527,31 +527,31 @@ namespace LANRONIX.UI.Panels
 
             if (wizardLogic.Data.IsSettlingTimeForExtReactivePowerControlSupported)
             {
-                settlingTimeStatisticGradientDataSource.SettlingTime = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.SettlingTimeForExtReactivePowerControl);
+                reportData.SettlingTime = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.SettlingTimeForExtReactivePowerControl);
 
                 if (wizardLogic.Data.ExternalPowerReductionTime.IsPt1OrGradientSupported)
                 {
                     var mode = wizardLogic.Data.ExternalPowerReductionTime.Mode;
                     if (mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.Pt1)
                     {
-                        settlingTimeStatisticGradientDataSource.Mode = Resources.Localization.PT1;
-                        settlingTimeStatisticGradientDataSource.UseDefault = false;
-                        settlingTimeStatisticGradientDataSource.UsePt1 = true;
-                        settlingTimeStatisticGradientDataSource.Pt1Time = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.Pt1Time);
-                        settlingTimeStatisticGradientDataSource.Pt1LowPriorityTime = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.Pt1LowPriorityTime);
+                        reportData.Mode = Resources.Localization.PT1;
+                        reportData.UseDefault = false;
+                        reportData.UsePt1 = true;
+                        reportData.Pt1Time = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.Pt1Time);
+                        reportData.Pt1LowPriorityTime = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.Pt1LowPriorityTime);
                     }
                     else if (mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.LinearGradient)
                     {
-                        settlingTimeStatisticGradientDataSource.Mode = Resources.Localization.PowerGradient;
-                        settlingTimeStatisticGradientDataSource.UseDefault = false;
-                        settlingTimeStatisticGradientDataSource.UseGradient = true;
-                        settlingTimeStatisticGradientDataSource.Gradient = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.Gradient);
-                        settlingTimeStatisticGradientDataSource.GradientLowPriority = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.GradientLowPriority);
+                        reportData.Mode = Resources.Localization.PowerGradient;
+                        reportData.UseDefault = false;
+                        reportData.UseGradient = true;
+                        reportData.Gradient = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.Gradient);
+                        reportData.GradientLowPriority = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:F0}", wizardLogic.Data.ExternalPowerReductionTime.GradientLowPriority);
                     }
                 }
             }
 
-            bindingSource.DataSource = settlingTimeStatisticGradientDataSource;
+            bindingSource.DataSource = reportData;
 
             return new ReportDataSource("LANRONIX_SettlingTimeExtReactivePowerControlChangeReportData", bindingSource);
         }
@@ -668,11 +668,11 @@ namespace LANRONIX.UI.Panels
                             // so the report cannot be built.
                             throw new InvalidOperationException();
                         }
-                        // The report data is fetched after the definition has loaded. d.Params
-                        // feeds the "_Params" table.
-                        var d = _step.GetGipReportData();
-                        bindingSource1.DataSource = d;
-                        bindingSource2.DataSource = d.Params;
+                        // The report data is fetched after the definition has loaded.
+                        // reportData.Params feeds the "_Params" table.
+                        var reportData = _step.GetGipReportData();
+                        bindingSource1.DataSource = reportData;
+                        bindingSource2.DataSource = reportData.Params;
                         break;
                     }
                 case WizardLogic.Tasks.GipSelfTest:
@@ -701,18 +701,16 @@ namespace LANRONIX.UI.Panels
                         }
                         // The three data sets are taken from one GetGipSelfTestReportData call, so
                         // header, params and measures belong together.
-                        var d = _step.GetGipSelfTestReportData();
-                        bindingSource1.DataSource = d;
-                        bindingSource2.DataSource = d.Params;
-                        bindingSource3.DataSource = d.Measures;
+                        var reportData = _step.GetGipSelfTestReportData();
+                        bindingSource1.DataSource = reportData;
+                        bindingSource2.DataSource = reportData.Params;
+                        bindingSource3.DataSource = reportData.Measures;
                         break;
                     }
                 case WizardLogic.Tasks.PowerControl:
                     {
                         var bindingSource = new BindingSource();
-                        var reportDataSource =
-                            new ReportDataSource("LANRONIX_PowerControlChangeReportData", bindingSource);
-                        localReport.DataSources.Add(reportDataSource);
+                        localReport.DataSources.Add(new ReportDataSource("LANRONIX_PowerControlChangeReportData", bindingSource));
 
                         // This fires for each subreport the report processes. Every call rebuilds
                         // and adds all subreport data sets, including the cos φ(P) chart image,
@@ -720,9 +718,9 @@ namespace LANRONIX.UI.Panels
                         // event fires, not when the handler is attached.
                         localReport.SubreportProcessing += (o, e) =>
                         {
-                            foreach (var x1 in GetPowerControlReactivePowerChangeReportDataSource())
+                            foreach (var dataSource in GetPowerControlReactivePowerChangeReportDataSource())
                             {
-                                e.DataSources.Add(x1);
+                                e.DataSources.Add(dataSource);
                             }
                             e.DataSources.Add(GetPowerControlEeg6ChangeReportDataSource());
                             e.DataSources.Add(GetPowerOverFrequencyChangeReportDataSource());
@@ -1006,10 +1004,11 @@ namespace LANRONIX.UI.Panels
         /// <summary>
         /// Chooses the subreport definition for the concrete reactive-power type. For the fallback
         /// copy, the dataset names get the suffix "_Fallback", so the same definition can be loaded
-        /// a second time and bind to the separate data sources that fRpc adds with isFallback set.
-        /// The names here and in fRpc must change together. FixedReactivePowerNone needs no rename
-        /// because fRpc adds no data for it. An unknown subtype throws NotSupportedException here,
-        /// while fRpc adds nothing for it.
+        /// a second time and bind to the separate data sources that AddReactivePowerDataSources adds
+        /// with isFallback set. The names here and in AddReactivePowerDataSources must change
+        /// together. FixedReactivePowerNone needs no rename because AddReactivePowerDataSources adds
+        /// no data for it. An unknown subtype throws NotSupportedException here, while
+        /// AddReactivePowerDataSources adds nothing for it.
         /// </summary>
         private static TextReader GetRpcReport(FixedReactivePower rpc, bool isFallback, string reportLocalization, string reportLocalizationFallback)
         {
@@ -1069,14 +1068,14 @@ namespace LANRONIX.UI.Panels
         /// <summary>
         /// Reads the whole definition and replaces every occurrence of oldName, so a dataset name
         /// that begins with oldName is renamed as well. For example, "…ChangeReportData_Params"
-        /// becomes "…ChangeReportData_Fallback_Params", which is the name fRpc gives the fallback
-        /// point table. If oldName does not occur at all, this throws, so a definition whose
+        /// becomes "…ChangeReportData_Fallback_Params", which is the name AddReactivePowerDataSources
+        /// gives the fallback point table. If oldName does not occur at all, this throws, so a definition whose
         /// dataset was renamed fails here instead of rendering without data. The passed reader is
         /// consumed to its end and cannot be read again.
         /// </summary>
-        internal static TextReader ReplaceStringInReportDefinition(TextReader r, string oldName, string newName)
+        internal static TextReader ReplaceStringInReportDefinition(TextReader reader, string oldName, string newName)
         {
-            var stringRead = r.ReadToEnd();
+            var stringRead = reader.ReadToEnd();
             if (!stringRead.Contains(oldName)) throw new InvalidOperationException();
             return new StringReader(stringRead.Replace(oldName, newName));
         }

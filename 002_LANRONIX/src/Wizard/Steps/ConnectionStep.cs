@@ -237,8 +237,7 @@ namespace LANRONIX.Wizard.Steps
                     // incompatible and nothing is logged.
                     try
                     {
-                        LsrVersion lsrVersion = pwrCtrlFeature.ReadLsrApiVersion();
-                        WizardLogic.Data.LsrVersion = lsrVersion;
+                        WizardLogic.Data.LsrVersion = pwrCtrlFeature.ReadLsrApiVersion();
                     }
                     catch (NotSupportedException)
                     {
@@ -289,16 +288,16 @@ namespace LANRONIX.Wizard.Steps
 
                     workingHelper.SetWorkingProgress(35);
 
-                    byte gipParameterTargetCount = gipFeature.ReadNoOfParameters();
+                    byte gipParameterCount = gipFeature.ReadNoOfParameters();
 
                     // Clearing first keeps a repeated Validate from appending a second copy of the
                     // list.
                     WizardLogic.Data.GipParameters.Clear();
                     // The count is a byte and the test is strict, so i never overflows. A count of
                     // 0 leaves the list empty.
-                    for (byte i = 0; i < gipParameterTargetCount; ++i)
+                    for (byte i = 0; i < gipParameterCount; ++i)
                     {
-                        WizardLogic.Data.GipParameters.Add(GipParameter.FromRaw(gipFeature.ReadParameter((byte)i),
+                        WizardLogic.Data.GipParameters.Add(GipParameter.FromRaw(gipFeature.ReadParameter(i),
                             WizardLogic.Data.GipRanges));
                     }
 

@@ -89,27 +89,27 @@ namespace LANRONIX.Wizard.Steps
 
             Func<dynamic, double, ushort?, bool> check;
             #region local functions
-            check = (set, v, vt) =>
+            check = (limit, value, time) =>
                         {
-                            if (double.IsNaN(v))
-                                v = 0;
+                            if (double.IsNaN(value))
+                                value = 0;
 
                             // A null limit means this country sets no bound for the value, so it
                             // always passes.
-                            if (set != null)
+                            if (limit != null)
                             {
                                 // Values are rounded to one decimal before the range test, so
                                 // 253.04 becomes 253.0 and passes a MaxValue of 253.0. A NaN value
                                 // is tested as 0.
-                                if (Math.Round((decimal)v, 1) < (decimal)set.MinValue || Math.Round((decimal)v, 1) > (decimal)set.MaxValue)
+                                if (Math.Round((decimal)value, 1) < (decimal)limit.MinValue || Math.Round((decimal)value, 1) > (decimal)limit.MaxValue)
                                     return false;
                                 try
                                 {
                                     // The limit is dynamic. If it has no time members, the
                                     // RuntimeBinderException is swallowed and only the value range
                                     // applies. A null time also skips the time test.
-                                    if (set.MinTimeSpecified && set.MaxTimeSpecified && vt.HasValue)
-                                        if (vt.Value < set.MinTime || vt.Value > set.MaxTime)
+                                    if (limit.MinTimeSpecified && limit.MaxTimeSpecified && time.HasValue)
+                                        if (time.Value < limit.MinTime || time.Value > limit.MaxTime)
                                             return false;
                                 }
                                 catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)

@@ -236,7 +236,7 @@ namespace LANRONIX.Wizard.Steps
 
                         for (int i = 0; i < _parametersWorkingCopy.Count; ++i)
                         {
-                            feature.AddParameter((GipRawParameter)_parametersWorkingCopy[i]);
+                            feature.AddParameter(_parametersWorkingCopy[i]);
                             // Adding spans 10 to 45 percent. With 7 parameters, i = 3 gives 10 + 3 *
                             // 35 / 7 = 25. An empty working copy skips the loop, so there is no
                             // division by zero.
@@ -253,7 +253,7 @@ namespace LANRONIX.Wizard.Steps
                     }
                     workingHelper.SetWorkingProgress(55);
 
-                    byte count = (byte) feature.ReadNoOfParameters();
+                    byte count = feature.ReadNoOfParameters();
                     workingHelper.SetWorkingProgress(60);
 
                     // WizardLogic.Data takes what the device reports back, so the next reset shows

@@ -85,7 +85,7 @@ namespace LANRONIX.Wizard.Steps
 
                 // Captured on the UI thread so the continuation can set TestRunning and the Allow
                 // flags there.
-                var uiSchedluer = TaskScheduler.FromCurrentSynchronizationContext();
+                var uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
 
                 Task.Factory.StartNew(() =>
                 {
@@ -175,12 +175,12 @@ namespace LANRONIX.Wizard.Steps
                     // tries to return the device to the default state and ignores any error.
                     using (new SpfAutoOffline(_container.Resolve<Spf>()))
                     {
-                        var device2 = _container.Resolve<IGridInterfaceProtectionSelfTestFeature>();
+                        var device = _container.Resolve<IGridInterfaceProtectionSelfTestFeature>();
                         try
                         {
-                            if (device2.ReadSelfTestState() != default(GipSelfTestState))
+                            if (device.ReadSelfTestState() != default(GipSelfTestState))
                             {
-                                device2.EnableSelfTest(false);
+                                device.EnableSelfTest(false);
                             }
                         }
                         catch (Exception) {}
@@ -205,7 +205,7 @@ namespace LANRONIX.Wizard.Steps
                     AllowPrevious = true;
                     AllowNext = true;
                     AllowCancel = true;
-                }, uiSchedluer);
+                }, uiScheduler);
             }, () => !TestRunning && Parameters.Any(p => p.State != GipSelfTestParameterState.Passed));
 
             // This only signals the token. The worker stops at its next check, which is within

@@ -162,11 +162,10 @@ namespace LANRONIX.Wizard.Steps
       {
          get
          {
-            IList<GipParameter> gipParameters = WizardLogic.Data.GipParameters;
             // The query is deferred, so each enumeration re-reads the parameter list and the
             // changeable targets for the current power id and API version. Sorting by the
             // parameter itself uses the default comparer of GipParameter.
-            return gipParameters.Where(
+            return WizardLogic.Data.GipParameters.Where(
                p => GipParameter.GetChangeableTargets(WizardLogic.Data.PowerId, WizardLogic.Data.GipApiInfo.ApiVersion).Contains(p.Target))
                .OrderBy(p => p);
          }
@@ -209,7 +208,7 @@ namespace LANRONIX.Wizard.Steps
 
       public GipChangeReportData GetGipReportData()
       {
-         var variables = new GipChangeReportData
+         var reportData = new GipChangeReportData
          {
             Version = string.Format(CultureInfo.CurrentCulture, " v{0}", typeof(Program).Assembly.GetName().Version.ToString(3)),
             UserId = AuthenticatedUser,
@@ -230,7 +229,7 @@ namespace LANRONIX.Wizard.Steps
          // The combined limit-and-time type is tested first, so its parameters always get a time
          // column even if they would also match a later check. Parameters of none of the three
          // types get only Target.
-         variables.Params.AddRange(GipParameters.Select(p =>
+         reportData.Params.AddRange(GipParameters.Select(p =>
          {
             var param = new GipParameterReportData
             {
@@ -263,7 +262,7 @@ namespace LANRONIX.Wizard.Steps
             return param;
          }));
 
-         return variables;
+         return reportData;
       }
 
       /// <summary>
@@ -271,7 +270,7 @@ namespace LANRONIX.Wizard.Steps
       /// </summary>
       public PowerControlChangeReportData GetPowerControlReportData()
       {
-         var variables = new PowerControlChangeReportData
+         var reportData = new PowerControlChangeReportData
                   {
                      Version = string.Format(CultureInfo.CurrentCulture, " v{0}", typeof(Program).Assembly.GetName().Version.ToString(3)),
                      UserId = AuthenticatedUser,
@@ -281,7 +280,7 @@ namespace LANRONIX.Wizard.Steps
                      Date = DateTime.Now.ToShortDateString()
                   };
 
-         variables.InverterInfo = string.Format(
+         reportData.InverterInfo = string.Format(
             CultureInfo.CurrentCulture,
             "{0}\n{3} {1}\n{4} {2}",
             ProductName,
@@ -290,12 +289,12 @@ namespace LANRONIX.Wizard.Steps
             Resources.Localization.ProtocolPanelArticleNo,
             Resources.Localization.ProtocolPanelSerialNo);
 
-         return variables;
+         return reportData;
       }
 
       public GipSelfTestReportData GetGipSelfTestReportData()
       {
-         var variables = new GipSelfTestReportData
+         var reportData = new GipSelfTestReportData
          {
             Version = string.Format(CultureInfo.CurrentCulture, " v{0}", typeof(Program).Assembly.GetName().Version.ToString(3)),
             UserId = AuthenticatedUser,
@@ -313,9 +312,8 @@ namespace LANRONIX.Wizard.Steps
                   Resources.Localization.ProtocolPanelSerialNo)
          };
 
-         variables.Params.AddRange(WizardLogic.Data.GipSelfTestParameters.Select(p =>
-         {
-            var param = new GipSelfTestParameterReportData
+         reportData.Params.AddRange(WizardLogic.Data.GipSelfTestParameters.Select(p =>
+            new GipSelfTestParameterReportData
             {
                Target = p.Target.GetFriendlyName(),
                Phase = "L" + (p.Phase + 1).ToString(CultureInfo.CurrentCulture),
@@ -323,25 +321,18 @@ namespace LANRONIX.Wizard.Steps
                ResultTime = !float.IsNaN(p.ResultTime) ? p.ResultTime.ToString("F3", CultureInfo.CurrentCulture) + "s" : "-*-",
                State = p.State.GetFriendlyName(),
                Time = p.Time.ToString("F3", CultureInfo.CurrentCulture) + "s"
-            };
+            }));
 
-            return param;
-         }));
-
-         variables.Measures.AddRange(WizardLogic.Data.GipSelfTestMeasures.Select(m =>
-         {
-            var measure = new GipSelfTestMeasureReportData
+         reportData.Measures.AddRange(WizardLogic.Data.GipSelfTestMeasures.Select(m =>
+            new GipSelfTestMeasureReportData
             {
                Measure = m.Measure.GetFriendlyName(),
                ExternalValue = m.ExternalValue.ToString("F2", CultureInfo.CurrentCulture) + m.Unit,
                InternalValue = m.InternalValue.ToString("F2", CultureInfo.CurrentCulture) + m.Unit,
                Tolerance = m.Tolerance.ToString("P2", CultureInfo.CurrentCulture),
-            };
+            }));
 
-            return measure;
-         }));
-
-         return variables;
+         return reportData;
       }
       #endregion
    }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
 using LightCore;
@@ -102,17 +101,17 @@ namespace LANRONIX.Wizard.Steps
                         {
                             WizardLogic.Data.GipSelfTestParameters.Clear();
                             // Each raw parameter becomes one view model per phase. A three-phase
-                            // target with 2 parameters yields 6 entries, with index 0,0,0,1,1,1 and l
-                            // 0,1,2,0,1,2.
-                            foreach (var target in ((GipSelfTestTarget[])Enum.GetValues(typeof(GipSelfTestTarget))).Cast<GipSelfTestTarget>())
+                            // target with 2 parameters yields 6 entries, with index 0,0,0,1,1,1 and
+                            // phase 0,1,2,0,1,2.
+                            foreach (var target in (GipSelfTestTarget[])Enum.GetValues(typeof(GipSelfTestTarget)))
                             {
                                 var count = gipst.ReadNoOfSelfTestParameters(target);
                                 for (byte index = 0; index < count; index++)
                                 {
                                     var rawParameter = gipst.ReadSelfTestParameter(target, index);
-                                    for (byte l = 0; l < (Is3Phase ? 3 : 1); l++)
+                                    for (byte phase = 0; phase < (Is3Phase ? 3 : 1); phase++)
                                     {
-                                        WizardLogic.Data.GipSelfTestParameters.Add(GipSelfTestParameterViewModel.FromRaw(target, index, l, rawParameter));
+                                        WizardLogic.Data.GipSelfTestParameters.Add(GipSelfTestParameterViewModel.FromRaw(target, index, phase, rawParameter));
                                     }
                                 }
                             }

@@ -147,21 +147,21 @@ namespace LANRONIX.Wizard.Steps
                      }
                      
                      workingHelper.SetWorkingProgress(100);
-                     bool isDialogClosed = false;
+                     bool hasUnsupportedFixedQCommand = false;
 
-                     // All 16 configuration entries are scanned. isDialogClosed becomes true if
-                     // any entry uses a fixed-Q command while Q is not allowed.
+                     // All 16 configuration entries are scanned. hasUnsupportedFixedQCommand becomes
+                     // true if any entry uses a fixed-Q command while Q is not allowed.
                      for (var i = 0; i < 16; i++)
                      {
                         if (WizardLogic.Data.MmiEvuConfiguration[i].Command2 is Mmi.EvuCommandFixedQ && !WizardLogic.Data.AllowReactivePowerQ)
                         {
-                           isDialogClosed = true;
+                           hasUnsupportedFixedQCommand = true;
                         }
                      }
 
                      if ((WizardLogic.Data.FixedReactivePower is FixedReactivePowerQ && !WizardLogic.Data.AllowReactivePowerQ)
                          || (WizardLogic.Data.FixedReactivePower is FixedReactivePowerQuCharacteristic && !WizardLogic.Data.AllowReactivePowerQuCharacteristic)
-                         || isDialogClosed)
+                         || hasUnsupportedFixedQCommand)
                      {
                         // Any answer other than Yes keeps the user on this step.
                         if (MessageBoxEx.Show(Program.MainForm, Localization.NotSupportedQMode, Localization.GlobalError, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning) != System.Windows.Forms.DialogResult.Yes)
