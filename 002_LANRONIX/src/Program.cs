@@ -274,11 +274,11 @@ namespace LANRONIX
 			mockPowerControlFeature.Setup(e => e.ReadNominalMaxAcApparentPower()).Returns(12000.0);
 
 			// PowerControl - Power
-			double acNomPower = mockPowerControlFeature.Object.ReadNominalMaxAcApparentPower();
+			double maxAcActivePower = mockPowerControlFeature.Object.ReadNominalMaxAcApparentPower();
 
-			// A lambda is used so each read returns the latest written value. Returns(acNomPower)
+			// A lambda is used so each read returns the latest written value. Returns(maxAcActivePower)
 			// would freeze the initial 12000.
-			mockPowerControlFeature.Setup(e => e.ReadMaxAcActivePower()).Returns(() => acNomPower);
+			mockPowerControlFeature.Setup(e => e.ReadMaxAcActivePower()).Returns(() => maxAcActivePower);
 			mockPowerControlFeature.Setup(e => e.WriteMaxAcActivePower(It.IsAny<double>())).Callback<double>(pwr =>
 				{
 					double nomPwr = mockPowerControlFeature.Object.ReadNominalMaxAcApparentPower();
@@ -286,18 +286,18 @@ namespace LANRONIX
 					// The value is rounded to whole watts and capped at nominal power. For
 					// example, 12500.6 rounds to 12501 and is capped to 12000, while 8000.4
 					// becomes 8000.
-					acNomPower = Math.Round(pwr, 0);
+					maxAcActivePower = Math.Round(pwr, 0);
 
 					// Power must be smaller than maximum power
-					if (acNomPower > nomPwr)
-						acNomPower = nomPwr;
+					if (maxAcActivePower > nomPwr)
+						maxAcActivePower = nomPwr;
 				});
 
 			// The range is computed once from the initial 12000 W, giving 0 and 12000. The out
 			// values are fixed at setup, so later writes of the maximum power do not change the
 			// range.
-			double minPower = 0.0 * acNomPower;
-			double maxPower = 1.0 * acNomPower;
+			double minPower = 0.0 * maxAcActivePower;
+			double maxPower = 1.0 * maxAcActivePower;
 
 			mockPowerControlFeature.Setup(e => e.ReadMaxAcActivePowerRange(out minPower, out maxPower));
 
@@ -441,11 +441,11 @@ namespace LANRONIX
 			mockFixedReactivePowerControlFeature.Setup(e => e.IsExternalControlFallbackStrategySupported()).Returns(true);
 
 			TimeSpan fallbackTimeout = TimeSpan.FromMinutes(1.0);
-			mockFixedReactivePowerControlFeature.Setup(e => e.WriteReactivePowerFallbackTimeout(It.IsAny<TimeSpan>())).Callback<TimeSpan>(st => fallbackTimeout = st);
+			mockFixedReactivePowerControlFeature.Setup(e => e.WriteReactivePowerFallbackTimeout(It.IsAny<TimeSpan>())).Callback<TimeSpan>(timeout => fallbackTimeout = timeout);
 			mockFixedReactivePowerControlFeature.Setup(e => e.ReadReactivePowerFallbackTimeout()).Returns(() => fallbackTimeout);
 
 			ReactivePowerStrategySelection fallbackSelection = ReactivePowerStrategySelection.UseFallback;
-			mockFixedReactivePowerControlFeature.Setup(e => e.WriteReactivePowerFallbackSelection(It.IsAny<ReactivePowerStrategySelection>())).Callback<ReactivePowerStrategySelection>(st => fallbackSelection = st);
+			mockFixedReactivePowerControlFeature.Setup(e => e.WriteReactivePowerFallbackSelection(It.IsAny<ReactivePowerStrategySelection>())).Callback<ReactivePowerStrategySelection>(selection => fallbackSelection = selection);
 			mockFixedReactivePowerControlFeature.Setup(e => e.ReadReactivePowerFallbackSelection()).Returns(() => fallbackSelection);
 
 			FixedReactivePower frpcConfigDefault;
@@ -578,8 +578,7 @@ namespace LANRONIX
 						// The failure is wrapped the same way as a communication error, so
 						// WriteErrorLog also logs the nested DLL exception.
 						SpfDllException dllEx = new SpfDllException(SpfResultCode.FormatDataMismatch, "invalid result");
-						SpfCommunicationException ex = new SpfCommunicationException(dllEx);
-						throw ex;
+						throw new SpfCommunicationException(dllEx);
 					}
 				});
 			mockGridInterfaceProtectionFeature.Setup(e => e.IsConfigurationEnabled()).Returns(() => gipIsConfigurationEnabled);

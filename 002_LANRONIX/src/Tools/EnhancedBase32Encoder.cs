@@ -11,7 +11,7 @@ namespace LANRONIX.Tools
             : base(_DEF_ENCODING_TABLE, _DEF_PADDING)
         { }
 
-        public EnhancedBase32Encoder(string decodingTable) : base(decodingTable, _DEF_PADDING) { }
+        public EnhancedBase32Encoder(string encodingTable) : base(encodingTable, _DEF_PADDING) { }
 
         public override string Encode(byte[] input)
         {

@@ -8,33 +8,32 @@ namespace LANRONIX.Tools
     static class ExtensionMethods
     {
         #region DashedLine
-        internal static void DrawDashedLine(this Graphics g, Pen p, Pen pSimple, float dash, float gap, PointF s, PointF e)
+        internal static void DrawDashedLine(this Graphics g, Pen p, Pen pSimple, float dash, float gap, PointF start, PointF end)
         {
-            float deltaX = e.X - s.X;
-            float deltaY = e.Y - s.Y;
+            float deltaX = end.X - start.X;
+            float deltaY = end.Y - start.Y;
             float length = (float)Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
-            float lengthTemp = length;
+            float remainingLength = length;
             float unitX = deltaX / length;
             float unitY = deltaY / length;
 
             // Entire length is smaller than a single dash: simple line.
             if (length <= dash + gap)
             {
-                g.DrawLine(p, s, e);
+                g.DrawLine(p, start, end);
             }
             else
             {
-                PointF a = s;
-                for (; lengthTemp > dash + gap; lengthTemp = lengthTemp - dash - gap)
+                PointF dashStart = start;
+                for (; remainingLength > dash + gap; remainingLength = remainingLength - dash - gap)
                 {
-                    PointF b = new PointF(a.X, a.Y);
-                    PointF c = new PointF(b.X + unitX * dash, b.Y + unitY * dash);
-                    g.DrawLine(p, b, c);
-                    a = new PointF(c.X + unitX * gap, c.Y + unitY * gap);
+                    PointF dashEnd = new PointF(dashStart.X + unitX * dash, dashStart.Y + unitY * dash);
+                    g.DrawLine(p, dashStart, dashEnd);
+                    dashStart = new PointF(dashEnd.X + unitX * gap, dashEnd.Y + unitY * gap);
                 }
-                if (lengthTemp > 0f)
+                if (remainingLength > 0f)
                 {
-                    g.DrawLine(pSimple, a, e);
+                    g.DrawLine(pSimple, dashStart, end);
                 }
             }
         }

@@ -49,7 +49,7 @@ namespace LANRONIX.Tools
             {
                 // Do not localize text boxes with expressions preceded by '='.
                 var nodesToLocalize = doc.DocumentElement.SelectNodes(string.Format(CultureInfo.InvariantCulture, "//nm:{0}[@rd:LocID]", nodeName), nsmgr).Cast<XmlNode>().
-                    Select(node => new { node, nodeValue = node.InnerText }).Where(a => !string.IsNullOrEmpty(a.nodeValue) && !a.nodeValue.StartsWith("=", System.StringComparison.Ordinal)).Select(a => a.node);
+                    Where(node => !string.IsNullOrEmpty(node.InnerText) && !node.InnerText.StartsWith("=", System.StringComparison.Ordinal));
 
                 foreach (XmlNode node in nodesToLocalize)
                 {
