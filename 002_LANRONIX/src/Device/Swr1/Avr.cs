@@ -78,10 +78,10 @@ namespace LANRONIX.Device.Swr1
             {
                 object data = f.Deserialize(stream);
 
-                var x = data as AvrEeprom;
-                if (x != null)
+                var oldEeprom = data as AvrEeprom;
+                if (oldEeprom != null)
                 {
-                    return AvrEeprom3.FromOldAvrEeprom(x);
+                    return AvrEeprom3.FromOldAvrEeprom(oldEeprom);
                 }
                 else
                 {
@@ -119,7 +119,7 @@ namespace LANRONIX.Device.Swr1
                                                                              var ml = (AvrMemoryLayout) s.ReadMemory<byte>(SpfMemoryPage.Eeprom, SpfEepromMemLayout);
 
                                                                              // change the memory layout to 6 for ITALY-CEI-021-1 (this is a wrong memory layout byte in some old eeprom's)
-                                                                             if (country == AvrCountryCode.ItalyCei021 && (ushort)ml < (ushort)AvrMemoryLayout.Layout6)
+                                                                             if (country == AvrCountryCode.ItalyCei021 && ml < AvrMemoryLayout.Layout6)
                                                                                  return AvrMemoryLayout.Layout6;
 
                                                                              return ml;

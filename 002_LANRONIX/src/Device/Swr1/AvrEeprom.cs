@@ -21,8 +21,8 @@ namespace LANRONIX.Device.Swr1
         private const int AvrMemAdrMemLayoutEndLsb = 79;
         private const int AvrMemAdrMainsParamsStartLsb = 96;
         private const int AvrMemAdrMainsParamsEndLsb = 223;
-        private const int AvrMemAdrCheckSumEndLsb = 98;
-        private const int AvrMemAdrCheckSumStartLsb = 223;
+        private const int AvrMemAdrCheckSumStartLsb = 98;
+        private const int AvrMemAdrCheckSumEndLsb = 223;
 
         [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
         [Serializable]
@@ -424,9 +424,9 @@ namespace LANRONIX.Device.Swr1
         {
             byte[] data = ToByteArray();
 
-            // Addiere die Bytes vom Ende der Prüfsumme bis zum Anfang der Prüfsumme
+            // Addiere die Bytes vom Anfang bis zum Ende des Prüfsummenbereichs
             ushort checksum = 0;
-            for (int i = AvrMemAdrCheckSumEndLsb; i <= AvrMemAdrCheckSumStartLsb; i++)
+            for (int i = AvrMemAdrCheckSumStartLsb; i <= AvrMemAdrCheckSumEndLsb; i++)
             {
                 checksum = (ushort)(checksum + data[i]);
             }

@@ -454,14 +454,14 @@ namespace LANRONIX.Device.Swr1
                 return false;
             }
 
-            var b = this.ToByteArray();
-            var bx = ee3.ToByteArray();
+            var bytes = this.ToByteArray();
+            var otherBytes = ee3.ToByteArray();
             // Compares bytes 32–45 (indices, serial, article, EolOk), 64–67 (SysCheckByte,
             // SysReloadEnable), 78–79 (SysMemLayout) and 96–223 (checksum and parameters).
             // Production, calibration, lifetime, worktime, workflow and err bytes may differ.
             for (var i = 32; i <= 45; i++)
             {
-                if (b[i] != bx[i])
+                if (bytes[i] != otherBytes[i])
                 {
                     return false;
                 }
@@ -469,7 +469,7 @@ namespace LANRONIX.Device.Swr1
 
             for (var i = 64; i <= 67; i++)
             {
-                if (b[i] != bx[i])
+                if (bytes[i] != otherBytes[i])
                 {
                     return false;
                 }
@@ -477,7 +477,7 @@ namespace LANRONIX.Device.Swr1
 
             for (var i = 78; i <= 79; i++)
             {
-                if (b[i] != bx[i])
+                if (bytes[i] != otherBytes[i])
                 {
                     return false;
                 }
@@ -485,7 +485,7 @@ namespace LANRONIX.Device.Swr1
 
             for (var i = 96; i <= 223; i++)
             {
-                if (b[i] != bx[i])
+                if (bytes[i] != otherBytes[i])
                 {
                     return false;
                 }
@@ -530,12 +530,11 @@ namespace LANRONIX.Device.Swr1
 
         public override void Save(string appPath)
         {
-            var p = appPath;
             // BCD fields printed in hex show their decimal digits. For example, article
             // 0x12345678, year 0x12, day 0x123 and serial 0x0042 give "ENS_12345678121230042_"
             // followed by the UTC time to the second. As in CheckEeprom, the top nibble of
             // EolSerialDayTour is dropped.
-            var path = Path.Combine(p, "ENS_" + this.eeprom.EolArticleNo.ToString("X8", CultureInfo.InvariantCulture) + this.eeprom.EolSerialYear.ToString("X2", CultureInfo.InvariantCulture) + (this.eeprom.EolSerialDayTour & 0x0fff).ToString("X3", CultureInfo.InvariantCulture) + this.eeprom.EolSerialNo.ToString("X4", CultureInfo.InvariantCulture) + "_" + DateTime.Now.ToUniversalTime().ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + ".dat");
+            var path = Path.Combine(appPath, "ENS_" + this.eeprom.EolArticleNo.ToString("X8", CultureInfo.InvariantCulture) + this.eeprom.EolSerialYear.ToString("X2", CultureInfo.InvariantCulture) + (this.eeprom.EolSerialDayTour & 0x0fff).ToString("X3", CultureInfo.InvariantCulture) + this.eeprom.EolSerialNo.ToString("X4", CultureInfo.InvariantCulture) + "_" + DateTime.Now.ToUniversalTime().ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + ".dat");
             this.SaveAs(path);
         }
 
@@ -548,7 +547,7 @@ namespace LANRONIX.Device.Swr1
             // Writes only lifetime, worktime and bytes 224–511. Identification, system flags and
             // parameters on the device stay untouched.
             var spf = container.Resolve<Spf>();
-            var input = container.Resolve<Inverter>();
+            var inverter = container.Resolve<Inverter>();
 
             const byte STEP = 16;
             var bytes = this.ToByteArray();
@@ -559,16 +558,16 @@ namespace LANRONIX.Device.Swr1
                 {
                     try
                     {
-                        // Despite the name, false means the readback differed from what was
-                        // written. That causes a 100 ms pause and another attempt, and on the
-                        // fifth attempt (j == 4) an exception.
-                        var rewriteNecessary = true;
+                        // Set to false when the readback differs from what was written. That
+                        // causes a 100 ms pause and another attempt, and on the fifth attempt
+                        // (j == 4) an exception.
+                        var verified = true;
                         if (i == 0)
                         {
                             spf.WriteMemory(SpfMemoryPage.Eeprom, 0x44, this.eeprom.SysLifetime);
                             if (spf.ReadMemory<uint>(SpfMemoryPage.Eeprom, 0x44) != this.eeprom.SysLifetime)
                             {
-                                rewriteNecessary = false;
+                                verified = false;
                             }
                         }
                         else if (i == 1)
@@ -576,7 +575,7 @@ namespace LANRONIX.Device.Swr1
                             spf.WriteMemory(SpfMemoryPage.Eeprom, 0x48, this.eeprom.SysWorktime);
                             if (spf.ReadMemory<uint>(SpfMemoryPage.Eeprom, 0x48) != this.eeprom.SysWorktime)
                             {
-                                rewriteNecessary = false;
+                                verified = false;
                             }
                         }
                         else if (i == 19)
@@ -585,12 +584,12 @@ namespace LANRONIX.Device.Swr1
 
                             Array.Copy(bytes, 0x1f0, buf, 0, 15);
                             spf.WriteMemory(SpfMemoryPage.Eeprom, 0x1f0, buf);
-                            var buf2 = spf.ReadMemory(SpfMemoryPage.Eeprom, 0x1f0, 15);
+                            var readBack = spf.ReadMemory(SpfMemoryPage.Eeprom, 0x1f0, 15);
                             for (var k = 0; k < 15; k++)
                             {
-                                if (buf[k] != buf2[k])
+                                if (buf[k] != readBack[k])
                                 {
-                                    rewriteNecessary = false;
+                                    verified = false;
                                 }
                             }
                         }
@@ -601,12 +600,12 @@ namespace LANRONIX.Device.Swr1
                                 var buf = new byte[1];
                                 Array.Copy(bytes, 0x1ff, buf, 0, 1);
                                 spf.WriteMemory(SpfMemoryPage.Eeprom, 0x1ff, buf);
-                                var buf2 = spf.ReadMemory(SpfMemoryPage.Eeprom, 0x1ff, 1);
+                                var readBack = spf.ReadMemory(SpfMemoryPage.Eeprom, 0x1ff, 1);
                                 for (var k = 0; k < 1; k++)
                                 {
-                                    if (buf[k] != buf2[k])
+                                    if (buf[k] != readBack[k])
                                     {
-                                        rewriteNecessary = false;
+                                        verified = false;
                                     }
                                 }
                             }
@@ -627,17 +626,17 @@ namespace LANRONIX.Device.Swr1
                             // 16-byte blocks. Steps 19 and 20 add 496–510 and the single byte 511.
                             Array.Copy(bytes, 14 * STEP + (i - 2) * STEP, buf, 0, STEP);
                             spf.WriteMemory(SpfMemoryPage.Eeprom, (ushort) (14 * STEP + (i - 2) * STEP), buf);
-                            var buf2 = spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort) (14 * STEP + (i - 2) * STEP), STEP);
+                            var readBack = spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort) (14 * STEP + (i - 2) * STEP), STEP);
                             for (var k = 0; k < STEP; k++)
                             {
-                                if (buf[k] != buf2[k])
+                                if (buf[k] != readBack[k])
                                 {
-                                    rewriteNecessary = false;
+                                    verified = false;
                                 }
                             }
                         }
 
-                        if (!rewriteNecessary)
+                        if (!verified)
                         {
                             Thread.Sleep(100);
                             if (j == 4)
@@ -664,10 +663,10 @@ namespace LANRONIX.Device.Swr1
                             // Only the eight passes of the inner loop bound them, and running out
                             // of passes throws.
                             case SpfResultCode.ComPortNotOnline:
-                                input.Select(SpfController.Ens);
+                                inverter.Select(SpfController.Ens);
                                 break;
                             case SpfResultCode.SpfLoginRequired:
-                                if (!input.Login(SpfController.Ens))
+                                if (!inverter.Login(SpfController.Ens))
                                 {
                                     throw new SpfCommunicationException("avr: no login possible");
                                 }
@@ -693,7 +692,7 @@ namespace LANRONIX.Device.Swr1
         public override void WriteParameter(IContainer container)
         {
             var spf = container.Resolve<Spf>();
-            var input = container.Resolve<Inverter>();
+            var inverter = container.Resolve<Inverter>();
 
             const byte STEP = 32;
             var bytes = this.ToByteArray();
@@ -706,13 +705,13 @@ namespace LANRONIX.Device.Swr1
                 {
                     try
                     {
-                        var rewriteNecessary = true;
+                        var verified = true;
                         if (i == 0)
                         {
                             spf.WriteMemory(SpfMemoryPage.Eeprom, 0x42, this.eeprom.SysReloadEnable);
                             if (spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, 0x42) != this.eeprom.SysReloadEnable)
                             {
-                                rewriteNecessary = false;
+                                verified = false;
                             }
                         }
                         else
@@ -721,19 +720,19 @@ namespace LANRONIX.Device.Swr1
                             Array.Copy(bytes, 96 + (i - 1) * STEP, buf, 0, STEP);
                             // The largest address, 192, still fits the byte cast.
                             spf.WriteMemory(SpfMemoryPage.Eeprom, (byte) (96 + (i - 1) * STEP), buf);
-                            var buf2 = spf.ReadMemory(SpfMemoryPage.Eeprom, (byte) (96 + (i - 1) * STEP), STEP);
+                            var readBack = spf.ReadMemory(SpfMemoryPage.Eeprom, (byte) (96 + (i - 1) * STEP), STEP);
                             for (var k = 0; k < STEP; k++)
                             {
-                                if (buf[k] != buf2[k])
+                                if (buf[k] != readBack[k])
                                 {
-                                    rewriteNecessary = false;
+                                    verified = false;
                                 }
                             }
                         }
 
                         // On a readback mismatch, retries as in WriteEepromAfterReset: pause 100
                         // ms, then throw on the fifth attempt.
-                        if (!rewriteNecessary)
+                        if (!verified)
                         {
                             Thread.Sleep(100);
                             if (j == 4)
@@ -757,10 +756,10 @@ namespace LANRONIX.Device.Swr1
 
                                 break;
                             case SpfResultCode.ComPortNotOnline:
-                                input.Select(SpfController.Ens);
+                                inverter.Select(SpfController.Ens);
                                 break;
                             case SpfResultCode.SpfLoginRequired:
-                                if (!input.Login(SpfController.Ens))
+                                if (!inverter.Login(SpfController.Ens))
                                 {
                                     throw new SpfCommunicationException("avr: no login possible");
                                 }
@@ -794,16 +793,16 @@ namespace LANRONIX.Device.Swr1
                 return;
             }
 
-            var b = this.ToByteArray();
-            var bx = ree.ToByteArray();
+            var bytes = this.ToByteArray();
+            var otherBytes = ree.ToByteArray();
             // Takes the checksum and parameters (96–223) together, so the copied checksum matches
             // the copied parameters. Identification, lifetime and err data stay this image's own.
             for (var i = 96; i <= 223; i++)
             {
-                b[i] = bx[i];
+                bytes[i] = otherBytes[i];
             }
 
-            this.eeprom = SpfTools.ConvertByteArrayToStruct<InternalEeprom>(b);
+            this.eeprom = SpfTools.ConvertByteArrayToStruct<InternalEeprom>(bytes);
             // SysReloadEnable lies outside 96–223, so it is copied on its own.
             this.eeprom.SysReloadEnable = ree.eeprom.SysReloadEnable;
         }
@@ -815,7 +814,7 @@ namespace LANRONIX.Device.Swr1
         public static bool ResetEepromToGermanDefault(IContainer container)
         {
             var spf = container.Resolve<Spf>();
-            var input = container.Resolve<Inverter>();
+            var inverter = container.Resolve<Inverter>();
 
             for (var i = 0; i < 5; i++)
             {
@@ -846,10 +845,10 @@ namespace LANRONIX.Device.Swr1
 
                             break;
                         case SpfResultCode.ComPortNotOnline:
-                            input.Select(SpfController.Ens);
+                            inverter.Select(SpfController.Ens);
                             break;
                         case SpfResultCode.SpfLoginRequired:
-                            if (!input.Login(SpfController.Ens))
+                            if (!inverter.Login(SpfController.Ens))
                             {
                                 throw new SpfCommunicationException("avr: no login possible");
                             }

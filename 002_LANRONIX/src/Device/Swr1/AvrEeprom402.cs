@@ -424,17 +424,17 @@ namespace LANRONIX.Device.Swr1
 		{
 			// The serial text may contain characters not allowed in file names; each one becomes
 			// '_'.
-			string goodPath = SerialNo.ToString();
+			string serial = SerialNo.ToString();
 
-			foreach (char myChar in System.IO.Path.GetInvalidFileNameChars())
+			foreach (char invalidChar in System.IO.Path.GetInvalidFileNameChars())
 			{
-				goodPath = goodPath.Replace(myChar, '_');
+				serial = serial.Replace(invalidChar, '_');
 			}
 
 			string path = Path.Combine(
 				 appPath,
 				 "ENS_" +
-				 goodPath +
+				 serial +
 				 "_" +
 				 DateTime.Now.ToUniversalTime().ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) +
 				 ".dat"

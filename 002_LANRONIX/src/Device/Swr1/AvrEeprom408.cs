@@ -293,7 +293,7 @@ namespace LANRONIX.Device.Swr1
 
         public override object Clone()
         {
-            return (object)new AvrEeprom408(this.eeprom, this.eol, this.EepromReadTime);
+            return new AvrEeprom408(this.eeprom, this.eol, this.EepromReadTime);
         }
 
         public override SerialNo SerialNo
@@ -356,15 +356,14 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                float num = float.NaN;
-                if (this.eeprom.ParamPeriodicTimeMaxStage1 > (ushort)0)
-                    num = 1f / ((float)this.eeprom.ParamPeriodicTimeMaxStage1 / 2E+06f);
-                return num;
+                float frequency = float.NaN;
+                if (this.eeprom.ParamPeriodicTimeMaxStage1 > 0)
+                    frequency = 1f / (this.eeprom.ParamPeriodicTimeMaxStage1 / 2E+06f);
+                return frequency;
             }
             set
             {
-                ushort num = (ushort)Math.Round((double)(2E+06f / value), 0);
-                this.eeprom.ParamPeriodicTimeMaxStage1 = num;
+                this.eeprom.ParamPeriodicTimeMaxStage1 = (ushort)Math.Round(2E+06f / value, 0);
                 this.UpdateChecksum();
             }
         }
@@ -373,15 +372,14 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                float num = float.NaN;
-                if (this.eeprom.ParamPeriodicTimeMinStage1 > (ushort)0)
-                    num = 1f / ((float)this.eeprom.ParamPeriodicTimeMinStage1 / 2E+06f);
-                return num;
+                float frequency = float.NaN;
+                if (this.eeprom.ParamPeriodicTimeMinStage1 > 0)
+                    frequency = 1f / (this.eeprom.ParamPeriodicTimeMinStage1 / 2E+06f);
+                return frequency;
             }
             set
             {
-                ushort num = (ushort)Math.Round((double)(2E+06f / value), 0);
-                this.eeprom.ParamPeriodicTimeMinStage1 = num;
+                this.eeprom.ParamPeriodicTimeMinStage1 = (ushort)Math.Round(2E+06f / value, 0);
                 this.UpdateChecksum();
             }
         }
@@ -404,11 +402,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamVoltageLowerStage1Time * 10U);
+                return (ushort)(this.eeprom.ParamVoltageLowerStage1Time * 10U);
             }
             set
             {
-                this.eeprom.ParamVoltageLowerStage1Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamVoltageLowerStage1Time = (byte)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -430,11 +428,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamVoltageLowerStage2Time * 10U);
+                return (ushort)(this.eeprom.ParamVoltageLowerStage2Time * 10U);
             }
             set
             {
-                this.eeprom.ParamVoltageLowerStage2Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamVoltageLowerStage2Time = (byte)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -443,11 +441,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamVoltageUpperStage1Time * 10U);
+                return (ushort)(this.eeprom.ParamVoltageUpperStage1Time * 10U);
             }
             set
             {
-                this.eeprom.ParamVoltageUpperStage1Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamVoltageUpperStage1Time = (byte)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -469,11 +467,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamVoltageUpperStage2Time * 10U);
+                return (ushort)(this.eeprom.ParamVoltageUpperStage2Time * 10U);
             }
             set
             {
-                this.eeprom.ParamVoltageUpperStage2Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamVoltageUpperStage2Time = (byte)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -482,11 +480,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamPeriodicTimeMaxStage1Time * 10U);
+                return (ushort)(this.eeprom.ParamPeriodicTimeMaxStage1Time * 10U);
             }
             set
             {
-                this.eeprom.ParamPeriodicTimeMaxStage1Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamPeriodicTimeMaxStage1Time = (byte)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -495,15 +493,14 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                float num = float.NaN;
-                if (this.eeprom.ParamPeriodicTimeMaxStage2 > (ushort)0)
-                    num = 1f / ((float)this.eeprom.ParamPeriodicTimeMaxStage2 / 2E+06f);
-                return num;
+                float frequency = float.NaN;
+                if (this.eeprom.ParamPeriodicTimeMaxStage2 > 0)
+                    frequency = 1f / (this.eeprom.ParamPeriodicTimeMaxStage2 / 2E+06f);
+                return frequency;
             }
             set
             {
-                ushort num = (ushort)Math.Round((double)(2E+06f / value), 0);
-                this.eeprom.ParamPeriodicTimeMaxStage2 = num;
+                this.eeprom.ParamPeriodicTimeMaxStage2 = (ushort)Math.Round(2E+06f / value, 0);
                 this.UpdateChecksum();
             }
         }
@@ -512,11 +509,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamPeriodicTimeMaxStage2Time * 10U);
+                return (ushort)(this.eeprom.ParamPeriodicTimeMaxStage2Time * 10U);
             }
             set
             {
-                this.eeprom.ParamPeriodicTimeMaxStage2Time = (ushort)((uint)value / 10U);
+                this.eeprom.ParamPeriodicTimeMaxStage2Time = (ushort)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -525,11 +522,11 @@ namespace LANRONIX.Device.Swr1
         {
             get
             {
-                return (ushort)((uint)this.eeprom.ParamPeriodicTimeMinStage1Time * 10U);
+                return (ushort)(this.eeprom.ParamPeriodicTimeMinStage1Time * 10U);
             }
             set
             {
-                this.eeprom.ParamPeriodicTimeMinStage1Time = (byte)((uint)value / 10U);
+                this.eeprom.ParamPeriodicTimeMinStage1Time = (byte)(value / 10U);
                 this.UpdateChecksum();
             }
         }
@@ -545,9 +542,9 @@ namespace LANRONIX.Device.Swr1
 
         public override bool CheckEeprom()
         {
-            if ((int)this.eol.Ok != 85 && (int)this.eol.Ok != 119)
+            if (this.eol.Ok != 85 && this.eol.Ok != 119)
                 return false;
-            return (int)this.eeprom.ParamChecksum == (int)this.CalculateChecksum();
+            return this.eeprom.ParamChecksum == this.CalculateChecksum();
         }
 
         public override void UpdateChecksum()
@@ -560,11 +557,10 @@ namespace LANRONIX.Device.Swr1
         protected virtual ushort CalculateChecksum()
         {
             byte[] byteArray = this.ToByteArray();
-            ushort num1 = (ushort)0;
+            ushort checksum = 0;
             for (int index = 98; index <= 159; ++index)
-                num1 += (ushort)byteArray[index];
-            ushort num2 = num1;
-            return num2;
+                checksum += byteArray[index];
+            return checksum;
         }
 
         private byte[] ToByteArray()
@@ -577,25 +573,25 @@ namespace LANRONIX.Device.Swr1
             if (ee.GetType() != this.GetType())
                 return false;
             AvrEeprom408 avrEeprom408 = (AvrEeprom408)ee;
-            if ((int)avrEeprom408.eol.GetArticleNo() != (int)this.eol.GetArticleNo())
+            if (avrEeprom408.eol.GetArticleNo() != this.eol.GetArticleNo())
                 return false;
             if (avrEeprom408.eol.GetSerialNo() != this.eol.GetSerialNo())
                 return false;
-            byte[] byteArray1 = this.ToByteArray();
-            byte[] byteArray2 = avrEeprom408.ToByteArray();
+            byte[] bytes = this.ToByteArray();
+            byte[] otherBytes = avrEeprom408.ToByteArray();
             for (int index = 64; index <= 67; ++index)
             {
-                if ((int)byteArray1[index] != (int)byteArray2[index])
+                if (bytes[index] != otherBytes[index])
                     return false;
             }
             for (int index = 78; index <= 79; ++index)
             {
-                if ((int)byteArray1[index] != (int)byteArray2[index])
+                if (bytes[index] != otherBytes[index])
                     return false;
             }
             for (int index = 96; index <= 159; ++index)
             {
-                if ((int)byteArray1[index] != (int)byteArray2[index])
+                if (bytes[index] != otherBytes[index])
                     return false;
             }
             return true;
@@ -606,7 +602,7 @@ namespace LANRONIX.Device.Swr1
             if (ee.GetType() != this.GetType())
                 return false;
             AvrEeprom408 avrEeprom408 = (AvrEeprom408)ee;
-            if ((int)avrEeprom408.eol.GetArticleNo() != (int)this.eol.GetArticleNo())
+            if (avrEeprom408.eol.GetArticleNo() != this.eol.GetArticleNo())
                 return false;
             if (avrEeprom408.eol.GetSerialNo() != this.eol.GetSerialNo())
                 return false;
@@ -615,11 +611,11 @@ namespace LANRONIX.Device.Swr1
 
         public override void Save(string appPath)
         {
-            string str1 = this.SerialNo.ToString();
+            string serial = this.SerialNo.ToString();
             foreach (char oldChar in Path.GetInvalidFileNameChars())
-                str1 = str1.Replace(oldChar, '_');
-            string path2 = "ENS_" + str1 + "_" + DateTime.Now.ToUniversalTime().ToString("yyyyMMddHHmmss", (IFormatProvider)global::System.Globalization.CultureInfo.InvariantCulture) + ".dat";
-            this.SaveAs(Path.Combine(appPath, path2));
+                serial = serial.Replace(oldChar, '_');
+            string fileName = "ENS_" + serial + "_" + DateTime.Now.ToUniversalTime().ToString("yyyyMMddHHmmss", global::System.Globalization.CultureInfo.InvariantCulture) + ".dat";
+            this.SaveAs(Path.Combine(appPath, fileName));
         }
 
         public override void WriteParameter(LightCore.IContainer container)
@@ -628,37 +624,37 @@ namespace LANRONIX.Device.Swr1
             Inverter inverter = container.Resolve<Inverter>();
             this.FixRestartTime();
             this.UpdateChecksum();
-            byte[] numArray = this.ToByteArray();
-            for (int index1 = 0; index1 < 3; ++index1)
+            byte[] bytes = this.ToByteArray();
+            for (int page = 0; page < 3; ++page)
             {
-                int index2;
-                for (index2 = 0; index2 < 8; ++index2)
+                int attempt;
+                for (attempt = 0; attempt < 8; ++attempt)
                 {
                     try
                     {
-                        bool flag = true;
-                        if (index1 == 0)
+                        bool ok = true;
+                        if (page == 0)
                         {
                             spf.WriteMemory(SpfMemoryPage.Eeprom, (byte)66, (object)this.eeprom.SysReloadEnable);
-                            if ((int)spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, (byte)66) != (int)this.eeprom.SysReloadEnable)
-                                flag = false;
+                            if (spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, (byte)66) != this.eeprom.SysReloadEnable)
+                                ok = false;
                         }
                         else
                         {
                             byte[] buffer = new byte[32];
-                            Array.Copy((Array)numArray, 96 + (index1 - 1) * 32, (Array)buffer, 0, 32);
-                            spf.WriteMemory(SpfMemoryPage.Eeprom, (byte)(96 + (index1 - 1) * 32), buffer);
-                            byte[] memory = spf.ReadMemory(SpfMemoryPage.Eeprom, (byte)(96 + (index1 - 1) * 32), (byte)32);
+                            Array.Copy(bytes, 96 + (page - 1) * 32, buffer, 0, 32);
+                            spf.WriteMemory(SpfMemoryPage.Eeprom, (byte)(96 + (page - 1) * 32), buffer);
+                            byte[] readBack = spf.ReadMemory(SpfMemoryPage.Eeprom, (byte)(96 + (page - 1) * 32), (byte)32);
                             for (int index3 = 0; index3 < 32; ++index3)
                             {
-                                if ((int)buffer[index3] != (int)memory[index3])
-                                    flag = false;
+                                if (buffer[index3] != readBack[index3])
+                                    ok = false;
                             }
                         }
-                        if (!flag)
+                        if (!ok)
                         {
                             global::System.Threading.Thread.Sleep(100);
-                            if (index2 == 4)
+                            if (attempt == 4)
                                 throw new SpfCommunicationException("unable to write parameters to eeprom");
                             continue;
                         }
@@ -669,7 +665,7 @@ namespace LANRONIX.Device.Swr1
                         {
                             case SpfResultCode.NoAnswer:
                                 global::System.Threading.Thread.Sleep(100);
-                                if (index2 == 4)
+                                if (attempt == 4)
                                     throw new SpfCommunicationException((Exception)ex);
                                 break;
                             case SpfResultCode.ComPortNotOnline:
@@ -687,7 +683,7 @@ namespace LANRONIX.Device.Swr1
                     break;
                 }
                 // Eight attempts without a verified write leave the block unwritten.
-                if (index2 == 8)
+                if (attempt == 8)
                     throw new SpfCommunicationException("unable to write parameters to eeprom");
             }
         }
@@ -697,11 +693,11 @@ namespace LANRONIX.Device.Swr1
             AvrEeprom408 avrEeprom408 = ee as AvrEeprom408;
             if (avrEeprom408 == null)
                 return;
-            byte[] byteArray1 = this.ToByteArray();
-            byte[] byteArray2 = avrEeprom408.ToByteArray();
+            byte[] bytes = this.ToByteArray();
+            byte[] otherBytes = avrEeprom408.ToByteArray();
             for (int index = 96; index <= 159; ++index)
-                byteArray1[index] = byteArray2[index];
-            this.eeprom = SpfTools.ConvertByteArrayToStruct<InternalEeprom>(byteArray1);
+                bytes[index] = otherBytes[index];
+            this.eeprom = SpfTools.ConvertByteArrayToStruct<InternalEeprom>(bytes);
             this.eeprom.SysReloadEnable = avrEeprom408.eeprom.SysReloadEnable;
         }
 

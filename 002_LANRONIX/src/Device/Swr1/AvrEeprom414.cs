@@ -407,26 +407,26 @@ namespace LANRONIX.Device.Swr1
         {
             if (ee.GetType() != this.GetType())
                 return false;
-            var x = (AvrEeprom414)ee;
-            if (x.eol.GetArticleNo() != this.eol.GetArticleNo())
+            var other = (AvrEeprom414)ee;
+            if (other.eol.GetArticleNo() != this.eol.GetArticleNo())
                 return false;
-            if (x.eol.GetSerialNo()!= this.eol.GetSerialNo())
+            if (other.eol.GetSerialNo()!= this.eol.GetSerialNo())
                 return false;
-            var xarray = ToByteArray();
-            var yarray = x.ToByteArray();
+            var bytes = ToByteArray();
+            var otherBytes = other.ToByteArray();
             // Check-Byte und Reload Enable
             for (int loop = 0x40; loop <= 0x43; loop++)
-                if (xarray[loop] != yarray[loop])
+                if (bytes[loop] != otherBytes[loop])
                     return false;
             // Speicherlayout
             for (int loop = 0x4e; loop <= 0x4f; loop++)
-                if (xarray[loop] != yarray[loop])
+                if (bytes[loop] != otherBytes[loop])
                     return false;
             // Parameter kompletter Bereich
             const int fromParameter = 0x60;
             const int toParameter = 0x9f;
             for (int loop = fromParameter; loop <= toParameter; loop++)
-                if (xarray[loop] != yarray[loop])
+                if (bytes[loop] != otherBytes[loop])
                     return false;
             return true;
         }
@@ -435,10 +435,10 @@ namespace LANRONIX.Device.Swr1
         {
             if (ee.GetType() != this.GetType())
                 return false;
-            var x = (AvrEeprom414)ee;
-            if (x.eol.GetArticleNo() != this.eol.GetArticleNo())
+            var other = (AvrEeprom414)ee;
+            if (other.eol.GetArticleNo() != this.eol.GetArticleNo())
                 return false;
-            if (x.eol.GetSerialNo() != this.eol.GetSerialNo())
+            if (other.eol.GetSerialNo() != this.eol.GetSerialNo())
                 return false;
             return true;
         }
@@ -469,7 +469,7 @@ namespace LANRONIX.Device.Swr1
             UpdateChecksum();
             var array = ToByteArray();
             // erste Seite ist Reload Enable, danach zwei Parameterseiten
-            for (int des = 0; des < 3; des++)
+            for (int page = 0; page < 3; page++)
             {
                 // Page 0 is the two-byte SysReloadEnable at 0x42. Pages 1 and 2 are the 32-byte
                 // halves of the parameter block at 0x60 and 0x80, and the checksum travels in page
@@ -480,23 +480,22 @@ namespace LANRONIX.Device.Swr1
                     try
                     {
                         var cmdok = true;
-                        if (des == 0)
+                        if (page == 0)
                         {
                             // SysReloadEnable sits at 0x42 in the system area, outside the
                             // checksummed block.
                             spf.WriteMemory(SpfMemoryPage.Eeprom, 0x42, eeprom.SysReloadEnable);
-                            var temp = spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, 0x42);
-                            if (temp != eeprom.SysReloadEnable)
+                            if (spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, 0x42) != eeprom.SysReloadEnable)
                                 cmdok = false;
                         }
                         else
                         {
                             var part = new byte[0x20];
-                            Array.Copy(array, 0x60 + ((des - 1)*0x20), part, 0, 0x20);
-                            spf.WriteMemory(SpfMemoryPage.Eeprom, (byte) (0x60 + ((des - 1)*0x20)), part);
-                            var temp = spf.ReadMemory(SpfMemoryPage.Eeprom, (byte) (0x60 + ((des - 1)*0x20)), 0x20);
+                            Array.Copy(array, 0x60 + ((page - 1)*0x20), part, 0, 0x20);
+                            spf.WriteMemory(SpfMemoryPage.Eeprom, (byte) (0x60 + ((page - 1)*0x20)), part);
+                            var readBack = spf.ReadMemory(SpfMemoryPage.Eeprom, (byte) (0x60 + ((page - 1)*0x20)), 0x20);
                             for (int loop2 = 0; loop2 < 0x20; loop2++)
-                                if (part[loop2] != temp[loop2])
+                                if (part[loop2] != readBack[loop2])
                                     cmdok = false;
                         }
                         if (!cmdok)
@@ -551,16 +550,16 @@ namespace LANRONIX.Device.Swr1
             // A source of any other type is ignored and leaves this image unchanged.
             if (source == null)
                 return;
-            var lowByte = this.ToByteArray();
-            var highByte = source.ToByteArray();
+            var bytes = this.ToByteArray();
+            var sourceBytes = source.ToByteArray();
             // Only the parameter block, checksum included, and SysReloadEnable come from the
             // source. Production, EOL, calibration, counters and the error buffer stay this unit's
             // own. The checksum is copied together with the bytes it covers, so it stays
             // consistent with them.
             for (var i = 0x60; i <= 0x9f; i++)
-                lowByte[i] = highByte[i];
+                bytes[i] = sourceBytes[i];
             // Parameter aus der Firmware beginnen bei Adresse 0x60 bis 0x9f.
-            eeprom = SpfTools.ConvertByteArrayToStruct<InternalEeprom>(lowByte);
+            eeprom = SpfTools.ConvertByteArrayToStruct<InternalEeprom>(bytes);
             eeprom.SysReloadEnable = source.eeprom.SysReloadEnable;
         }
 

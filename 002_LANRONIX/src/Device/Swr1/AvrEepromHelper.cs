@@ -19,22 +19,22 @@ namespace LANRONIX.Device.Swr1
 
         public AvrEeprom3 ReadEeprom3()
         {
-            var avr = _container.Resolve<Spf>();
+            var spf = _container.Resolve<Spf>();
             var inverter = _container.Resolve<Inverter>();
 
             var data = new byte[16 * 32];
-            for (int y = 0; y < 17; y++) {
-                for (int x = 0; x < 5; x++) {
+            for (int block = 0; block < 17; block++) {
+                for (int attempt = 0; attempt < 5; attempt++) {
                     try {
-                        if (y < 15) {
-                            avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(y * 32), (byte)(1 * 32))
-                               .CopyTo(data, y * 32);
-                        } else if (y == 15) {
-                            avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(15 * 32), (byte)31)
-                               .CopyTo(data, y * 32);
-                        } else if (y == 16) {
+                        if (block < 15) {
+                            spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(block * 32), (byte)(1 * 32))
+                               .CopyTo(data, block * 32);
+                        } else if (block == 15) {
+                            spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(15 * 32), (byte)31)
+                               .CopyTo(data, block * 32);
+                        } else if (block == 16) {
                             try {
-                                avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(15 * 32 + 31), (byte)1)
+                                spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(15 * 32 + 31), (byte)1)
                                       .CopyTo(data, 511);
                             } catch (SpfDllException ex) {
                                 if (ex.ResultCode == SpfResultCode.SpfAddressNotAccessible) {
@@ -50,7 +50,7 @@ namespace LANRONIX.Device.Swr1
                             case SpfResultCode.NoAnswer:
                             case SpfResultCode.ChecksumError:
                                 Thread.Sleep(100);
-                                if (x == 4) {
+                                if (attempt == 4) {
                                     throw new SpfCommunicationException(ex);
                                 }
                                 break;
@@ -65,7 +65,7 @@ namespace LANRONIX.Device.Swr1
                                 throw new SpfCommunicationException(ex);
                         }
                         // A reselect or login on the last attempt leaves the block unread.
-                        if (x == 4)
+                        if (attempt == 4)
                             throw new SpfCommunicationException(ex);
                         continue;
                     }
@@ -78,21 +78,21 @@ namespace LANRONIX.Device.Swr1
 
         public AvrEeprom4 ReadEeprom4()
         {
-            var avr = _container.Resolve<Spf>();
+            var spf = _container.Resolve<Spf>();
             var inverter = _container.Resolve<Inverter>();
 
             var data = new byte[16 * 32];
 
-            for (int y = 0; y < 16; y++) {
-                for (int x = 0; x < 5; x++) {
+            for (int block = 0; block < 16; block++) {
+                for (int attempt = 0; attempt < 5; attempt++) {
                     try {
-                        avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(y * 32), (byte)(1 * 32)).CopyTo(data, y * 32);
+                        spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(block * 32), (byte)(1 * 32)).CopyTo(data, block * 32);
                     } catch (SpfDllException ex) {
                         switch (ex.ResultCode) {
                             case SpfResultCode.NoAnswer:
                             case SpfResultCode.ChecksumError:
                                 Thread.Sleep(100);
-                                if (x == 4) {
+                                if (attempt == 4) {
                                     throw new SpfCommunicationException(ex);
                                 }
                                 break;
@@ -107,7 +107,7 @@ namespace LANRONIX.Device.Swr1
                                 throw new SpfCommunicationException(ex);
                         }
                         // A reselect or login on the last attempt leaves the block unread.
-                        if (x == 4)
+                        if (attempt == 4)
                             throw new SpfCommunicationException(ex);
                         continue;
                     }
@@ -123,28 +123,28 @@ namespace LANRONIX.Device.Swr1
             var spf = _container.Resolve<Spf>();
             var inverter = _container.Resolve<Inverter>();
 
-            return inverter.Transaction.WithRetry(SpfController.Ens, () => (ushort)(spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, (byte)80)));
+            return inverter.Transaction.WithRetry(SpfController.Ens, () => spf.ReadMemory<ushort>(SpfMemoryPage.Eeprom, (byte)80));
         }
 
         public AvrEeprom402 ReadEeprom402()
 
         {
-            var avr = _container.Resolve<Spf>();
+            var spf = _container.Resolve<Spf>();
             var inverter = _container.Resolve<Inverter>();
             var avrDev = _container.Resolve<Avr>();
 
             var data = new byte[16 * 32];
 
-            for (int y = 0; y < 16; y++) {
-                for (int x = 0; x < 5; x++) {
+            for (int block = 0; block < 16; block++) {
+                for (int attempt = 0; attempt < 5; attempt++) {
                     try {
-                        avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort) (y*32), (byte) (1*32)).CopyTo(data, y*32);
+                        spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort) (block*32), (byte) (1*32)).CopyTo(data, block*32);
                     } catch (SpfDllException ex) {
                         switch (ex.ResultCode) {
                             case SpfResultCode.NoAnswer:
                             case SpfResultCode.ChecksumError:
                                 Thread.Sleep(100);
-                                if (x == 4) {
+                                if (attempt == 4) {
                                     throw new SpfCommunicationException(ex);
                                 }
                                 break;
@@ -159,7 +159,7 @@ namespace LANRONIX.Device.Swr1
                                 throw new SpfCommunicationException(ex);
                         }
                         // A reselect or login on the last attempt leaves the block unread.
-                        if (x == 4)
+                        if (attempt == 4)
                             throw new SpfCommunicationException(ex);
                         continue;
                     }
@@ -173,22 +173,22 @@ namespace LANRONIX.Device.Swr1
         public AvrEeprom408 ReadEeprom408()
 
         {
-            var avr = _container.Resolve<Spf>();
+            var spf = _container.Resolve<Spf>();
             var inverter = _container.Resolve<Inverter>();
             var avrDev = _container.Resolve<Avr>();
 
             var data = new byte[16 * 32];
 
-            for (int y = 0; y < 16; y++) {
-                for (int x = 0; x < 5; x++) {
+            for (int block = 0; block < 16; block++) {
+                for (int attempt = 0; attempt < 5; attempt++) {
                     try {
-                        avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(y * 32), (byte)(1 * 32)).CopyTo(data, y * 32);
+                        spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(block * 32), (byte)(1 * 32)).CopyTo(data, block * 32);
                     } catch (SpfDllException ex) {
                         switch (ex.ResultCode) {
                             case SpfResultCode.NoAnswer:
                             case SpfResultCode.ChecksumError:
                                 Thread.Sleep(100);
-                                if (x == 4) {
+                                if (attempt == 4) {
                                     throw new SpfCommunicationException(ex);
                                 }
                                 break;
@@ -203,7 +203,7 @@ namespace LANRONIX.Device.Swr1
                                 throw new SpfCommunicationException(ex);
                         }
                         // A reselect or login on the last attempt leaves the block unread.
-                        if (x == 4)
+                        if (attempt == 4)
                             throw new SpfCommunicationException(ex);
                         continue;
                     }
@@ -215,22 +215,22 @@ namespace LANRONIX.Device.Swr1
         }
 
         public AvrEeprom414 ReadEeprom414() {
-            var avr = _container.Resolve<Spf>();
+            var spf = _container.Resolve<Spf>();
             var inverter = _container.Resolve<Inverter>();
             var avrDev = _container.Resolve<Avr>();
 
             var data = new byte[16 * 32];
 
-            for (int y = 0; y < 16; y++) {
-                for (int x = 0; x < 5; x++) {
+            for (int block = 0; block < 16; block++) {
+                for (int attempt = 0; attempt < 5; attempt++) {
                     try {
-                        avr.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(y * 32), (byte)(1 * 32)).CopyTo(data, y * 32);
+                        spf.ReadMemory(SpfMemoryPage.Eeprom, (ushort)(block * 32), (byte)(1 * 32)).CopyTo(data, block * 32);
                     } catch (SpfDllException ex) {
                         switch (ex.ResultCode) {
                             case SpfResultCode.NoAnswer:
                             case SpfResultCode.ChecksumError:
                                 Thread.Sleep(100);
-                                if (x == 4) {
+                                if (attempt == 4) {
                                     throw new SpfCommunicationException(ex);
                                 }
                                 break;
@@ -245,7 +245,7 @@ namespace LANRONIX.Device.Swr1
                                 throw new SpfCommunicationException(ex);
                         }
                         // A reselect or login on the last attempt leaves the block unread.
-                        if (x == 4)
+                        if (attempt == 4)
                             throw new SpfCommunicationException(ex);
                         continue;
                     }

@@ -26,9 +26,8 @@ namespace LANRONIX.Device.Swr1
         private ushort ReadSoftwareVersion()
         {
             var spf = _container.Resolve<Spf>();
-            // This is the same table as SpfTableVersions. Index 1 holds the software version and
-            // index 4 the power id.
-            byte table = 7, index = 1;
+            // Index 1 holds the software version and index 4 the power id.
+            byte table = SpfTableVersions, index = 1;
             return _container.Resolve<Inverter>().Transaction.WithRetry(SpfController.Strg, () => spf.ReadTable<ushort>(table, index));
         }
 
@@ -178,8 +177,8 @@ namespace LANRONIX.Device.Swr1
 
                 // The read-back runs inside the same WithRetry block as the write, so a mismatch
                 // surfaces as SpfCommunicationException from that block.
-                var value2 = spf.ReadMemory<short>(SpfMemoryPage.Eeprom, SpfEepromAcNomPower);
-                if (value2 != value)
+                var readBack = spf.ReadMemory<short>(SpfMemoryPage.Eeprom, SpfEepromAcNomPower);
+                if (readBack != value)
                     throw new SpfCommunicationException("unable to write parameters to eeprom");
             });
         }
@@ -201,7 +200,7 @@ namespace LANRONIX.Device.Swr1
                 spf.TransmitMessage(request, out answer);
                 // Success is either 0x11 in the first answer byte, or, for mode 0x98 only, the
                 // first answer byte echoing SpfTableEvuWrite.
-                return answer[0] == 0x11 || (request[1] == 0x98 && answer[0] == SpfTableEvuWrite);
+                return answer[0] == 0x11 || (request[1] == (byte)EvuMode.QuCharacteristicTorD4 && answer[0] == SpfTableEvuWrite);
             });
         }
 
@@ -678,7 +677,7 @@ namespace LANRONIX.Device.Swr1
                 // QuCharacteristicTorD4, so a value that was read can be written back. The exact
                 // double comparisons hold because both sides use the same literals.
                 if (quc.VoltageNormal1 == 1.02 && quc.VoltageNormal2 == 1.05 && quc.Voltage1 == 0.99 && quc.Voltage2 == 1.08 && double.IsNaN(quc.LockInPower) && double.IsNaN(quc.LockOutPower))
-                    return WriteReactivePowerControl(0x98, new byte[] { 0x14, 0x04, 0x33, 0x04, 0x52, 0x04, 0xF6, 0x03 });
+                    return WriteReactivePowerControl((byte)EvuMode.QuCharacteristicTorD4, new byte[] { 0x14, 0x04, 0x33, 0x04, 0x52, 0x04, 0xF6, 0x03 });
                 // Any other Q(U) curve without lock-in and lock-out power cannot be written on
                 // this device.
                 throw new NotSupportedException();
