@@ -67,8 +67,8 @@ namespace LANRONIX.Tests
 
 					var evuRead = container.Resolve<Mmi>().ReadEvuConfiguration();
 					Assert.Same(evuRead, wizard.Data.MmiEvuConfiguration);
-					Assert.Equal(.5, ((Mmi.EvuCommandPowerReduction)evuRead[4].Command1).P);
-					Assert.Equal(-.1, Assert.IsType<Mmi.EvuCommandFixedCosPhi>(evuRead[4].Command2).DeltaCosPhi, 3);
+					Assert.Equal(.5, ((Mmi.EvuCommandPowerReduction)evuRead[4].ActivePowerCommand).P);
+					Assert.Equal(-.1, Assert.IsType<Mmi.EvuCommandFixedCosPhi>(evuRead[4].ReactivePowerCommand).DeltaCosPhi, 3);
 					Mock.Get(container.Resolve<Mmi>()).Verify(m => m.EnableEvuConfiguration());
 
 					Mock.Get(power).Verify(p => p.WritePowerOverVoltage(It.Is<PowerOverVoltageConfiguration>(c => c.ReductionEndVoltage == 1.15f)));

@@ -60,7 +60,7 @@ namespace LANRONIX.Device
 
         /// <summary>
         /// What the inverter does for each of the 16 states of the four EVU (ripple control)
-        /// inputs: Command1 is the active-power command, Command2 the reactive-power command. A
+        /// inputs: an active-power command and a reactive-power command per state. A
         /// blank configuration (EVU control off) still has 16 entries.
         /// </summary>
         public class EvuConfiguration
@@ -76,8 +76,8 @@ namespace LANRONIX.Device
                 {
                     _entries[i] = new EvuConfigurationEntry
                         {
-                            Command1 = new EvuCommandPowerReduction { P = 1.0 },
-                            Command2 = new EvuCommandNone()
+                            ActivePowerCommand = new EvuCommandPowerReduction { P = 1.0 },
+                            ReactivePowerCommand = new EvuCommandNone()
                         };
                 }
             }
@@ -107,18 +107,18 @@ namespace LANRONIX.Device
             public static EvuConfiguration GetDefault()
             {
                 var configuration = new EvuConfiguration(false);
-                ((EvuCommandPowerReduction)configuration[0x4].Command1).P = 0.6;
-                ((EvuCommandPowerReduction)configuration[0x2].Command1).P = 0.3;
-                ((EvuCommandPowerReduction)configuration[0x1].Command1).P = 0.0;
+                ((EvuCommandPowerReduction)configuration[0x4].ActivePowerCommand).P = 0.6;
+                ((EvuCommandPowerReduction)configuration[0x2].ActivePowerCommand).P = 0.3;
+                ((EvuCommandPowerReduction)configuration[0x1].ActivePowerCommand).P = 0.0;
                 return configuration;
             }
         }
 
         public class EvuConfigurationEntry
         {
-            public EvuCommand Command1 { get; set; }
+            public EvuCommand ActivePowerCommand { get; set; }
 
-            public EvuCommand Command2 { get; set; }
+            public EvuCommand ReactivePowerCommand { get; set; }
         }
 
         public abstract class EvuCommand

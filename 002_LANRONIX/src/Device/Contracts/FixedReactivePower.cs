@@ -51,9 +51,7 @@ namespace LANRONIX.Device.Contracts
         /// <returns></returns>
         public static FixedReactivePowerCosPhiPCharacteristic CreateNoPoints(double maxDeltaCosPhi)
         {
-            FixedReactivePowerCosPhiPCharacteristic retval = new FixedReactivePowerCosPhiPCharacteristic(maxDeltaCosPhi);
-
-            return retval;
+            return new FixedReactivePowerCosPhiPCharacteristic(maxDeltaCosPhi);
         }
 
         /// <summary>
@@ -280,7 +278,7 @@ namespace LANRONIX.Device.Contracts
                 var nodes = new LinkedList<PowerQPoint>(Points);
                 // Lowers the last point to 0.99 and, where needed, its predecessors by 0.01 steps.
                 // The new point can then take 1.0 and powers still rise.
-                lw(nodes.Last, 0.99m);
+                LowerPowers(nodes.Last, 0.99m);
                 Points.Add(new PowerQPoint(this) { Power = 1.0m, DeltaQ = 0.0m });
             }, () => Points.Count < 10);
             RemovePointCommand = new GalaSoft.MvvmLight.Command.RelayCommand<PowerQPoint>(p =>
@@ -335,7 +333,7 @@ namespace LANRONIX.Device.Contracts
                 ));
         }
 
-        internal static void lw(LinkedListNode<PowerQPoint> node, decimal targetValue)
+        internal static void LowerPowers(LinkedListNode<PowerQPoint> node, decimal targetValue)
         {
             // The previous point is lowered before this one. The Power setter clamps against the
             // previous point plus 0.01, so lowering this one first would clamp it back up.
@@ -343,7 +341,7 @@ namespace LANRONIX.Device.Contracts
             // The first point has no previous one, so the lowering ends there.
             if (node != null && node.Value.Power > targetValue)
             {
-                lw(node.Previous, targetValue - 0.01m);
+                LowerPowers(node.Previous, targetValue - 0.01m);
                 node.Value.Power = targetValue;
             }
         }
@@ -489,13 +487,13 @@ namespace LANRONIX.Device.Contracts
                     // yet, there are no neighbours and only the 0..1 range applies.
                     var nodes = new LinkedList<PowerQPoint>(_parent.Points);
                     var node = nodes.Find(this);
-                    PowerQPoint p1 = node?.Previous?.Value;
-                    PowerQPoint p2 = node?.Next?.Value;
+                    PowerQPoint previous = node?.Previous?.Value;
+                    PowerQPoint next = node?.Next?.Value;
 
                     // Keeps powers strictly rising by at least 0.01. Example: with neighbours at
                     // 0.30 and 0.50, setting 0.60 gives 0.49 and setting 0.10 gives 0.31.
-                    decimal lowerLimit = (p1 != null) ? p1.Power + 0.01m : 0.00m;
-                    decimal upperLimit = (p2 != null) ? p2.Power - 0.01m : 1.00m;
+                    decimal lowerLimit = (previous != null) ? previous.Power + 0.01m : 0.00m;
+                    decimal upperLimit = (next != null) ? next.Power - 0.01m : 1.00m;
 
                     if (_power < lowerLimit) _power = Math.Max(lowerLimit, 0.00m);
                     if (_power > upperLimit) _power = Math.Min(upperLimit, 1.00m);

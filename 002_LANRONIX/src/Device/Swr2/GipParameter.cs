@@ -122,7 +122,7 @@ namespace LANRONIX.Device.Swr2
             {
                 return ChangeableTargetsOnePhase;
             }
-            return (ushort)apiVersion < 3 ? ChangeableTargetsThreePhase : ChangeableTargetsThreePhaseApiVersion3;
+            return apiVersion < GipApiVersion.Version3 ? ChangeableTargetsThreePhase : ChangeableTargetsThreePhaseApiVersion3;
         }
 
         static readonly List<GipTarget> ChangeableTargetsOnePhase = new List<GipTarget>

@@ -75,7 +75,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x01,
+                    (byte)GipCommand.SetConfigState,
                     (byte)(enable ? 0x01 : 0x00)
                 });
 
@@ -101,7 +101,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x02
+                    (byte)GipCommand.IsInConfigState
                 });
 
                 // Only 0 and 1 are accepted. Anything higher is rejected rather than read as
@@ -128,7 +128,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x03
+                    (byte)GipCommand.GetApiInfo
                 });
 
                 if (result.Length != 8)
@@ -152,7 +152,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x04
+                    (byte)GipCommand.GetRanges
                 });
 
                 if (result.Length != 64)
@@ -176,7 +176,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x05
+                    (byte)GipCommand.GetMaxNoOfParameters
                 });
 
                 // Replies of 20, 27, 29 or 31 bytes are accepted. Shorter ones are zero-padded to
@@ -209,7 +209,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x06
+                    (byte)GipCommand.GetActualNoOfParameters
                 });
 
                 if (result.Length != 1)
@@ -234,7 +234,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x07,
+                    (byte)GipCommand.GetParameterWithIndex,
                     index
                 });
 
@@ -261,12 +261,12 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x08
+                    (byte)GipCommand.ClearParameters
                 });
 
                 // Clear, add and save each expect their own acknowledgement byte, so a reply
                 // belonging to a different command fails the check.
-                if (result.Length != 1 || result[0] != 0xa2)
+                if (result.Length != 1 || result[0] != (byte)GipResultCode.ClearParametersDone)
                 {
                     throw new SpfDllException(
                         SpfResultCode.FormatDataMismatch,
@@ -287,14 +287,14 @@ namespace LANRONIX.Device.Swr2
                 // result leaves trailing zeros.
                 var data = new byte[14];
                 data[0] = SpfPwByte;
-                data[1] = 0x09;
+                data[1] = (byte)GipCommand.AddParameter;
 
                 SpfTools.ConvertStructToByteArray(parameter).CopyTo(data, 2);
 
                 var result = spf.WriteReadTable(SpfTableGipLanronix, data);
 
                 if (result.Length != 1 ||
-                    result[0] != 0xA1)
+                    result[0] != (byte)GipResultCode.AddParameterDone)
                 {
                     throw new SpfDllException(
                         SpfResultCode.FormatDataMismatch,
@@ -313,11 +313,11 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipLanronix, new byte[]
                 {
                     SpfPwByte,
-                    0x0a
+                    (byte)GipCommand.SaveParameters
                 });
 
                 if (result.Length != 1 ||
-                    result[0] != 0xA3)
+                    result[0] != (byte)GipResultCode.SaveParametersDone)
                 {
                     throw new SpfDllException(
                         SpfResultCode.FormatDataMismatch,
@@ -336,7 +336,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipSelftest, new byte[]
                 {
                     SpfPwByte,
-                    0x01,
+                    (byte)GipSelfTestCommand.SetState,
                     (byte)(enable ? 0x01 : 0x00)
                 });
 
@@ -367,7 +367,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipSelftest, new byte[]
                 {
                     SpfPwByte,
-                    0x02
+                    (byte)GipSelfTestCommand.GetState
                 });
 
                 if (result.Length != 1)
@@ -400,7 +400,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipSelftest, new byte[]
                 {
                     SpfPwByte,
-                    0x03,
+                    (byte)GipSelfTestCommand.GetValue,
                     (byte)measure
                 });
 
@@ -427,7 +427,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipSelftest, new byte[]
                 {
                     SpfPwByte,
-                    0x04,
+                    (byte)GipSelfTestCommand.GetActualNoOfParameters,
                     (byte)target
                 });
 
@@ -453,7 +453,7 @@ namespace LANRONIX.Device.Swr2
                 var result = spf.WriteReadTable(SpfTableGipSelftest, new byte[]
                 {
                     SpfPwByte,
-                    0x05,
+                    (byte)GipSelfTestCommand.GetParameterWithIndex,
                     (byte)target,
                     index
                 });
@@ -492,15 +492,15 @@ namespace LANRONIX.Device.Swr2
             {
                 // Versions below 2 take a 4-byte request and ignore the phase argument. Version 2
                 // and above append the phase as a fifth byte.
-                var data = (ushort)info.ApiVersion < 2
+                var data = info.ApiVersion < GipApiVersion.Version2
                         ? new byte[4]
                         : new byte[5];
 
                     data[0] = SpfPwByte;
-                    data[1] = 0x06;
+                    data[1] = (byte)GipSelfTestCommand.TriggerParameterTrip;
                     data[2] = (byte)target;
                     data[3] = index;
-                    if ((ushort)info.ApiVersion >= 2)
+                    if (info.ApiVersion >= GipApiVersion.Version2)
                     {
                         data[4] = phase;
                     }
@@ -528,8 +528,7 @@ namespace LANRONIX.Device.Swr2
             {
                 // Any state other than Testing ends the wait. Whether the trip passed is not
                 // checked here.
-                var success = ReadSelfTestState() != GipSelfTestState.Testing;
-                if (success)
+                if (ReadSelfTestState() != GipSelfTestState.Testing)
                 {
                     return;
                 }
@@ -560,15 +559,15 @@ namespace LANRONIX.Device.Swr2
             {
                 // Same version-dependent layout as the trip command, with command 0x07. The
                 // self-test state is not checked before reading.
-                var data = (ushort)info.ApiVersion < 2
+                var data = info.ApiVersion < GipApiVersion.Version2
                     ? new byte[4]
                     : new byte[5];
 
                 data[0] = SpfPwByte;
-                data[1] = 0x07;
+                data[1] = (byte)GipSelfTestCommand.GetParameterTripTime;
                 data[2] = (byte)target;
                 data[3] = index;
-                if ((ushort)info.ApiVersion >= 2)
+                if (info.ApiVersion >= GipApiVersion.Version2)
                 {
                     data[4] = phase;
                 }
@@ -594,7 +593,7 @@ namespace LANRONIX.Device.Swr2
             var apiInfo = ReadApiInfo();
             // API version 4 and above report the lock through ApiInfo, so no further request is
             // sent.
-            if ((ushort)apiInfo.ApiVersion >= 4)
+            if (apiInfo.ApiVersion >= GipApiVersion.Version4)
             {
                 return apiInfo.ConfigurationPresetId == 0; // 0 means locked, 1+ unlocked.
             }
@@ -602,9 +601,7 @@ namespace LANRONIX.Device.Swr2
             return inverter.Transaction.WithRetry(SpfController.Ens, () =>
             {
                 // Older versions use a single byte at EEPROM address 30, where zero means locked.
-                var result = spf.ReadMemory<byte>(SpfMemoryPage.Eeprom, 30);
-
-                return result == 0;
+                return spf.ReadMemory<byte>(SpfMemoryPage.Eeprom, 30) == 0;
             });
         }
     }

@@ -114,7 +114,7 @@ namespace LANRONIX.Device.Swr2
         /// explicitly, because a field left out of the initializer would be written with its
         /// default. enableIncrease is ignored below Version9, where the table has no increase flag.
         /// </summary>
-        public void EnablePowerOverFrequency(bool enable, bool enableIncrease)
+        public void EnablePowerOverFrequency(bool enableReduction, bool enableIncrease)
         {
             var lsrVersion = _lsr.GetLsrVersion();
 
@@ -123,7 +123,7 @@ namespace LANRONIX.Device.Swr2
                 var pf = _lsr.GetPf();
                 _lsr.SetPf(new LsrConfigPf
                 {
-                    Enabled = enable,
+                    Enabled = enableReduction,
                     HoldPowerOnFrequencyDecrease = pf.HoldPowerOnFrequencyDecrease,
                     NominalFrequency = pf.NominalFrequency,
                     NominalMaxFrequency = pf.NominalMaxFrequency,
@@ -142,7 +142,7 @@ namespace LANRONIX.Device.Swr2
                 var pfv5 = _lsr.GetPfv5();
                 _lsr.SetPfv5(new LsrConfigPfv5
                 {
-                    Enabled = enable,
+                    Enabled = enableReduction,
                     HoldPowerOnFrequencyDecrease = pfv5.HoldPowerOnFrequencyDecrease,
                     NominalFrequency = pfv5.NominalFrequency,
                     NominalMaxFrequency = pfv5.NominalMaxFrequency,
@@ -162,7 +162,7 @@ namespace LANRONIX.Device.Swr2
                 var pfv9 = _lsr.GetPfv9();
                 _lsr.SetPfv9(new LsrConfigPfv9
                 {
-                    Enabled = enable,
+                    Enabled = enableReduction,
                     IncreaseEnabled = enableIncrease,
                     IncreaseStartFrequency = pfv9.IncreaseStartFrequency,
                     IncreaseStatic = pfv9.IncreaseStatic,
@@ -186,7 +186,7 @@ namespace LANRONIX.Device.Swr2
                 var pfv14 = _lsr.GetPfv14();
                 _lsr.SetPfv14(new LsrConfigPfv14
                 {
-                    Enabled = enable,
+                    Enabled = enableReduction,
                     IncreaseEnabled = enableIncrease,
                     IncreaseStartFrequency = pfv14.IncreaseStartFrequency,
                     IncreaseStatic = pfv14.IncreaseStatic,
@@ -210,7 +210,7 @@ namespace LANRONIX.Device.Swr2
                 var conf = _lsr.GetPfv15();
                 _lsr.SetPfv15(new LsrConfigPfv15
                 {
-                    Enabled = enable,
+                    Enabled = enableReduction,
                     IncreaseEnabled = enableIncrease,
                     IncreaseStartFrequency = conf.IncreaseStartFrequency,
                     IncreaseStatic = conf.IncreaseStatic,
@@ -252,11 +252,11 @@ namespace LANRONIX.Device.Swr2
                     FrequencyRampStart = pf.ReductionStartFrequency,
                     FrequencyRampEnd = pf.ReductionEndFrequency,
                     PfCheckTime = (ushort) Math.Round(pf.WaitTimeOnFrequencyReturn),
-                    IncreaseStatic = (float) 0.02f,
-                    IncreaseStartFrequency = (float) 49.5f,
-                    UseBatteryOnFrequencyIncrease = (bool) false,
-                    PfIncreaseSupported = (bool) false,
-                    PfDelayTimeSupported = (bool) false,
+                    IncreaseStatic = 0.02f,
+                    IncreaseStartFrequency = 49.5f,
+                    UseBatteryOnFrequencyIncrease = false,
+                    PfIncreaseSupported = false,
+                    PfDelayTimeSupported = false,
                     HoldPowerOnFrequencyDecrease = pf.HoldPowerOnFrequencyDecrease,
                     UseRampOnFrequencyReturn = pf.UseRampOnFrequencyReturn
                 };
@@ -274,11 +274,11 @@ namespace LANRONIX.Device.Swr2
                     FrequencyRampEnd = pfv5.ReductionEndFrequency,
                     PfCheckTime = (ushort) Math.Round(pfv5.WaitTimeOnFrequencyReturn),
                     PfDelayTime = pfv5.DelayReactionTime,
-                    IncreaseStatic = (float) 0.02f,
-                    IncreaseStartFrequency = (float) 49.5f,
-                    UseBatteryOnFrequencyIncrease = (bool) false,
-                    PfIncreaseSupported = (bool) false,
-                    PfDelayTimeSupported = (bool) true,
+                    IncreaseStatic = 0.02f,
+                    IncreaseStartFrequency = 49.5f,
+                    UseBatteryOnFrequencyIncrease = false,
+                    PfIncreaseSupported = false,
+                    PfDelayTimeSupported = true,
                     HoldPowerOnFrequencyDecrease = pfv5.HoldPowerOnFrequencyDecrease,
                     UseRampOnFrequencyReturn = pfv5.UseRampOnFrequencyReturn
                 };
@@ -302,8 +302,8 @@ namespace LANRONIX.Device.Swr2
                     IncreaseStatic = (float) pfv9.IncreaseStatic / 100f,
                     IncreaseStartFrequency = (float) pfv9.IncreaseStartFrequency,
                     UseBatteryOnFrequencyIncrease = (bool) pfv9.UseBatteryOnFrequencyIncrease,
-                    PfDelayTimeSupported = (bool) true,
-                    PfIncreaseSupported = (bool) true,
+                    PfDelayTimeSupported = true,
+                    PfIncreaseSupported = true,
                     HoldPowerOnFrequencyDecrease = pfv9.HoldPowerOnFrequencyDecrease,
                     UseRampOnFrequencyReturn = pfv9.UseRampOnFrequencyReturn
                 };
@@ -327,8 +327,8 @@ namespace LANRONIX.Device.Swr2
                     IncreaseStatic = (float) pfv14.IncreaseStatic / 100f,
                     IncreaseStartFrequency = (float) pfv14.IncreaseStartFrequency,
                     UseBatteryOnFrequencyIncrease = (bool) pfv14.UseBatteryOnFrequencyIncrease,
-                    PfDelayTimeSupported = (bool) true,
-                    PfIncreaseSupported = (bool) true,
+                    PfDelayTimeSupported = true,
+                    PfIncreaseSupported = true,
                     HoldPowerOnFrequencyDecrease = pfv14.HoldPowerOnFrequencyDecrease,
                     UseRampOnFrequencyReturn = pfv14.UseRampOnFrequencyReturn
                 };
@@ -350,8 +350,8 @@ namespace LANRONIX.Device.Swr2
                     PfDelayTime = conf.DelayReactionTime,
                     IncreaseStatic = (float) conf.IncreaseStatic / 100f,
                     IncreaseStartFrequency = (float) conf.IncreaseStartFrequency,
-                    PfDelayTimeSupported = (bool) true,
-                    PfIncreaseSupported = (bool) true,
+                    PfDelayTimeSupported = true,
+                    PfIncreaseSupported = true,
                     HoldPowerOnFrequencyDecrease = conf.HoldPowerOnFrequencyDecrease,
                     UseRampOnFrequencyReturn = conf.UseRampOnFrequencyReturn,
                     ReferencePowerLower = conf.ReferencePowerLower,
@@ -1035,114 +1035,114 @@ namespace LANRONIX.Device.Swr2
                     var maxDeltaCosPhi = ReadMaxDeltaCosPhiForCosPhi();
                     if (lsrVersion == LsrVersion.Version1)
                     {
-                        var x = _lsr.GetCosPhiPu();
-                        var cosPhiChar1 =
+                        var lsrConfig = _lsr.GetCosPhiPu();
+                        var characteristic =
                             FixedReactivePowerCosPhiPCharacteristic.CreateNoPoints(maxDeltaCosPhi);
                         // A stored lock-in or lock-out voltage of zero is reported as NaN.
                         // WriteReactivePower turns NaN back into zero, so the value survives a
                         // read and write unchanged.
-                        cosPhiChar1.LockInVoltage = x.LockInVoltage == 0 ? double.NaN : x.LockInVoltage;
-                        cosPhiChar1.LockOutVoltage = x.LockOutVoltage == 0 ? double.NaN : x.LockOutVoltage;
-                        cosPhiChar1.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar1)
+                        characteristic.LockInVoltage = lsrConfig.LockInVoltage == 0 ? double.NaN : lsrConfig.LockInVoltage;
+                        characteristic.LockOutVoltage = lsrConfig.LockOutVoltage == 0 ? double.NaN : lsrConfig.LockOutVoltage;
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power1,
-                            DeltaCosPhi = x.CosPhi1
+                            Power = lsrConfig.Power1,
+                            DeltaCosPhi = lsrConfig.CosPhi1
                         });
-                        cosPhiChar1.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar1)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power2,
-                            DeltaCosPhi = x.CosPhi2
+                            Power = lsrConfig.Power2,
+                            DeltaCosPhi = lsrConfig.CosPhi2
                         });
-                        return cosPhiChar1;
+                        return characteristic;
                     }
                     if (lsrVersion < LsrVersion.Version8)
                     {
-                        var x = _lsr.GetCosPhiPUv2();
-                        var cosPhiChar2 =
+                        var lsrConfig = _lsr.GetCosPhiPUv2();
+                        var characteristic =
                             FixedReactivePowerCosPhiPCharacteristic.CreateNoPoints(maxDeltaCosPhi);
-                        cosPhiChar2.LockInVoltage = x.LockInVoltage == 0 ? double.NaN : x.LockInVoltage;
-                        cosPhiChar2.LockOutVoltage = x.LockOutVoltage == 0 ? double.NaN : x.LockOutVoltage;
-                        cosPhiChar2.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar2)
+                        characteristic.LockInVoltage = lsrConfig.LockInVoltage == 0 ? double.NaN : lsrConfig.LockInVoltage;
+                        characteristic.LockOutVoltage = lsrConfig.LockOutVoltage == 0 ? double.NaN : lsrConfig.LockOutVoltage;
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power1,
-                            DeltaCosPhi = x.CosPhi1
+                            Power = lsrConfig.Power1,
+                            DeltaCosPhi = lsrConfig.CosPhi1
                         });
-                        cosPhiChar2.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar2)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power2,
-                            DeltaCosPhi = x.CosPhi2
+                            Power = lsrConfig.Power2,
+                            DeltaCosPhi = lsrConfig.CosPhi2
                         });
-                        cosPhiChar2.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar2)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power3,
-                            DeltaCosPhi = x.CosPhi3
+                            Power = lsrConfig.Power3,
+                            DeltaCosPhi = lsrConfig.CosPhi3
                         });
-                        cosPhiChar2.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar2)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power4,
-                            DeltaCosPhi = x.CosPhi4
+                            Power = lsrConfig.Power4,
+                            DeltaCosPhi = lsrConfig.CosPhi4
                         });
-                        return cosPhiChar2;
+                        return characteristic;
                     }
                     if (lsrVersion < LsrVersion.Version10)
                     {
-                        var x = _lsr.GetCosPhiPUv8();
-                        var cosPhiChar3 =
+                        var lsrConfig = _lsr.GetCosPhiPUv8();
+                        var characteristic =
                             FixedReactivePowerCosPhiPCharacteristic.CreateNoPoints(maxDeltaCosPhi);
-                        cosPhiChar3.LockInVoltage = x.LockInVoltage == 0 ? double.NaN : x.LockInVoltage;
-                        cosPhiChar3.LockOutVoltage = x.LockOutVoltage == 0 ? double.NaN : x.LockOutVoltage;
-                        cosPhiChar3.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar3)
+                        characteristic.LockInVoltage = lsrConfig.LockInVoltage == 0 ? double.NaN : lsrConfig.LockInVoltage;
+                        characteristic.LockOutVoltage = lsrConfig.LockOutVoltage == 0 ? double.NaN : lsrConfig.LockOutVoltage;
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power1,
-                            DeltaCosPhi = x.CosPhi1
+                            Power = lsrConfig.Power1,
+                            DeltaCosPhi = lsrConfig.CosPhi1
                         });
-                        cosPhiChar3.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar3)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power2,
-                            DeltaCosPhi = x.CosPhi2
+                            Power = lsrConfig.Power2,
+                            DeltaCosPhi = lsrConfig.CosPhi2
                         });
-                        cosPhiChar3.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar3)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power3,
-                            DeltaCosPhi = x.CosPhi3
+                            Power = lsrConfig.Power3,
+                            DeltaCosPhi = lsrConfig.CosPhi3
                         });
-                        cosPhiChar3.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar3)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power4,
-                            DeltaCosPhi = x.CosPhi4
+                            Power = lsrConfig.Power4,
+                            DeltaCosPhi = lsrConfig.CosPhi4
                         });
-                        cosPhiChar3.SettlingTime = x.SettlingTime;
-                        return cosPhiChar3;
+                        characteristic.SettlingTime = lsrConfig.SettlingTime;
+                        return characteristic;
                     }
                     else
                     {
-                        var x = _lsr.GetCosPhiPUv10((LsrReactivePowerStrategy) (byte) strategy);
-                        var cosPhiChar4 =
+                        var lsrConfig = _lsr.GetCosPhiPUv10((LsrReactivePowerStrategy) (byte) strategy);
+                        var characteristic =
                             FixedReactivePowerCosPhiPCharacteristic.CreateNoPoints(maxDeltaCosPhi);
-                        cosPhiChar4.LockInVoltage = x.LockInVoltage == 0 ? double.NaN : x.LockInVoltage;
-                        cosPhiChar4.LockOutVoltage = x.LockOutVoltage == 0 ? double.NaN : x.LockOutVoltage;
-                        cosPhiChar4.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar4)
+                        characteristic.LockInVoltage = lsrConfig.LockInVoltage == 0 ? double.NaN : lsrConfig.LockInVoltage;
+                        characteristic.LockOutVoltage = lsrConfig.LockOutVoltage == 0 ? double.NaN : lsrConfig.LockOutVoltage;
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power1,
-                            DeltaCosPhi = x.CosPhi1
+                            Power = lsrConfig.Power1,
+                            DeltaCosPhi = lsrConfig.CosPhi1
                         });
-                        cosPhiChar4.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar4)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power2,
-                            DeltaCosPhi = x.CosPhi2
+                            Power = lsrConfig.Power2,
+                            DeltaCosPhi = lsrConfig.CosPhi2
                         });
-                        cosPhiChar4.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar4)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power3,
-                            DeltaCosPhi = x.CosPhi3
+                            Power = lsrConfig.Power3,
+                            DeltaCosPhi = lsrConfig.CosPhi3
                         });
-                        cosPhiChar4.Points.Add(new PowerDeltaCosPhiPoint(cosPhiChar4)
+                        characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                         {
-                            Power = x.Power4,
-                            DeltaCosPhi = x.CosPhi4
+                            Power = lsrConfig.Power4,
+                            DeltaCosPhi = lsrConfig.CosPhi4
                         });
-                        cosPhiChar4.SettlingTime = x.SettlingTime;
-                        return cosPhiChar4;
+                        characteristic.SettlingTime = lsrConfig.SettlingTime;
+                        return characteristic;
                     }
                 // The QuP layouts grow with the version: MinCosPhi from 2, DelayReactionTime from
                 // 5, deadbands from 8, KFactor from 9, and nominal Q values with per-strategy
@@ -1154,126 +1154,126 @@ namespace LANRONIX.Device.Swr2
                     var defaultMinCosPhi = ReadDefaultMinCosPhiForQu();
                     if (lsrVersion == LsrVersion.Version1)
                     {
-                        var x = _lsr.GetQuP();
+                        var lsrConfig = _lsr.GetQuP();
                         return new FixedReactivePowerQuCharacteristic
                         {
-                            Q1 = x.UndervoltageQ,
-                            Q2 = x.OvervoltageQ,
-                            Voltage1 = x.MinVoltage,
-                            Voltage2 = x.MaxVoltage,
-                            VoltageNormal1 = x.NominalMinVoltage,
-                            VoltageNormal2 = x.NominalMaxVoltage,
-                            LockInPower = x.LockInPower == 0 ? double.NaN : x.LockInPower,
-                            LockOutPower = x.LockOutPower == 0 ? double.NaN : x.LockOutPower,
+                            Q1 = lsrConfig.UndervoltageQ,
+                            Q2 = lsrConfig.OvervoltageQ,
+                            Voltage1 = lsrConfig.MinVoltage,
+                            Voltage2 = lsrConfig.MaxVoltage,
+                            VoltageNormal1 = lsrConfig.NominalMinVoltage,
+                            VoltageNormal2 = lsrConfig.NominalMaxVoltage,
+                            LockInPower = lsrConfig.LockInPower == 0 ? double.NaN : lsrConfig.LockInPower,
+                            LockOutPower = lsrConfig.LockOutPower == 0 ? double.NaN : lsrConfig.LockOutPower,
                             MinCosPhi = defaultMinCosPhi,
-                            DelayTime = x.DelayTime,
-                            HoldOn = x.HoldOn
+                            DelayTime = lsrConfig.DelayTime,
+                            HoldOn = lsrConfig.HoldOn
                         };
                     }
                     if (lsrVersion < LsrVersion.Version5)
                     {
                         // MinCosPhi is rounded to three decimals because the table value is a
                         // float. 0.9f widens to 0.8999999762 as a double and rounds back to 0.9.
-                        var x = _lsr.GetQuPv2();
+                        var lsrConfig = _lsr.GetQuPv2();
                         return new FixedReactivePowerQuCharacteristic
                         {
-                            Q1 = x.UndervoltageQ,
-                            Q2 = x.OvervoltageQ,
-                            Voltage1 = x.MinVoltage,
-                            Voltage2 = x.MaxVoltage,
-                            VoltageNormal1 = x.NominalMinVoltage,
-                            VoltageNormal2 = x.NominalMaxVoltage,
-                            LockInPower = x.LockInPower == 0 ? double.NaN : x.LockInPower,
-                            LockOutPower = x.LockOutPower == 0 ? double.NaN : x.LockOutPower,
-                            MinCosPhi = Math.Round(x.MinCosPhi, 3),
-                            DelayTime = x.DelayTime,
-                            HoldOn = x.HoldOn
+                            Q1 = lsrConfig.UndervoltageQ,
+                            Q2 = lsrConfig.OvervoltageQ,
+                            Voltage1 = lsrConfig.MinVoltage,
+                            Voltage2 = lsrConfig.MaxVoltage,
+                            VoltageNormal1 = lsrConfig.NominalMinVoltage,
+                            VoltageNormal2 = lsrConfig.NominalMaxVoltage,
+                            LockInPower = lsrConfig.LockInPower == 0 ? double.NaN : lsrConfig.LockInPower,
+                            LockOutPower = lsrConfig.LockOutPower == 0 ? double.NaN : lsrConfig.LockOutPower,
+                            MinCosPhi = Math.Round(lsrConfig.MinCosPhi, 3),
+                            DelayTime = lsrConfig.DelayTime,
+                            HoldOn = lsrConfig.HoldOn
                         };
                     }
                     if (lsrVersion < LsrVersion.Version8)
                     {
-                        var x = _lsr.GetQuPv5();
+                        var lsrConfig = _lsr.GetQuPv5();
                         return new FixedReactivePowerQuCharacteristic
                         {
-                            Q1 = x.UndervoltageQ,
-                            Q2 = x.OvervoltageQ,
-                            Voltage1 = x.MinVoltage,
-                            Voltage2 = x.MaxVoltage,
-                            VoltageNormal1 = x.NominalMinVoltage,
-                            VoltageNormal2 = x.NominalMaxVoltage,
-                            LockInPower = x.LockInPower == 0 ? double.NaN : x.LockInPower,
-                            LockOutPower = x.LockOutPower == 0 ? double.NaN : x.LockOutPower,
-                            MinCosPhi = Math.Round(x.MinCosPhi, 3),
-                            DelayTime = x.DelayTime,
-                            DelayReactionTime = x.DelayReactionTime,
-                            HoldOn = x.HoldOn
+                            Q1 = lsrConfig.UndervoltageQ,
+                            Q2 = lsrConfig.OvervoltageQ,
+                            Voltage1 = lsrConfig.MinVoltage,
+                            Voltage2 = lsrConfig.MaxVoltage,
+                            VoltageNormal1 = lsrConfig.NominalMinVoltage,
+                            VoltageNormal2 = lsrConfig.NominalMaxVoltage,
+                            LockInPower = lsrConfig.LockInPower == 0 ? double.NaN : lsrConfig.LockInPower,
+                            LockOutPower = lsrConfig.LockOutPower == 0 ? double.NaN : lsrConfig.LockOutPower,
+                            MinCosPhi = Math.Round(lsrConfig.MinCosPhi, 3),
+                            DelayTime = lsrConfig.DelayTime,
+                            DelayReactionTime = lsrConfig.DelayReactionTime,
+                            HoldOn = lsrConfig.HoldOn
                         };
                     }
                     if (lsrVersion < LsrVersion.Version9)
                     {
-                        var x = _lsr.GetQuPv8();
+                        var lsrConfig = _lsr.GetQuPv8();
                         return new FixedReactivePowerQuCharacteristic
                         {
-                            Q1 = x.UndervoltageQ,
-                            Q2 = x.OvervoltageQ,
-                            Voltage1 = x.MinVoltage,
-                            Voltage2 = x.MaxVoltage,
-                            VoltageNormal1 = x.NominalMinVoltage,
-                            VoltageNormal2 = x.NominalMaxVoltage,
-                            LockInPower = x.LockInPower == 0 ? double.NaN : x.LockInPower,
-                            LockOutPower = x.LockOutPower == 0 ? double.NaN : x.LockOutPower,
-                            MinCosPhi = Math.Round(x.MinCosPhi, 3),
-                            DelayTime = x.DelayTime,
-                            DelayReactionTime = x.DelayReactionTime,
-                            NegativeDeadband = x.NegativeDeadband,
-                            PositiveDeadband = x.PositiveDeadband,
-                            HoldOn = x.HoldOn
+                            Q1 = lsrConfig.UndervoltageQ,
+                            Q2 = lsrConfig.OvervoltageQ,
+                            Voltage1 = lsrConfig.MinVoltage,
+                            Voltage2 = lsrConfig.MaxVoltage,
+                            VoltageNormal1 = lsrConfig.NominalMinVoltage,
+                            VoltageNormal2 = lsrConfig.NominalMaxVoltage,
+                            LockInPower = lsrConfig.LockInPower == 0 ? double.NaN : lsrConfig.LockInPower,
+                            LockOutPower = lsrConfig.LockOutPower == 0 ? double.NaN : lsrConfig.LockOutPower,
+                            MinCosPhi = Math.Round(lsrConfig.MinCosPhi, 3),
+                            DelayTime = lsrConfig.DelayTime,
+                            DelayReactionTime = lsrConfig.DelayReactionTime,
+                            NegativeDeadband = lsrConfig.NegativeDeadband,
+                            PositiveDeadband = lsrConfig.PositiveDeadband,
+                            HoldOn = lsrConfig.HoldOn
                         };
                     }
                     if (lsrVersion < LsrVersion.Version10)
                     {
-                        var x = _lsr.GetQuPv9();
+                        var lsrConfig = _lsr.GetQuPv9();
                         return new FixedReactivePowerQuCharacteristic
                         {
-                            Q1 = x.UndervoltageQ,
-                            Q2 = x.OvervoltageQ,
-                            Voltage1 = x.MinVoltage,
-                            Voltage2 = x.MaxVoltage,
-                            VoltageNormal1 = x.NominalMinVoltage,
-                            VoltageNormal2 = x.NominalMaxVoltage,
-                            LockInPower = x.LockInPower == 0 ? double.NaN : x.LockInPower,
-                            LockOutPower = x.LockOutPower == 0 ? double.NaN : x.LockOutPower,
-                            MinCosPhi = Math.Round(x.MinCosPhi, 3),
-                            DelayTime = x.DelayTime,
-                            DelayReactionTime = x.DelayReactionTime,
-                            NegativeDeadband = x.NegativeDeadband,
-                            PositiveDeadband = x.PositiveDeadband,
-                            HoldOn = x.HoldOn,
-                            KFactor = x.KFactor
+                            Q1 = lsrConfig.UndervoltageQ,
+                            Q2 = lsrConfig.OvervoltageQ,
+                            Voltage1 = lsrConfig.MinVoltage,
+                            Voltage2 = lsrConfig.MaxVoltage,
+                            VoltageNormal1 = lsrConfig.NominalMinVoltage,
+                            VoltageNormal2 = lsrConfig.NominalMaxVoltage,
+                            LockInPower = lsrConfig.LockInPower == 0 ? double.NaN : lsrConfig.LockInPower,
+                            LockOutPower = lsrConfig.LockOutPower == 0 ? double.NaN : lsrConfig.LockOutPower,
+                            MinCosPhi = Math.Round(lsrConfig.MinCosPhi, 3),
+                            DelayTime = lsrConfig.DelayTime,
+                            DelayReactionTime = lsrConfig.DelayReactionTime,
+                            NegativeDeadband = lsrConfig.NegativeDeadband,
+                            PositiveDeadband = lsrConfig.PositiveDeadband,
+                            HoldOn = lsrConfig.HoldOn,
+                            KFactor = lsrConfig.KFactor
                         };
                     }
                     else
                     {
-                        var x = _lsr.GetQuPv10((LsrReactivePowerStrategy) (byte) strategy);
+                        var lsrConfig = _lsr.GetQuPv10((LsrReactivePowerStrategy) (byte) strategy);
                         return new FixedReactivePowerQuCharacteristic
                         {
-                            Q1 = x.UndervoltageQ,
-                            Q2 = x.OvervoltageQ,
-                            Voltage1 = x.MinVoltage,
-                            Voltage2 = x.MaxVoltage,
-                            VoltageNormal1 = x.NominalMinVoltage,
-                            VoltageNormal2 = x.NominalMaxVoltage,
-                            LockInPower = x.LockInPower == 0 ? double.NaN : x.LockInPower,
-                            LockOutPower = x.LockOutPower == 0 ? double.NaN : x.LockOutPower,
-                            MinCosPhi = Math.Round(x.MinCosPhi, 3),
-                            DelayTime = x.DelayTime,
-                            DelayReactionTime = x.DelayReactionTime,
-                            NegativeDeadband = x.NegativeDeadband,
-                            PositiveDeadband = x.PositiveDeadband,
-                            HoldOn = x.HoldOn,
-                            KFactor = x.KFactor,
-                            QNormal1 = x.UndervoltageNominalQ,
-                            QNormal2 = x.OvervoltageNominalQ
+                            Q1 = lsrConfig.UndervoltageQ,
+                            Q2 = lsrConfig.OvervoltageQ,
+                            Voltage1 = lsrConfig.MinVoltage,
+                            Voltage2 = lsrConfig.MaxVoltage,
+                            VoltageNormal1 = lsrConfig.NominalMinVoltage,
+                            VoltageNormal2 = lsrConfig.NominalMaxVoltage,
+                            LockInPower = lsrConfig.LockInPower == 0 ? double.NaN : lsrConfig.LockInPower,
+                            LockOutPower = lsrConfig.LockOutPower == 0 ? double.NaN : lsrConfig.LockOutPower,
+                            MinCosPhi = Math.Round(lsrConfig.MinCosPhi, 3),
+                            DelayTime = lsrConfig.DelayTime,
+                            DelayReactionTime = lsrConfig.DelayReactionTime,
+                            NegativeDeadband = lsrConfig.NegativeDeadband,
+                            PositiveDeadband = lsrConfig.PositiveDeadband,
+                            HoldOn = lsrConfig.HoldOn,
+                            KFactor = lsrConfig.KFactor,
+                            QNormal1 = lsrConfig.UndervoltageNominalQ,
+                            QNormal2 = lsrConfig.OvervoltageNominalQ
                         };
                     }
                 // The Q(P) characteristic exists only from Version10.
@@ -1284,7 +1284,7 @@ namespace LANRONIX.Device.Swr2
                     }
                     // Limit for the Q(P) characteristic, taken from the Q-specific minimum cos
                     // phi.
-                    var maxDeltaCosPhi2 = ReadMaxDeltaCosPhiForQ();
+                    var maxDeltaCosPhiForQ = ReadMaxDeltaCosPhiForQ();
                     var config = _lsr.GetQPU((LsrReactivePowerStrategy) (byte) strategy);
                     // Duplicate powers are collapsed by keeping the first point in table order,
                     // and the rest are sorted by ascending power. Example: stored powers 0.5, 0.2,
@@ -1293,7 +1293,7 @@ namespace LANRONIX.Device.Swr2
                     var list = config.PowerQArray.Select(p => (PowerQPoint) p).GroupBy(p => p.Power)
                         .Select(p => p.First())
                         .OrderBy(p => p.Power).ToList();
-                    return new FixedReactivePowerQpCharacteristic(maxDeltaCosPhi2, list)
+                    return new FixedReactivePowerQpCharacteristic(maxDeltaCosPhiForQ, list)
                     {
                         LockInPower = config.LockInPower == 0 ? double.NaN : config.LockInPower,
                         LockOutPower = config.LockOutPower == 0 ? double.NaN : config.LockOutPower,
@@ -1335,165 +1335,165 @@ namespace LANRONIX.Device.Swr2
             }
             if (reactivePower is FixedReactivePowerCosPhi)
             {
-                var x = reactivePower as FixedReactivePowerCosPhi;
+                var cosPhi = reactivePower as FixedReactivePowerCosPhi;
                 if (lsrVersion < LsrVersion.Version10)
                 {
                     // The (decimal) conversion throws OverflowException for NaN, infinity or
                     // values beyond the decimal range, before the controller is touched.
-                    _lsr.SetFixCosPhi((decimal) x.DeltaCosPhi);
+                    _lsr.SetFixCosPhi((decimal) cosPhi.DeltaCosPhi);
                 }
                 else
                 {
-                    _lsr.SetFixCosPhiv10((LsrReactivePowerStrategy) (byte) strategy, (decimal) x.DeltaCosPhi);
+                    _lsr.SetFixCosPhiv10((LsrReactivePowerStrategy) (byte) strategy, (decimal) cosPhi.DeltaCosPhi);
                 }
                 return true;
             }
             if (reactivePower is FixedReactivePowerCosPhiPCharacteristic)
             {
-                var x = reactivePower as FixedReactivePowerCosPhiPCharacteristic;
+                var cosPhiPCharacteristic = reactivePower as FixedReactivePowerCosPhiPCharacteristic;
                 if (lsrVersion == LsrVersion.Version1)
                 {
                     // Version1 stores exactly two points; any other count throws before anything
                     // is written.
-                    if (x.Points.Count != 2)
+                    if (cosPhiPCharacteristic.Points.Count != 2)
                         throw new NotSupportedException();
 
                     _lsr.SetCosPhiPu(new LsrConfigCosPhiPu
                     {
-                        CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                        CosPhi2 = (float) x.Points[1].DeltaCosPhi,
-                        Power1 = (float) x.Points[0].Power,
-                        Power2 = (float) x.Points[1].Power,
-                        LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                        LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage
+                        CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                        CosPhi2 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                        Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                        Power2 = (float) cosPhiPCharacteristic.Points[1].Power,
+                        LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                        LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage
                     });
                 }
                 else if (lsrVersion < LsrVersion.Version8)
                 {
                     // From Version2 only two or four points are accepted. Any other count throws
                     // before anything is written.
-                    if (x.Points.Count != 2 && x.Points.Count != 4)
+                    if (cosPhiPCharacteristic.Points.Count != 2 && cosPhiPCharacteristic.Points.Count != 4)
                         throw new NotSupportedException();
 
                     // A two-point characteristic is spread over the four controller slots. The
                     // first point is repeated in slots 1 to 3 and the second goes to slot 4.
                     // Example: points (0.2, a) and (1.0, b) are written as powers 0.2, 0.2, 0.2,
                     // 1.0 with values a, a, a, b. Reading it back yields four points, not two.
-                    if (x.Points.Count == 2)
+                    if (cosPhiPCharacteristic.Points.Count == 2)
                     {
                         _lsr.SetCosPhiPUv2(new LsrConfigCosPhiPUv2
                         {
-                            CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi2 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi3 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi4 = (float) x.Points[1].DeltaCosPhi,
-                            Power1 = (float) x.Points[0].Power,
-                            Power2 = (float) x.Points[0].Power,
-                            Power3 = (float) x.Points[0].Power,
-                            Power4 = (float) x.Points[1].Power,
-                            LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                            LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage
+                            CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi2 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi3 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi4 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                            Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power2 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power3 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power4 = (float) cosPhiPCharacteristic.Points[1].Power,
+                            LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                            LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage
                         });
                     }
-                    if (x.Points.Count == 4)
+                    if (cosPhiPCharacteristic.Points.Count == 4)
                     {
                         _lsr.SetCosPhiPUv2(new LsrConfigCosPhiPUv2
                         {
-                            CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi2 = (float) x.Points[1].DeltaCosPhi,
-                            CosPhi3 = (float) x.Points[2].DeltaCosPhi,
-                            CosPhi4 = (float) x.Points[3].DeltaCosPhi,
-                            Power1 = (float) x.Points[0].Power,
-                            Power2 = (float) x.Points[1].Power,
-                            Power3 = (float) x.Points[2].Power,
-                            Power4 = (float) x.Points[3].Power,
-                            LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                            LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage
+                            CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi2 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                            CosPhi3 = (float) cosPhiPCharacteristic.Points[2].DeltaCosPhi,
+                            CosPhi4 = (float) cosPhiPCharacteristic.Points[3].DeltaCosPhi,
+                            Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power2 = (float) cosPhiPCharacteristic.Points[1].Power,
+                            Power3 = (float) cosPhiPCharacteristic.Points[2].Power,
+                            Power4 = (float) cosPhiPCharacteristic.Points[3].Power,
+                            LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                            LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage
                         });
                     }
                 }
                 else if (lsrVersion < LsrVersion.Version10)
                 {
-                    if (x.Points.Count != 2 && x.Points.Count != 4)
+                    if (cosPhiPCharacteristic.Points.Count != 2 && cosPhiPCharacteristic.Points.Count != 4)
                         throw new NotSupportedException();
 
                     // Same spreading as in the Version2 layout: the first point fills slots 1 to 3
                     // and the second fills slot 4.
-                    if (x.Points.Count == 2)
+                    if (cosPhiPCharacteristic.Points.Count == 2)
                     {
                         _lsr.SetCosPhiPUv8(new LsrConfigCosPhiPUv8
                         {
-                            CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi2 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi3 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi4 = (float) x.Points[1].DeltaCosPhi,
-                            Power1 = (float) x.Points[0].Power,
-                            Power2 = (float) x.Points[0].Power,
-                            Power3 = (float) x.Points[0].Power,
-                            Power4 = (float) x.Points[1].Power,
-                            LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                            LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage,
-                            SettlingTime = (float) x.SettlingTime
+                            CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi2 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi3 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi4 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                            Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power2 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power3 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power4 = (float) cosPhiPCharacteristic.Points[1].Power,
+                            LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                            LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage,
+                            SettlingTime = (float) cosPhiPCharacteristic.SettlingTime
                         });
                     }
-                    if (x.Points.Count == 4)
+                    if (cosPhiPCharacteristic.Points.Count == 4)
                     {
                         _lsr.SetCosPhiPUv8(new LsrConfigCosPhiPUv8
                         {
-                            CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi2 = (float) x.Points[1].DeltaCosPhi,
-                            CosPhi3 = (float) x.Points[2].DeltaCosPhi,
-                            CosPhi4 = (float) x.Points[3].DeltaCosPhi,
-                            Power1 = (float) x.Points[0].Power,
-                            Power2 = (float) x.Points[1].Power,
-                            Power3 = (float) x.Points[2].Power,
-                            Power4 = (float) x.Points[3].Power,
-                            LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                            LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage,
-                            SettlingTime = (float) x.SettlingTime
+                            CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi2 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                            CosPhi3 = (float) cosPhiPCharacteristic.Points[2].DeltaCosPhi,
+                            CosPhi4 = (float) cosPhiPCharacteristic.Points[3].DeltaCosPhi,
+                            Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power2 = (float) cosPhiPCharacteristic.Points[1].Power,
+                            Power3 = (float) cosPhiPCharacteristic.Points[2].Power,
+                            Power4 = (float) cosPhiPCharacteristic.Points[3].Power,
+                            LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                            LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage,
+                            SettlingTime = (float) cosPhiPCharacteristic.SettlingTime
                         });
                     }
                 }
                 else
                 {
-                    if (x.Points.Count != 2 && x.Points.Count != 4)
+                    if (cosPhiPCharacteristic.Points.Count != 2 && cosPhiPCharacteristic.Points.Count != 4)
                         throw new NotSupportedException();
 
                     // Same spreading of two points over four slots as in the older layouts.
-                    if (x.Points.Count == 2)
+                    if (cosPhiPCharacteristic.Points.Count == 2)
                     {
                         // Version10 reuses the Version8 layout type, and the strategy selects
                         // which set is written.
                         _lsr.SetCosPhiPUv10((LsrReactivePowerStrategy) (byte) strategy, new LsrConfigCosPhiPUv8
                         {
-                            CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi2 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi3 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi4 = (float) x.Points[1].DeltaCosPhi,
-                            Power1 = (float) x.Points[0].Power,
-                            Power2 = (float) x.Points[0].Power,
-                            Power3 = (float) x.Points[0].Power,
-                            Power4 = (float) x.Points[1].Power,
-                            LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                            LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage,
-                            SettlingTime = (float) x.SettlingTime
+                            CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi2 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi3 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi4 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                            Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power2 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power3 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power4 = (float) cosPhiPCharacteristic.Points[1].Power,
+                            LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                            LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage,
+                            SettlingTime = (float) cosPhiPCharacteristic.SettlingTime
                         });
                     }
-                    if (x.Points.Count == 4)
+                    if (cosPhiPCharacteristic.Points.Count == 4)
                     {
                         _lsr.SetCosPhiPUv10((LsrReactivePowerStrategy) (byte) strategy, new LsrConfigCosPhiPUv8
                         {
-                            CosPhi1 = (float) x.Points[0].DeltaCosPhi,
-                            CosPhi2 = (float) x.Points[1].DeltaCosPhi,
-                            CosPhi3 = (float) x.Points[2].DeltaCosPhi,
-                            CosPhi4 = (float) x.Points[3].DeltaCosPhi,
-                            Power1 = (float) x.Points[0].Power,
-                            Power2 = (float) x.Points[1].Power,
-                            Power3 = (float) x.Points[2].Power,
-                            Power4 = (float) x.Points[3].Power,
-                            LockInVoltage = double.IsNaN(x.LockInVoltage) ? 0 : (float) x.LockInVoltage,
-                            LockOutVoltage = double.IsNaN(x.LockOutVoltage) ? 0 : (float) x.LockOutVoltage,
-                            SettlingTime = (float) x.SettlingTime
+                            CosPhi1 = (float) cosPhiPCharacteristic.Points[0].DeltaCosPhi,
+                            CosPhi2 = (float) cosPhiPCharacteristic.Points[1].DeltaCosPhi,
+                            CosPhi3 = (float) cosPhiPCharacteristic.Points[2].DeltaCosPhi,
+                            CosPhi4 = (float) cosPhiPCharacteristic.Points[3].DeltaCosPhi,
+                            Power1 = (float) cosPhiPCharacteristic.Points[0].Power,
+                            Power2 = (float) cosPhiPCharacteristic.Points[1].Power,
+                            Power3 = (float) cosPhiPCharacteristic.Points[2].Power,
+                            Power4 = (float) cosPhiPCharacteristic.Points[3].Power,
+                            LockInVoltage = double.IsNaN(cosPhiPCharacteristic.LockInVoltage) ? 0 : (float) cosPhiPCharacteristic.LockInVoltage,
+                            LockOutVoltage = double.IsNaN(cosPhiPCharacteristic.LockOutVoltage) ? 0 : (float) cosPhiPCharacteristic.LockOutVoltage,
+                            SettlingTime = (float) cosPhiPCharacteristic.SettlingTime
                         });
                     }
                 }
@@ -1501,20 +1501,20 @@ namespace LANRONIX.Device.Swr2
             }
             if (reactivePower is FixedReactivePowerQ)
             {
-                var x = reactivePower as FixedReactivePowerQ;
+                var q = reactivePower as FixedReactivePowerQ;
                 if (lsrVersion < LsrVersion.Version10)
                 {
-                    _lsr.SetFixQ((decimal) x.Q);
+                    _lsr.SetFixQ((decimal) q.Q);
                 }
                 else
                 {
-                    _lsr.SetFixQv10((LsrReactivePowerStrategy) (byte) strategy, (decimal) x.Q);
+                    _lsr.SetFixQv10((LsrReactivePowerStrategy) (byte) strategy, (decimal) q.Q);
                 }
                 return true;
             }
             if (reactivePower is FixedReactivePowerQuCharacteristic)
             {
-                var x = reactivePower as FixedReactivePowerQuCharacteristic;
+                var quCharacteristic = reactivePower as FixedReactivePowerQuCharacteristic;
                 // A nominal voltage that is zero, negative or NaN is written as 1, since NaN > 0
                 // is false. Version1 has no MinCosPhi field, so the characteristic's MinCosPhi is
                 // not written there.
@@ -1522,92 +1522,92 @@ namespace LANRONIX.Device.Swr2
                 {
                     _lsr.SetQuP(new LsrConfigQuP
                     {
-                        UndervoltageQ = (float) x.Q1,
-                        OvervoltageQ = (float) x.Q2,
-                        MinVoltage = (float) x.Voltage1,
-                        MaxVoltage = (float) x.Voltage2,
-                        NominalMinVoltage = x.VoltageNormal1 > 0 ? (float) x.VoltageNormal1 : 1f,
-                        NominalMaxVoltage = x.VoltageNormal2 > 0 ? (float) x.VoltageNormal2 : 1f,
-                        LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                        LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                        HoldOn = x.HoldOn,
-                        DelayTime = (float) x.DelayTime
+                        UndervoltageQ = (float) quCharacteristic.Q1,
+                        OvervoltageQ = (float) quCharacteristic.Q2,
+                        MinVoltage = (float) quCharacteristic.Voltage1,
+                        MaxVoltage = (float) quCharacteristic.Voltage2,
+                        NominalMinVoltage = quCharacteristic.VoltageNormal1 > 0 ? (float) quCharacteristic.VoltageNormal1 : 1f,
+                        NominalMaxVoltage = quCharacteristic.VoltageNormal2 > 0 ? (float) quCharacteristic.VoltageNormal2 : 1f,
+                        LockInPower = double.IsNaN(quCharacteristic.LockInPower) ? 0 : (float) quCharacteristic.LockInPower,
+                        LockOutPower = double.IsNaN(quCharacteristic.LockOutPower) ? 0 : (float) quCharacteristic.LockOutPower,
+                        HoldOn = quCharacteristic.HoldOn,
+                        DelayTime = (float) quCharacteristic.DelayTime
                     });
                 }
                 else if (lsrVersion < LsrVersion.Version5)
                 {
                     _lsr.SetQuPv2(new LsrConfigQuPv2
                     {
-                        UndervoltageQ = (float) x.Q1,
-                        OvervoltageQ = (float) x.Q2,
-                        MinVoltage = (float) x.Voltage1,
-                        MaxVoltage = (float) x.Voltage2,
-                        NominalMinVoltage = x.VoltageNormal1 > 0 ? (float) x.VoltageNormal1 : 1f,
-                        NominalMaxVoltage = x.VoltageNormal2 > 0 ? (float) x.VoltageNormal2 : 1f,
-                        LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                        LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                        MinCosPhi = (float) x.MinCosPhi,
-                        HoldOn = x.HoldOn,
-                        DelayTime = (float) x.DelayTime
+                        UndervoltageQ = (float) quCharacteristic.Q1,
+                        OvervoltageQ = (float) quCharacteristic.Q2,
+                        MinVoltage = (float) quCharacteristic.Voltage1,
+                        MaxVoltage = (float) quCharacteristic.Voltage2,
+                        NominalMinVoltage = quCharacteristic.VoltageNormal1 > 0 ? (float) quCharacteristic.VoltageNormal1 : 1f,
+                        NominalMaxVoltage = quCharacteristic.VoltageNormal2 > 0 ? (float) quCharacteristic.VoltageNormal2 : 1f,
+                        LockInPower = double.IsNaN(quCharacteristic.LockInPower) ? 0 : (float) quCharacteristic.LockInPower,
+                        LockOutPower = double.IsNaN(quCharacteristic.LockOutPower) ? 0 : (float) quCharacteristic.LockOutPower,
+                        MinCosPhi = (float) quCharacteristic.MinCosPhi,
+                        HoldOn = quCharacteristic.HoldOn,
+                        DelayTime = (float) quCharacteristic.DelayTime
                     });
                 }
                 else if (lsrVersion < LsrVersion.Version8)
                 {
                     _lsr.SetQuPv5(new LsrConfigQuPv5
                     {
-                        UndervoltageQ = (float) x.Q1,
-                        OvervoltageQ = (float) x.Q2,
-                        MinVoltage = (float) x.Voltage1,
-                        MaxVoltage = (float) x.Voltage2,
-                        NominalMinVoltage = x.VoltageNormal1 > 0 ? (float) x.VoltageNormal1 : 1f,
-                        NominalMaxVoltage = x.VoltageNormal2 > 0 ? (float) x.VoltageNormal2 : 1f,
-                        LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                        LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                        MinCosPhi = (float) x.MinCosPhi,
-                        HoldOn = x.HoldOn,
-                        DelayTime = (float) x.DelayTime,
-                        DelayReactionTime = (float) x.DelayReactionTime
+                        UndervoltageQ = (float) quCharacteristic.Q1,
+                        OvervoltageQ = (float) quCharacteristic.Q2,
+                        MinVoltage = (float) quCharacteristic.Voltage1,
+                        MaxVoltage = (float) quCharacteristic.Voltage2,
+                        NominalMinVoltage = quCharacteristic.VoltageNormal1 > 0 ? (float) quCharacteristic.VoltageNormal1 : 1f,
+                        NominalMaxVoltage = quCharacteristic.VoltageNormal2 > 0 ? (float) quCharacteristic.VoltageNormal2 : 1f,
+                        LockInPower = double.IsNaN(quCharacteristic.LockInPower) ? 0 : (float) quCharacteristic.LockInPower,
+                        LockOutPower = double.IsNaN(quCharacteristic.LockOutPower) ? 0 : (float) quCharacteristic.LockOutPower,
+                        MinCosPhi = (float) quCharacteristic.MinCosPhi,
+                        HoldOn = quCharacteristic.HoldOn,
+                        DelayTime = (float) quCharacteristic.DelayTime,
+                        DelayReactionTime = (float) quCharacteristic.DelayReactionTime
                     });
                 }
                 else if (lsrVersion < LsrVersion.Version9)
                 {
                     _lsr.SetQuPv8(new LsrConfigQuPv8
                     {
-                        UndervoltageQ = (float) x.Q1,
-                        OvervoltageQ = (float) x.Q2,
-                        MinVoltage = (float) x.Voltage1,
-                        MaxVoltage = (float) x.Voltage2,
-                        NominalMinVoltage = x.VoltageNormal1 > 0 ? (float) x.VoltageNormal1 : 1f,
-                        NominalMaxVoltage = x.VoltageNormal2 > 0 ? (float) x.VoltageNormal2 : 1f,
-                        LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                        LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                        MinCosPhi = (float) x.MinCosPhi,
-                        HoldOn = x.HoldOn,
-                        DelayTime = (float) x.DelayTime,
-                        DelayReactionTime = (float) x.DelayReactionTime,
-                        NegativeDeadband = (float) x.NegativeDeadband,
-                        PositiveDeadband = (float) x.PositiveDeadband
+                        UndervoltageQ = (float) quCharacteristic.Q1,
+                        OvervoltageQ = (float) quCharacteristic.Q2,
+                        MinVoltage = (float) quCharacteristic.Voltage1,
+                        MaxVoltage = (float) quCharacteristic.Voltage2,
+                        NominalMinVoltage = quCharacteristic.VoltageNormal1 > 0 ? (float) quCharacteristic.VoltageNormal1 : 1f,
+                        NominalMaxVoltage = quCharacteristic.VoltageNormal2 > 0 ? (float) quCharacteristic.VoltageNormal2 : 1f,
+                        LockInPower = double.IsNaN(quCharacteristic.LockInPower) ? 0 : (float) quCharacteristic.LockInPower,
+                        LockOutPower = double.IsNaN(quCharacteristic.LockOutPower) ? 0 : (float) quCharacteristic.LockOutPower,
+                        MinCosPhi = (float) quCharacteristic.MinCosPhi,
+                        HoldOn = quCharacteristic.HoldOn,
+                        DelayTime = (float) quCharacteristic.DelayTime,
+                        DelayReactionTime = (float) quCharacteristic.DelayReactionTime,
+                        NegativeDeadband = (float) quCharacteristic.NegativeDeadband,
+                        PositiveDeadband = (float) quCharacteristic.PositiveDeadband
                     });
                 }
                 else if (lsrVersion < LsrVersion.Version10)
                 {
                     _lsr.SetQuPv9(new LsrConfigQuPv9
                     {
-                        UndervoltageQ = (float) x.Q1,
-                        OvervoltageQ = (float) x.Q2,
-                        MinVoltage = (float) x.Voltage1,
-                        MaxVoltage = (float) x.Voltage2,
-                        NominalMinVoltage = x.VoltageNormal1 > 0 ? (float) x.VoltageNormal1 : 1f,
-                        NominalMaxVoltage = x.VoltageNormal2 > 0 ? (float) x.VoltageNormal2 : 1f,
-                        LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                        LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                        MinCosPhi = (float) x.MinCosPhi,
-                        HoldOn = x.HoldOn,
-                        DelayTime = (float) x.DelayTime,
-                        DelayReactionTime = (float) x.DelayReactionTime,
-                        NegativeDeadband = (float) x.NegativeDeadband,
-                        PositiveDeadband = (float) x.PositiveDeadband,
-                        KFactor = (float) x.KFactor
+                        UndervoltageQ = (float) quCharacteristic.Q1,
+                        OvervoltageQ = (float) quCharacteristic.Q2,
+                        MinVoltage = (float) quCharacteristic.Voltage1,
+                        MaxVoltage = (float) quCharacteristic.Voltage2,
+                        NominalMinVoltage = quCharacteristic.VoltageNormal1 > 0 ? (float) quCharacteristic.VoltageNormal1 : 1f,
+                        NominalMaxVoltage = quCharacteristic.VoltageNormal2 > 0 ? (float) quCharacteristic.VoltageNormal2 : 1f,
+                        LockInPower = double.IsNaN(quCharacteristic.LockInPower) ? 0 : (float) quCharacteristic.LockInPower,
+                        LockOutPower = double.IsNaN(quCharacteristic.LockOutPower) ? 0 : (float) quCharacteristic.LockOutPower,
+                        MinCosPhi = (float) quCharacteristic.MinCosPhi,
+                        HoldOn = quCharacteristic.HoldOn,
+                        DelayTime = (float) quCharacteristic.DelayTime,
+                        DelayReactionTime = (float) quCharacteristic.DelayReactionTime,
+                        NegativeDeadband = (float) quCharacteristic.NegativeDeadband,
+                        PositiveDeadband = (float) quCharacteristic.PositiveDeadband,
+                        KFactor = (float) quCharacteristic.KFactor
                     });
                 }
                 else
@@ -1616,30 +1616,30 @@ namespace LANRONIX.Device.Swr2
                     // nominal Q values.
                     _lsr.SetQuPv10((LsrReactivePowerStrategy) (byte) strategy, new LsrConfigQuPv10
                     {
-                        UndervoltageQ = (float) x.Q1,
-                        OvervoltageQ = (float) x.Q2,
-                        MinVoltage = (float) x.Voltage1,
-                        MaxVoltage = (float) x.Voltage2,
-                        NominalMinVoltage = x.VoltageNormal1 > 0 ? (float) x.VoltageNormal1 : 1f,
-                        NominalMaxVoltage = x.VoltageNormal2 > 0 ? (float) x.VoltageNormal2 : 1f,
-                        LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                        LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                        MinCosPhi = (float) x.MinCosPhi,
-                        HoldOn = x.HoldOn,
-                        DelayTime = (float) x.DelayTime,
-                        DelayReactionTime = (float) x.DelayReactionTime,
-                        NegativeDeadband = (float) x.NegativeDeadband,
-                        PositiveDeadband = (float) x.PositiveDeadband,
-                        KFactor = (float) x.KFactor,
-                        UndervoltageNominalQ = (float) x.QNormal1,
-                        OvervoltageNominalQ = (float) x.QNormal2
+                        UndervoltageQ = (float) quCharacteristic.Q1,
+                        OvervoltageQ = (float) quCharacteristic.Q2,
+                        MinVoltage = (float) quCharacteristic.Voltage1,
+                        MaxVoltage = (float) quCharacteristic.Voltage2,
+                        NominalMinVoltage = quCharacteristic.VoltageNormal1 > 0 ? (float) quCharacteristic.VoltageNormal1 : 1f,
+                        NominalMaxVoltage = quCharacteristic.VoltageNormal2 > 0 ? (float) quCharacteristic.VoltageNormal2 : 1f,
+                        LockInPower = double.IsNaN(quCharacteristic.LockInPower) ? 0 : (float) quCharacteristic.LockInPower,
+                        LockOutPower = double.IsNaN(quCharacteristic.LockOutPower) ? 0 : (float) quCharacteristic.LockOutPower,
+                        MinCosPhi = (float) quCharacteristic.MinCosPhi,
+                        HoldOn = quCharacteristic.HoldOn,
+                        DelayTime = (float) quCharacteristic.DelayTime,
+                        DelayReactionTime = (float) quCharacteristic.DelayReactionTime,
+                        NegativeDeadband = (float) quCharacteristic.NegativeDeadband,
+                        PositiveDeadband = (float) quCharacteristic.PositiveDeadband,
+                        KFactor = (float) quCharacteristic.KFactor,
+                        UndervoltageNominalQ = (float) quCharacteristic.QNormal1,
+                        OvervoltageNominalQ = (float) quCharacteristic.QNormal2
                     });
                 }
                 return true;
             }
             if (reactivePower is FixedReactivePowerQpCharacteristic)
             {
-                var x = reactivePower as FixedReactivePowerQpCharacteristic;
+                var qpCharacteristic = reactivePower as FixedReactivePowerQpCharacteristic;
                 if (lsrVersion < LsrVersion.Version10)
                 {
                     throw new NotSupportedException();
@@ -1648,11 +1648,11 @@ namespace LANRONIX.Device.Swr2
                 // collapses duplicate powers and sorts the rest, so a written list may read back
                 // shorter and reordered. SettlingTime is stored as DelayTime and read back from
                 // it.
-                _lsr.SetQPU((LsrReactivePowerStrategy) (byte) strategy, new LsrConfigQPU(x.Points)
+                _lsr.SetQPU((LsrReactivePowerStrategy) (byte) strategy, new LsrConfigQPU(qpCharacteristic.Points)
                 {
-                    LockInPower = double.IsNaN(x.LockInPower) ? 0 : (float) x.LockInPower,
-                    LockOutPower = double.IsNaN(x.LockOutPower) ? 0 : (float) x.LockOutPower,
-                    DelayTime = (float) x.SettlingTime
+                    LockInPower = double.IsNaN(qpCharacteristic.LockInPower) ? 0 : (float) qpCharacteristic.LockInPower,
+                    LockOutPower = double.IsNaN(qpCharacteristic.LockOutPower) ? 0 : (float) qpCharacteristic.LockOutPower,
+                    DelayTime = (float) qpCharacteristic.SettlingTime
                 });
                 return true;
             }
@@ -2021,7 +2021,7 @@ namespace LANRONIX.Device.Swr2
         /// Mode None writes both flags as false. Versions 4 to 8 write only Time and ignore the
         /// other fields. Low-priority values are written only from Version10.
         /// </summary>
-        public void WriteExternalPowerReductionTime(ExternalPowerReductionTimeConfiguration time)
+        public void WriteExternalPowerReductionTime(ExternalPowerReductionTimeConfiguration configuration)
         {
             var lsrVersion = _lsr.GetLsrVersion();
             if (lsrVersion < LsrVersion.Version4)
@@ -2032,32 +2032,32 @@ namespace LANRONIX.Device.Swr2
             {
                 // Time is converted to decimal, which throws OverflowException for NaN or
                 // infinity.
-                _lsr.SetExternalPowerReductionTime((decimal) time.Time);
+                _lsr.SetExternalPowerReductionTime((decimal) configuration.Time);
             }
             else if (lsrVersion < LsrVersion.Version10)
             {
                 _lsr.SetExternalPowerReductionTimev9(new LsrConfigExternalPowerReductionTimev9()
                 {
-                    Time = time.Time,
-                    Gradient = time.Gradient,
-                    Pt1Time = time.Pt1Time,
+                    Time = configuration.Time,
+                    Gradient = configuration.Gradient,
+                    Pt1Time = configuration.Pt1Time,
                     GradientMode =
-                        time.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.LinearGradient,
-                    Pt1Mode = time.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.Pt1
+                        configuration.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.LinearGradient,
+                    Pt1Mode = configuration.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.Pt1
                 });
             }
             else
             {
                 _lsr.SetExternalPowerReductionTimev10(new LsrConfigExternalPowerReductionTimev10()
                 {
-                    Time = time.Time,
-                    Gradient = time.Gradient,
-                    GradientLowPriority = time.GradientLowPriority,
-                    Pt1Time = time.Pt1Time,
-                    Pt1LowPriorityTime = time.Pt1LowPriorityTime,
+                    Time = configuration.Time,
+                    Gradient = configuration.Gradient,
+                    GradientLowPriority = configuration.GradientLowPriority,
+                    Pt1Time = configuration.Pt1Time,
+                    Pt1LowPriorityTime = configuration.Pt1LowPriorityTime,
                     GradientMode =
-                        time.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.LinearGradient,
-                    Pt1Mode = time.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.Pt1
+                        configuration.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.LinearGradient,
+                    Pt1Mode = configuration.Mode == ExternalPowerReductionTimeConfiguration.ExternalPowerReductionMode.Pt1
                 });
             }
         }

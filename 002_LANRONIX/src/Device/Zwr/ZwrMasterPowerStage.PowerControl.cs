@@ -99,26 +99,26 @@ namespace LANRONIX.Device.Zwr
         {
             var spf = _container.Resolve<Spf>();
             var transaction = _container.Resolve<Inverter>().Transaction;
-            var poar = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
+            var configuration = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
             {
                 return spf.ReadTable<ReactivePowerConfiguration>(SpfTableLanronixRead, (byte)1);
             });
             // This is a second table read. Its result is used only in the characteristic case.
             var maxDeltaCosPhiForCosPhi = ReadMaxDeltaCosPhiForCosPhi();
-            switch (poar.Mode)
+            switch (configuration.Mode)
             {
                 case EvuMode.Q:
                 {
                     return new FixedReactivePowerQ
                     {
-                        Q = Math.Round(poar.qSoll / 100.0, 2),
+                        Q = Math.Round(configuration.qSoll / 100.0, 2),
                     };
                 }
                 case EvuMode.CosPhi:
                 {
                     return new FixedReactivePowerCosPhi
                     {
-                        DeltaCosPhi = Math.Round(poar.dcpSoll / 32767.0, 2),
+                        DeltaCosPhi = Math.Round(configuration.dcpSoll / 32767.0, 2),
                     };
                 }
                 case EvuMode.CosPhiPCharacteristic:
@@ -128,13 +128,13 @@ namespace LANRONIX.Device.Zwr
                     var characteristic = FixedReactivePowerCosPhiPCharacteristic.CreateNoPoints(maxDeltaCosPhiForCosPhi);
                     characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                     {
-                        Power = Math.Round(poar.p1 / 100.0, 2),
-                        DeltaCosPhi = Math.Round(poar.dcpP1 / 32767.0, 2),
+                        Power = Math.Round(configuration.p1 / 100.0, 2),
+                        DeltaCosPhi = Math.Round(configuration.dcpP1 / 32767.0, 2),
                     });
                     characteristic.Points.Add(new PowerDeltaCosPhiPoint(characteristic)
                     {
-                        Power = Math.Round(poar.p2 / 100.0, 2),
-                        DeltaCosPhi = Math.Round(poar.dcpP2 / 32767.0, 2),
+                        Power = Math.Round(configuration.p2 / 100.0, 2),
+                        DeltaCosPhi = Math.Round(configuration.dcpP2 / 32767.0, 2),
                     });
 
                     return characteristic;
@@ -209,12 +209,12 @@ namespace LANRONIX.Device.Zwr
         {
             var spf = _container.Resolve<Spf>();
             var transaction = _container.Resolve<Inverter>().Transaction;
-            var poar = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
+            var configuration = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
             {
                 return spf.ReadTable<ReactivePowerConfiguration>(SpfTableLanronixRead, (byte)1);
             });
             // Only bit 0x02 of features marks reactive power as available. Other bits are ignored.
-            if ((poar.features & 0x02) != 0x02) { return ReactivePowerFeatures.None; }
+            if ((configuration.features & 0x02) != 0x02) { return ReactivePowerFeatures.None; }
             return ReactivePowerFeatures.Available;
         }
 
@@ -222,23 +222,23 @@ namespace LANRONIX.Device.Zwr
         {
             var spf = _container.Resolve<Spf>();
             var transaction = _container.Resolve<Inverter>().Transaction;
-            var poar = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
+            var configuration = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
             {
                 return spf.ReadTable<ReactivePowerConfiguration>(SpfTableLanronixRead, (byte)1);
             });
             // pMax is returned unscaled, unlike the other fields.
-            return poar.pMax;
+            return configuration.pMax;
         }
 
         public double ReadMaxDeltaCosPhiForCosPhi()
         {
             var spf = _container.Resolve<Spf>();
             var transaction = _container.Resolve<Inverter>().Transaction;
-            var poar = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
+            var configuration = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
             {
                 return spf.ReadTable<ReactivePowerConfiguration>(SpfTableLanronixRead, (byte)1);
             });
-            return Math.Round(poar.dcpMax / 32767.0, 2);
+            return Math.Round(configuration.dcpMax / 32767.0, 2);
         }
 
         /// <summary>
@@ -253,13 +253,13 @@ namespace LANRONIX.Device.Zwr
         {
             var spf = _container.Resolve<Spf>();
             var transaction = _container.Resolve<Inverter>().Transaction;
-            var poar = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
+            var configuration = transaction.WithRetry(SpfController.ZwrPowerStage1, delegate
             {
                 return spf.ReadTable<ReactivePowerConfiguration>(SpfTableLanronixRead, (byte)1);
             });
             // The country code sits in the upper 16 bits. For example, 0x00310000 gives 0x31, and
             // the lower 16 bits are dropped.
-            return (CountryCode)(poar.country >> 16);
+            return (CountryCode)(configuration.country >> 16);
         }
 
         public void ReadMaxAcApparentPowerRange(out double minPower, out double maxPower)

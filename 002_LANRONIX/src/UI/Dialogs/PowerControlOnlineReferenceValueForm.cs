@@ -61,10 +61,10 @@ namespace LANRONIX.UI.Dialogs
 				var shown = _config.IsBlank ? Mmi.EvuConfiguration.GetDefault() : _config;
 				for (int i = 0; i < _entries.Length; i++)
 				{
-					_entries[i].ActivePower = ((Mmi.EvuCommandPowerReduction)shown[i].Command1).P;
+					_entries[i].ActivePower = ((Mmi.EvuCommandPowerReduction)shown[i].ActivePowerCommand).P;
 
-					var cosPhi = shown[i].Command2 as Mmi.EvuCommandFixedCosPhi;
-					var q = shown[i].Command2 as Mmi.EvuCommandFixedQ;
+					var cosPhi = shown[i].ReactivePowerCommand as Mmi.EvuCommandFixedCosPhi;
+					var q = shown[i].ReactivePowerCommand as Mmi.EvuCommandFixedQ;
 					if (cosPhi != null)
 					{
 						_entries[i].ReactivePower = new ReactivePowerConfiguration(ReactivePowerMode.FixedDeltaCosPhi, cosPhi.DeltaCosPhi);
@@ -89,20 +89,20 @@ namespace LANRONIX.UI.Dialogs
 				_config = Mmi.EvuConfiguration.GetDefault();
 				for (int i = 0; i < _entries.Length; i++)
 				{
-					_config[i].Command1 = new Mmi.EvuCommandPowerReduction { P = _entries[i].ActivePower };
+					_config[i].ActivePowerCommand = new Mmi.EvuCommandPowerReduction { P = _entries[i].ActivePower };
 
 					var reactivePower = _entries[i].ReactivePower;
 					if (!_entries[i].ReactivePowerEnable)
 					{
-						_config[i].Command2 = new Mmi.EvuCommandNone();
+						_config[i].ReactivePowerCommand = new Mmi.EvuCommandNone();
 					}
 					else if (reactivePower.Mode == ReactivePowerMode.FixedReactivePower)
 					{
-						_config[i].Command2 = new Mmi.EvuCommandFixedQ { Q = reactivePower.Value };
+						_config[i].ReactivePowerCommand = new Mmi.EvuCommandFixedQ { Q = reactivePower.Value };
 					}
 					else
 					{
-						_config[i].Command2 = new Mmi.EvuCommandFixedCosPhi { DeltaCosPhi = reactivePower.Value };
+						_config[i].ReactivePowerCommand = new Mmi.EvuCommandFixedCosPhi { DeltaCosPhi = reactivePower.Value };
 					}
 				}
 			}

@@ -339,47 +339,47 @@ namespace LANRONIX.UI.Panels
             }
             
 
-            // Only a non-blank configuration is read. It needs entries 0 to 15, and every Command1
-            // must be an EvuCommandPowerReduction, or the cast throws InvalidCastException. P is a
-            // fraction and is multiplied by 100 for display, so 0.6 appears as 60. Command2 is
-            // shown through its ToString.
+            // Only a non-blank configuration is read. It needs entries 0 to 15, and every
+            // ActivePowerCommand must be an EvuCommandPowerReduction, or the cast throws
+            // InvalidCastException. P is a fraction and is multiplied by 100 for display, so 0.6
+            // appears as 60. ReactivePowerCommand is shown through its ToString.
             if (!_step.MmiEvuConfiguration.IsBlank)
             {
                 var bindingSource = new BindingSource();
                 bindingSource.DataSource = new PowerControlOnlineChangeReportData
                 {
-                    Power00 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[0].Command1).P * 100.0,
-                    Power01 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[1].Command1).P * 100.0,
-                    Power02 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[2].Command1).P * 100.0,
-                    Power03 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[3].Command1).P * 100.0,
-                    Power04 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[4].Command1).P * 100.0,
-                    Power05 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[5].Command1).P * 100.0,
-                    Power06 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[6].Command1).P * 100.0,
-                    Power07 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[7].Command1).P * 100.0,
-                    Power08 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[8].Command1).P * 100.0,
-                    Power09 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[9].Command1).P * 100.0,
-                    Power10 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[10].Command1).P * 100.0,
-                    Power11 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[11].Command1).P * 100.0,
-                    Power12 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[12].Command1).P * 100.0,
-                    Power13 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[13].Command1).P * 100.0,
-                    Power14 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[14].Command1).P * 100.0,
-                    Power15 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[15].Command1).P * 100.0,
-                    ReactivePower00 = _step.MmiEvuConfiguration[0].Command2.ToString(),
-                    ReactivePower01 = _step.MmiEvuConfiguration[1].Command2.ToString(),
-                    ReactivePower02 = _step.MmiEvuConfiguration[2].Command2.ToString(),
-                    ReactivePower03 = _step.MmiEvuConfiguration[3].Command2.ToString(),
-                    ReactivePower04 = _step.MmiEvuConfiguration[4].Command2.ToString(),
-                    ReactivePower05 = _step.MmiEvuConfiguration[5].Command2.ToString(),
-                    ReactivePower06 = _step.MmiEvuConfiguration[6].Command2.ToString(),
-                    ReactivePower07 = _step.MmiEvuConfiguration[7].Command2.ToString(),
-                    ReactivePower08 = _step.MmiEvuConfiguration[8].Command2.ToString(),
-                    ReactivePower09 = _step.MmiEvuConfiguration[9].Command2.ToString(),
-                    ReactivePower10 = _step.MmiEvuConfiguration[10].Command2.ToString(),
-                    ReactivePower11 = _step.MmiEvuConfiguration[11].Command2.ToString(),
-                    ReactivePower12 = _step.MmiEvuConfiguration[12].Command2.ToString(),
-                    ReactivePower13 = _step.MmiEvuConfiguration[13].Command2.ToString(),
-                    ReactivePower14 = _step.MmiEvuConfiguration[14].Command2.ToString(),
-                    ReactivePower15 = _step.MmiEvuConfiguration[15].Command2.ToString()
+                    Power00 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[0].ActivePowerCommand).P * 100.0,
+                    Power01 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[1].ActivePowerCommand).P * 100.0,
+                    Power02 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[2].ActivePowerCommand).P * 100.0,
+                    Power03 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[3].ActivePowerCommand).P * 100.0,
+                    Power04 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[4].ActivePowerCommand).P * 100.0,
+                    Power05 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[5].ActivePowerCommand).P * 100.0,
+                    Power06 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[6].ActivePowerCommand).P * 100.0,
+                    Power07 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[7].ActivePowerCommand).P * 100.0,
+                    Power08 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[8].ActivePowerCommand).P * 100.0,
+                    Power09 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[9].ActivePowerCommand).P * 100.0,
+                    Power10 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[10].ActivePowerCommand).P * 100.0,
+                    Power11 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[11].ActivePowerCommand).P * 100.0,
+                    Power12 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[12].ActivePowerCommand).P * 100.0,
+                    Power13 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[13].ActivePowerCommand).P * 100.0,
+                    Power14 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[14].ActivePowerCommand).P * 100.0,
+                    Power15 = ((EvuCommandPowerReduction)_step.MmiEvuConfiguration[15].ActivePowerCommand).P * 100.0,
+                    ReactivePower00 = _step.MmiEvuConfiguration[0].ReactivePowerCommand.ToString(),
+                    ReactivePower01 = _step.MmiEvuConfiguration[1].ReactivePowerCommand.ToString(),
+                    ReactivePower02 = _step.MmiEvuConfiguration[2].ReactivePowerCommand.ToString(),
+                    ReactivePower03 = _step.MmiEvuConfiguration[3].ReactivePowerCommand.ToString(),
+                    ReactivePower04 = _step.MmiEvuConfiguration[4].ReactivePowerCommand.ToString(),
+                    ReactivePower05 = _step.MmiEvuConfiguration[5].ReactivePowerCommand.ToString(),
+                    ReactivePower06 = _step.MmiEvuConfiguration[6].ReactivePowerCommand.ToString(),
+                    ReactivePower07 = _step.MmiEvuConfiguration[7].ReactivePowerCommand.ToString(),
+                    ReactivePower08 = _step.MmiEvuConfiguration[8].ReactivePowerCommand.ToString(),
+                    ReactivePower09 = _step.MmiEvuConfiguration[9].ReactivePowerCommand.ToString(),
+                    ReactivePower10 = _step.MmiEvuConfiguration[10].ReactivePowerCommand.ToString(),
+                    ReactivePower11 = _step.MmiEvuConfiguration[11].ReactivePowerCommand.ToString(),
+                    ReactivePower12 = _step.MmiEvuConfiguration[12].ReactivePowerCommand.ToString(),
+                    ReactivePower13 = _step.MmiEvuConfiguration[13].ReactivePowerCommand.ToString(),
+                    ReactivePower14 = _step.MmiEvuConfiguration[14].ReactivePowerCommand.ToString(),
+                    ReactivePower15 = _step.MmiEvuConfiguration[15].ReactivePowerCommand.ToString()
                 };
                 reportDataSourceList.Add(new ReportDataSource("LANRONIX_PowerControlOnlineChangeReportData", bindingSource));
             }

@@ -153,7 +153,7 @@ namespace LANRONIX.Wizard.Steps
                      // true if any entry uses a fixed-Q command while Q is not allowed.
                      for (var i = 0; i < 16; i++)
                      {
-                        if (WizardLogic.Data.MmiEvuConfiguration[i].Command2 is Mmi.EvuCommandFixedQ && !WizardLogic.Data.AllowReactivePowerQ)
+                        if (WizardLogic.Data.MmiEvuConfiguration[i].ReactivePowerCommand is Mmi.EvuCommandFixedQ && !WizardLogic.Data.AllowReactivePowerQ)
                         {
                            hasUnsupportedFixedQCommand = true;
                         }
